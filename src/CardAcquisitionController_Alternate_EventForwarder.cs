@@ -1,0 +1,15 @@
+using RenreDor.Audio;
+using UnityEngine;
+
+/// <summary>
+/// Lets animation events on another object reach the alternate controller's callbacks.
+/// </summary>
+public class CardAcquisitionController_Alternate_EventForwarder : MonoBehaviour
+{
+  [SerializeField]
+  private CardAcquisitionController_Alternate controller;
+
+  public void AnimCallback_CleanUpCard() => this.controller.AnimCallback_CleanUpCard();
+
+  public void AnimCallback_CleanUpTrail() => this.controller.AnimCallback_CleanUpTrail();
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DisableGenericButtonIfDemo : MonoBehaviour
+{
+    [SerializeField] private GenericButtonManager button;
+
+    private void Awake()
+    {
+    }
+
+}

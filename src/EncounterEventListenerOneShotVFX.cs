@@ -1,0 +1,6 @@
+/// <summary>
+/// A listener with no behaviour beyond what EncounterEventListenerBase provides.
+/// </summary>
+public class EncounterEventListenerOneShotVFX : EncounterEventListenerBase
+{
+}

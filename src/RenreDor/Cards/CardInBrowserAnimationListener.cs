@@ -1,0 +1,26 @@
+using UnityEngine;
+using RenreDor.Sigils.Definitions;
+using RenreDor.Combat.Selection;
+using RenreDor.Combat;
+using RenreDor.Combat.Feedback;
+using RenreDor.Progression;
+using UnityEngine.Rendering;
+using RenreDor.Audio;
+
+namespace RenreDor.Cards
+{
+    public class CardInBrowserAnimationListener : MonoBehaviour
+    {
+        [SerializeField]
+        private CardInBrowser cardInBrowser;
+
+        /// <summary>
+        /// Called by an animation event at the end of the unhover clip to restore the card's base
+        /// sorting order.
+        /// </summary>
+        public void OnUnhoverComplete()
+        {
+            cardInBrowser.OnUnhoverComplete();
+        }
+    }
+}

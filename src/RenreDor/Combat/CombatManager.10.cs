@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace RenreDor.Combat
+{
+    public partial class CombatManager : MonoBehaviour
+    {
+    }
+}

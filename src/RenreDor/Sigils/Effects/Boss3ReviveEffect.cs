@@ -1,0 +1,25 @@
+using RenreDor.Combat;
+using RenreDor.Combat.Enemies;
+using RenreDor.Combat.EnemyEffects;
+using RenreDor.Combat.Functions;
+using RenreDor.Sigils.Definitions;
+using RenreDor.Sigils.Trials;
+using RenreDor.UI.Game;
+using UnityEngine;
+
+namespace RenreDor.Sigils.Effects
+{
+    /// <summary>
+    /// Enemy effect that reserves no intent width, so it adds no space to the enemy's intent
+    /// display.
+    /// </summary>
+    [System.Serializable]
+    public class Boss3ReviveEffect : EnemyEffect
+    {
+        public override int IntentWidth(Enemy selfEnemy)
+        {
+            return 0;
+            
+        }
+    }
+}

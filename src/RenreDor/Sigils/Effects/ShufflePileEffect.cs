@@ -1,0 +1,15 @@
+using System;
+using RenreDor.Combat;
+using RenreDor.Sigils.Execution;
+
+namespace RenreDor.Sigils.Effects
+{
+    /// <summary>
+    /// Data-only: names the pile to shuffle.
+    /// </summary>
+    [Serializable]
+    public class ShufflePileEffect : SigilEffect
+    {
+        public CombatPileType pileToShuffle;
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using RenreDor.Combat.Selection.Targets;
+using RenreDor.Sigils.Execution;
+
+namespace RenreDor.Sigils.Effects
+{
+    /// <summary>
+    /// Empty marker effect; the exhaust is done elsewhere.
+    /// </summary>
+    [Serializable]
+    public class SigilExhaustEffect : SigilEffect
+    {
+        
+    }
+}

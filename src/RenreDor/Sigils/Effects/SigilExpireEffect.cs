@@ -1,0 +1,26 @@
+using RenreDor.Combat.Selection.Targets;
+using RenreDor.Sigils.Execution;
+using UnityEngine.Serialization;
+using UnityEngine.UIElements;
+using System;
+
+namespace RenreDor.Sigils.Effects
+{
+    /// <summary>
+    /// Marker effect that only plays the flash visual.
+    /// </summary>
+    [Serializable]
+    public class SigilFlashOnBoardEffect_VisualOnly : SigilEffect
+    {
+        
+    }
+    
+    /// <summary>
+    /// useBurnVisuals changes only how the expiry looks.
+    /// </summary>
+    [Serializable]
+    public class SigilExpireEffect : SigilEffect
+    {
+        public bool useBurnVisuals;
+    }
+}
