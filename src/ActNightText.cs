@@ -60,7 +60,7 @@ public class ActNightText : MonoBehaviour
         {
             int numEncounters = EncounterSetManager.Instance.encountersLoaded;
             // Home, or no encounters loaded yet, shows just the area name without a night count.
-            if (numEncounters > 0 && BackgroundLoader.Instance.GetCurrentBackgroundType() != BackgroundLoader.BackgroundType.Home)
+            if (numEncounters > 0 && BackgroundLoader.Instance.GetCurrentBackgroundType() != BackgroundType.Menu)
             {
                 finalString = string.Format(ScriptLocalization.UI_World.NameFormatting,
                                             BackgroundLoader.Instance.GetLocalization(),

@@ -1,6 +1,6 @@
 using RenreDor.Ascension;
 using RenreDor.Shared;
-using RenreDor.Shared.PlayerClass;
+using static RenreDor.Shared.PlayerClass;
 
 using I2.Loc;
 

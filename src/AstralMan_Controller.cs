@@ -1,13 +1,9 @@
 using Cysharp.Threading.Tasks;
 using RenreDor;
 using RenreDor.Audio;
-using RenreDor.FX;
-using RenreDor.UI.Common;
 using MoreMountains.Feedbacks;
-using QuickEye;
 using UnityEngine;
 using UnityEngine.UIElements;
-using Utilities;
 
 public class AstralMan_Controller : MonoBehaviour
 {

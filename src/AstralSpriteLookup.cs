@@ -1,9 +1,7 @@
-using RenreDor.Decks;
 using RenreDor.Geometry;
 using RenreDor.Sigils;
 using RenreDor.Sigils.Visuals;
 using UnityEngine;
-using Utilities;
 using UniTask = Cysharp.Threading.Tasks.UniTask;
 
 public class AstralSpriteLookup : MonoBehaviour

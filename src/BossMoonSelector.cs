@@ -8,8 +8,6 @@ using RenreDor.Combat.Selection.Targets;
 using RenreDor.Geometry;
 using RenreDor.Sigils;
 using RenreDor.Sigils.Definitions;
-using RenreDor.SkillTree;
-using BrivoTro.Route;
 using BrivoTro.Utilities;
 using TMPro;
 using Unity.Mathematics;
@@ -120,7 +118,7 @@ public class BossMoonSelector : MonoBehaviour
       }.Concat<SigilDefinition>(one);
     // A cancelled or different kind of result skips assignment, but the confirm button is still
     // refreshed below.
-    if (await SelectionManager.Instance.SelectTarget((BaseSigilSelection) SigilFromSetSelection.PickFromList_ForMoon(one.ToList<SigilDefinition>(), sigilDefinitions), true) is SigilFromSetSelection selection && selection.sigilOptions.Count >= 1)
+    if (await SelectionManager.Instance.SelectTarget((SelectionTarget) SigilFromSetSelection.PickFromList_ForMoon(one.ToList<SigilDefinition>(), sigilDefinitions), true) is SigilFromSetSelection selection && selection.sigilOptions.Count >= 1)
     {
       if (left)
       {

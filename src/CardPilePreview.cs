@@ -10,7 +10,7 @@ using RenreDor.Cards;
 using RenreDor.Interface;
 using I2.Loc;
 using Cysharp.Threading.Tasks;
-using RenreDor.Cards.CardBrowser;
+using static RenreDor.Cards.CardBrowser;
 
 /// <summary>
 /// Shows one combat pile's card count, bounces when cards enter it, and opens a view-only browser
@@ -130,7 +130,7 @@ public class CardPilePreview : MonoBehaviour
         {
             sigils = sigils,
             viewOnly = true,
-            sortBy = pileType == CombatPileType.DrawPile ? SortBy.drawOrder : SortBy.value,
+            sortBy = pileType == CombatPileType.DrawPile ? SortBy.None : SortBy.Name,
             overrideStringTitle = title,
             overrideStringCaption = caption,
         };

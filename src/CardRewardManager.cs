@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using RenreDor.Combat.Rewards;
 using RenreDor.GameState;
 using RenreDor.Shared;
 using RenreDor.Sigils.Definitions;
 using UnityEngine;
 using RenreDor.Ascension;
-using RenreDor.Development;
-using RenreDor.Extensions;
 using RenreDor.Items;
 using System.Linq;
 using Random = UnityEngine.Random;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using RenreDor.Shared.PlayerClass;
+using static RenreDor.Shared.PlayerClass;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

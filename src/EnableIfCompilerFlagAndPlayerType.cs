@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.InputSystem.UI;
 using RenreDor.Combat;
 using RenreDor.Shared;
-using RenreDor.Shared.PlayerClass;
+using static RenreDor.Shared.PlayerClass;
 
 /// <summary>
 /// Turns an object on or off at start based on player class, a build flag and an inversion flag.

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using RenreDor.Combat.Enemies;
 using RenreDor.Geometry;
 using UnityEngine;
-using Utilities;
 
 [Serializable]
 public class EncounterEnemy

@@ -5,7 +5,6 @@ using RenreDor.Sigils.Definitions;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
 using System.Collections.Generic;
-using RenreDor.UI.Controls;
 using UnityEngine;
 
 /// <summary>

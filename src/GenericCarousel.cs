@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RenreDor.MapSystem;
-using RenreDor.Player;
 using RenreDor.Shared;
 using RenreDor.Shared.RichText;
 using I2.Loc;

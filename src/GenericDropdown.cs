@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RenreDor.MapSystem;
 using RenreDor.Shared.RichText;
 using I2.Loc;
 using QFSW.QC;

@@ -1,4 +1,3 @@
-using RenreDor.UI.Controls;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using RenreDor.Shared;
 using UnityEngine;
 using RenreDor.Audio;
-using RenreDor.Utilities;
 using MoreMountains.Feedbacks;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using RenreDor.Menu;
-using RenreDor.Shared.RichText.Subsystems;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
-using EC.CombatCalculator;
 using RenreDor.Audio;
 using RenreDor.Combat;
-using RenreDor.Player;
 using BrivoTro.Utilities;
 using TriangleNet.Geometry;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using RenreDor.Debugging;
-using RenreDor.GameState.Persistent;
 using RenreDor.SceneManagement;
 using RenreDor.Shared;
 using static RenreDor.Shared.PlayerClass;

@@ -4,7 +4,6 @@ using RenreDor.Rendering;
 using RenreDor.Sigils;
 using Unity.Mathematics;
 using UnityEngine;
-using RenreDor.Development;
 
 public class RunefadeIconContainer : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using RenreDor.Audio;
 using RenreDor.Combat;
 using RenreDor.Encounters;
 using RenreDor.Environments;
-using RenreDor.Extensions;
 using RenreDor.GameState;
 using RenreDor.SceneManagement;
 using RenreDor.Shared;

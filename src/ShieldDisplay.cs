@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RenreDor.Audio;
-using RenreDor.Combat.Sigils.Rendering;
 using TMPro;
 using UnityEngine;
 

@@ -1,13 +1,9 @@
 using Febucci.UI;
 using RenreDor.Combat.Selection;
-using RenreDor.Core;
-using RenreDor.Decks;
 using RenreDor.Geometry;
-using RenreDor.Grids;
 using RenreDor.Sigils;
 using RenreDor.Sigils.Definitions;
 using RenreDor.Sigils.Visuals;
-using RenreDor.Utility;
 using TMPro;
 using Unity.VisualScripting;
 using UnityEngine;

@@ -4,7 +4,6 @@ using RenreDor.Cards;
 using RenreDor.GameState;
 using RenreDor.Items;
 using RenreDor.Shared;
-using RenreDor.SigilRuleSet;
 using RenreDor.Sigils.Definitions;
 using BrivoTro.Utilities;
 using TMPro;

@@ -1,4 +1,3 @@
-using RenreDor.Development;
 using RenreDor.SceneManagement;
 using RenreDor.Settings;
 using UnityEngine;

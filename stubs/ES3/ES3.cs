@@ -89,7 +89,13 @@ public static class ES3
     static JObject ReadFile(string filePath)
     {
         string full = FullPath(filePath);
-        return File.Exists(full) ? JObject.Parse(File.ReadAllText(full)) : null;
+        if (!File.Exists(full))
+        {
+            return null;
+        }
+        // Strings stay strings: no date guessing on load.
+        using var reader = new JsonTextReader(new StringReader(File.ReadAllText(full))) { DateParseHandling = DateParseHandling.None };
+        return JObject.Load(reader);
     }
 
     static void WriteFile(string filePath, JObject file, ES3Settings settings)

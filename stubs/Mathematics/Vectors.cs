@@ -71,17 +71,6 @@ namespace Unity.Mathematics
             this.y = y;
         }
 
-        public float this[int index]
-        {
-            get => index switch { 0 => x, 1 => y, _ => throw new ArgumentOutOfRangeException(nameof(index)) };
-            set
-            {
-                if (index == 0) x = value;
-                else if (index == 1) y = value;
-                else throw new ArgumentOutOfRangeException(nameof(index));
-            }
-        }
-
         public static float2 operator +(float2 a, float2 b) => new float2(a.x + b.x, a.y + b.y);
         public static float2 operator -(float2 a, float2 b) => new float2(a.x - b.x, a.y - b.y);
         public static float2 operator *(float2 a, float b) => new float2(a.x * b, a.y * b);
@@ -138,6 +127,8 @@ namespace Unity.Mathematics
             this.z = z;
             this.w = w;
         }
+
+        public float this[int index] => index switch { 0 => x, 1 => y, 2 => z, 3 => w, _ => throw new ArgumentOutOfRangeException(nameof(index)) };
 
         public bool Equals(float4 other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
         public override bool Equals(object obj) => obj is float4 other && Equals(other);

@@ -43,7 +43,7 @@ namespace UnityEngine
             var inits = new List<(RuntimeInitializeLoadType, MethodInfo)>();
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (!a.GetReferencedAssemblies().Any(r => r.Name == stubs))
+                if (a.IsDynamic || !a.GetReferencedAssemblies().Any(r => r.Name == stubs))
                 {
                     continue;
                 }
@@ -119,6 +119,7 @@ namespace UnityEngine
                     Messages.Send(mb, "Start");
                 }
             }
+            Message("FixedUpdate");
             Message("Update");
             Coroutine.Resume(false);
             Drain(LoopPhase.Update);

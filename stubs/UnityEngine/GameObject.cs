@@ -323,6 +323,10 @@ namespace UnityEngine
                     continue;
                 }
                 var cc = (Component)NewInstance(c.GetType());
+                if (c is Behaviour b)
+                {
+                    ((Behaviour)cc).enabledField = b.enabledField;
+                }
                 copy.Attach(cc);
                 map[c] = cc;
             }
@@ -371,7 +375,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool enabledField = true;
+        internal bool enabledField = true;
         internal bool awoken;
         internal bool onState;
 

@@ -10,7 +10,6 @@ namespace UnityEngine
         public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
-        public static readonly float Epsilon = float.Epsilon;
 
         public static float Abs(float f) => Math.Abs(f);
 
@@ -43,15 +42,11 @@ namespace UnityEngine
         // Halves round to the even neighbour, as the engine does.
         public static int RoundToInt(float f) => (int)Math.Round(f);
 
-        public static float Round(float f) => (float)Math.Round(f);
-
         public static int FloorToInt(float f) => (int)Math.Floor(f);
 
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 
         public static float Floor(float f) => (float)Math.Floor(f);
-
-        public static float Ceil(float f) => (float)Math.Ceiling(f);
 
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 
@@ -61,11 +56,7 @@ namespace UnityEngine
 
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
-        public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-
         public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
-
-        public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.1e-44f);
 
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
 

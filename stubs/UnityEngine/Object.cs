@@ -11,7 +11,6 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        internal float destroyAt = -1f;
         string objectName;
 
         public string name
@@ -83,36 +82,27 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Clone(original, null);
+            return (T)Clone(original, null, false);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Clone(original, parent);
+            return (T)Clone(original, parent, false);
         }
 
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            return (T)Clone(original, parent);
+            return (T)Clone(original, parent, worldPositionStays);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = (T)Clone(original, null);
-            CloneTransform(copy).SetPositionAndRotation(position, rotation);
-            return copy;
+            return (T)Clone(original, null, false, t => t.SetPositionAndRotation(position, rotation));
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            T copy = (T)Clone(original, parent);
-            CloneTransform(copy).SetPositionAndRotation(position, rotation);
-            return copy;
-        }
-
-        static Transform CloneTransform(Object o)
-        {
-            return o as Transform ?? (o as GameObject)?.transform ?? ((Component)o).transform;
+            return (T)Clone(original, parent, false, t => t.SetPositionAndRotation(position, rotation));
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -140,7 +130,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        static Object Clone(Object original, Transform parent)
+        static Object Clone(Object original, Transform parent, bool worldPositionStays, Action<Transform> place = null)
         {
             if (original is null)
             {
@@ -154,11 +144,12 @@ namespace UnityEngine
                 copy.name = source.name + "(Clone)";
                 if (parent != null)
                 {
-                    copy.transform.SetParent(parent, false);
+                    copy.transform.SetParent(parent, worldPositionStays);
                 }
+                place?.Invoke(copy.transform);
                 foreach (var pair in new List<KeyValuePair<object, object>>(map))
                 {
-                    if (pair.Key is Component c && !(c is Transform))
+                    if (pair.Key is Component c)
                     {
                         CopySerialized(c, pair.Value, map);
                     }

@@ -31,8 +31,6 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
 
         public int buildIndex { get; internal set; }
-
-        public bool isLoaded { get; internal set; }
     }
 
     public static class SceneManager
@@ -40,7 +38,7 @@ namespace UnityEngine.SceneManagement
         internal const int DontDestroyId = -2;
         static readonly List<(int index, string name, Action build)> scenes = new List<(int, string, Action)>();
         static readonly List<(int index, AsyncOperation op)> pending = new List<(int, AsyncOperation)>();
-        static Scene active = new Scene { name = "", buildIndex = -1, isLoaded = true };
+        static Scene active = new Scene { name = "", buildIndex = -1 };
         static int loads;
 
         internal static int ActiveId { get; private set; }
@@ -56,12 +54,8 @@ namespace UnityEngine.SceneManagement
 
         static int IndexOf(string name)
         {
-            int i = scenes.FindIndex(s => s.name == name || s.name.EndsWith("/" + name));
-            if (i < 0)
-            {
-                throw new ArgumentException("Scene '" + name + "' is not registered.");
-            }
-            return scenes[i].index;
+            int i = scenes.FindIndex(s => s.name == name);
+            return i < 0 ? -1 : scenes[i].index;
         }
 
         // Takes effect at the start of the next frame, as in the engine.
@@ -72,11 +66,16 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
-            LoadScene(IndexOf(sceneName));
+            LoadSceneAsync(sceneName);
         }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
         {
+            if (!scenes.Exists(s => s.index == sceneBuildIndex))
+            {
+                Debug.LogError("Scene with build index " + sceneBuildIndex + " couldn't be loaded because it has not been registered.");
+                return null;
+            }
             var op = new AsyncOperation();
             pending.Add((sceneBuildIndex, op));
             return op;
@@ -101,10 +100,6 @@ namespace UnityEngine.SceneManagement
         static void Load(int index)
         {
             int i = scenes.FindIndex(s => s.index == index);
-            if (i < 0)
-            {
-                throw new ArgumentException("Scene with build index " + index + " is not registered.");
-            }
             foreach (GameObject go in GameObject.all.ToArray())
             {
                 if (go.sceneId != DontDestroyId && go.transform.parent is null)
@@ -113,7 +108,7 @@ namespace UnityEngine.SceneManagement
                 }
             }
             ActiveId = ++loads;
-            active = new Scene { name = scenes[i].name, buildIndex = index, isLoaded = true };
+            active = new Scene { name = scenes[i].name, buildIndex = index };
             scenes[i].build();
         }
     }

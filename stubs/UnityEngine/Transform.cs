@@ -157,8 +157,6 @@ namespace UnityEngine
 
         public Vector3 up => rotation * Vector3.up;
 
-        public Vector3 right => rotation * Vector3.right;
-
         public void SetLocalPositionAndRotation(Vector3 p, Quaternion r)
         {
             localPos = p;
@@ -183,8 +181,6 @@ namespace UnityEngine
             v = Quaternion.Inverse(localRot) * (v - localPos);
             return new Vector3(Div(v.x, localScl.x), Div(v.y, localScl.y), Div(v.z, localScl.z));
         }
-
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
         public void Translate(Vector3 translation)
         {

@@ -7,7 +7,7 @@ namespace I2.Loc
         /// without caching; the key strings must match the term names in the language source
         /// exactly.
         /// </summary>
-        public static class UI_WishlistScreen
+        public static partial class UI_WishlistScreen
         {
             /// <summary>
             /// The arguments after the term are passed identically for every entry here; keep them

@@ -1,4 +1,3 @@
-using RenreDor.Core.Components;
 using RenreDor.Environments;
 using RenreDor.SceneManagement;
 using RenreDor.Settings;

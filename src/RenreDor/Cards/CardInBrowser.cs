@@ -3,7 +3,6 @@ using TMPro;
 using RenreDor.Interface;
 using System;
 using RenreDor.Combat.Selection;
-using RenreDor.Combat.Shift;
 using RenreDor.Combat;
 using UnityEngine.UI;
 using RenreDor.Audio;

@@ -2,8 +2,6 @@ using UnityEngine;
 using RenreDor.Sigils.Definitions;
 using RenreDor.Combat.Selection;
 using RenreDor.Combat;
-using RenreDor.Combat.Feedback;
-using RenreDor.Progression;
 using UnityEngine.Rendering;
 using RenreDor.Audio;
 

@@ -1,5 +1,4 @@
 using RenreDor.Items;
-using RenreDor.Rewards;
 using RenreDor.Sigils;
 using RenreDor.Sigils.Definitions;
 using TMPro;

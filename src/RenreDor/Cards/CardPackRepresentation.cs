@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using RenreDor.Sigils;
 using RenreDor.Sigils.Definitions;
 using RenreDor.Shared.RichText;
-using RenreDor.Progression;
 
 namespace RenreDor.Cards
 {

@@ -1,4 +1,3 @@
-using RenreDor.Sigils.Captain;
 using RenreDor.Sigils.Definitions;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.ObjectiveSigils;
 using UnityEngine;
 
 namespace RenreDor.Cards

@@ -1,5 +1,4 @@
 using RenreDor.Sigils.Definitions;
-using RenreDor.OptionalFeatures.Settings;
 using UnityEngine;
 
 namespace RenreDor.Cards

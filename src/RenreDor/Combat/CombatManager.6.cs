@@ -14,19 +14,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using EaseType = RenreDor.Utilities.Interpolation.EaseType;
 using Random = System.Random;
 using Rotation = RenreDor.Geometry.Rotation;
 using UnityEngine.Events;
-using RenreDor.Sigils.Effects.Behavior;
-using RenreDor.Core.Audio;
-using UI.Toast;
 using I2.Loc;
 using RenreDor.Combat.EnemyEffects;
 using RenreDor.Combat.Interface;
 using RenreDor.Combat.Enemies;
 using RenreDor.Items;
-using RenreDor.VFXDisplay;
 using Sirenix.Utilities;
 
 namespace RenreDor.Combat

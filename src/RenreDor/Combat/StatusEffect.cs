@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using RenreDor.Combat.Parameters;
 using RenreDor.Interface;
-using RenreDor.OverridePatterns;
-using RenreDor.Players;
 using RenreDor.Sigils.Definitions;
 using static Unity.Mathematics.math;
 using UnityEngine;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Cysharp.Threading.Tasks;
 using RenreDor.Combat;
-using RenreDor.Combat.UI;
 using RenreDor.Encounters;
 using RenreDor.Encounters.Dialog;
 using RenreDor.Map;

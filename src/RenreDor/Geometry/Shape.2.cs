@@ -1,4 +1,3 @@
-using RenreDor.Geometry.Tools;
 
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;

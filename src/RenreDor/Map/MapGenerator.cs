@@ -1,6 +1,5 @@
 using RenreDor.Shared;
 using RenreDor.GameState;
-using Signals;
 using UnityEngine;
 using System;
 using System.Collections;

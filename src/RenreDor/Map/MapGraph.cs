@@ -3,10 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Sirenix.Utilities;
-using RenreDor.GameLogic.CharacterItems;
 using RenreDor.Shared;
-using Network.Core;
-using UI.GameMap;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,15 +1,11 @@
 using System;
-using Effect;
 using RenreDor.Encounters;
 using RenreDor.GameState;
 using RenreDor.Interaction;
 using RenreDor.Interface;
-using RenreDor.Placement;
-using RenreDor.RunContent;
 using RenreDor.SceneManagement;
 using RenreDor.Settings;
 using RenreDor.Shared;
-using Map;
 using Microsoft.Win32;
 using MoreMountains.Feedbacks;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Effect;
 using RenreDor.Audio;
 using RenreDor.Shared;
 using QFSW.QC;

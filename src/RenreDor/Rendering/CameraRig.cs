@@ -1,9 +1,6 @@
 using Cysharp.Threading.Tasks;
 using RenreDor.Enemies;
-using RenreDor.Enemies.Act3;
 using RenreDor.Settings;
-using RenreDor.Visual;
-using RenreDor.Visual.Renderer;
 using JetBrains.Annotations;
 using UnityEngine;
 

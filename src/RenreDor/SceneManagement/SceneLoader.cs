@@ -4,9 +4,6 @@ using UnityEngine.SceneManagement;
 using System.Collections;
 using Febucci.UI.Core;
 using Cysharp.Threading.Tasks;
-using RenreDor.Navigation;
-using RenreDor.Players;
-using RenreDor.Progression;
 using RenreDor.Shared.RichText;
 using BrivoTro.Utilities;
 

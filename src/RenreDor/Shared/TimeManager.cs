@@ -1,9 +1,3 @@
-using RenreDor.Debugging;
-using RenreDor.Effects.Patches;
-using RenreDor.EventEmitter;
-using RenreDor.EventEmitter.EventFramework;
-using RenreDor.EventEmitter.EventHandlers;
-using RenreDor.Hacking;
 using RenreDor.Settings;
 using System;
 using System.Security;

@@ -22,7 +22,6 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
-using Logger = RenreDor.Debugging.Logger;
 using Vector3 = UnityEngine.Vector3;
 
 namespace RenreDor.Sigils

@@ -1,4 +1,3 @@
-using RenreDor.Common;
 using RenreDor.Geometry;
 using RenreDor.Rendering;
 using RenreDor.Audio;

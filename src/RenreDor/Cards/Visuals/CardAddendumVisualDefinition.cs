@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RenreDor.Geometry.Tile;
 using UnityEngine;
 
 using Sirenix.OdinInspector;

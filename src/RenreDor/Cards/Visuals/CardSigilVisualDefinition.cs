@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using RenreDor.Geometry.Tile;
+using static RenreDor.Geometry.Tile;
 using UnityEngine;
 
 using Sirenix.OdinInspector;

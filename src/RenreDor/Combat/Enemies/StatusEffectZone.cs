@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RenreDor.Progression;
 using TMPro;
 using UnityEngine;
 using Sirenix.Serialization;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RenreDor.Interface;
-using RenreDor.Progression;
 using Sirenix.Utilities;
 using TMPro;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using RenreDor.Geometry;
-using RenreDor.Meta;
 using RenreDor.Sigils.Definitions;
 using Sirenix.Serialization;
 using UnityEngine;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using I2.Loc;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Core.Data;
-using RenreDor.Sigils.Data;
 using RenreDor.Sigils.Definitions;
 using RenreDor.Geometry;
 

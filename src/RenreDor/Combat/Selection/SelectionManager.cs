@@ -3378,7 +3378,7 @@ namespace RenreDor.Combat.Selection
                 target.numberOfSigils = selectableCount;
             }
 
-            CardBrowser.SortBy sortBy = target.selectBackwards ? CardBrowser.SortBy.Time_Reverse : CardBrowser.SortBy.None;
+            CardBrowser.SortBy sortBy = target.selectBackwards ? CardBrowser.SortBy.Backwards : CardBrowser.SortBy.None;
             cardBrowser.SetBrowserState(new CardBrowser.CardBrowserState
             {
                 sigils = target.sigilOptions,

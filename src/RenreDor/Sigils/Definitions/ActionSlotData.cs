@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using RenreDor.Interface;
-using RenreDor.Logic.Combat.Resolvers;
 using I2.Loc;
 using UnityEngine;
 using Random = System.Random;

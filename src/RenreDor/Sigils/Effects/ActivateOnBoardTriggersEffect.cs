@@ -3,11 +3,9 @@ using RenreDor.Interface;
 using RenreDor.Combat;
 using UnityEngine;
 using Sirenix.OdinInspector;
-using RenreDor.Combat.Effects;
 using System.Collections.Generic;
 using RenreDor.Sigils.Definitions;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Sigils.Requirements;
 using RenreDor.Geometry;
 using I2.Loc;
 

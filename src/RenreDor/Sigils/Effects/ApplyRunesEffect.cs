@@ -1,15 +1,12 @@
 using System;
-using RenreDor.Data;
 using UnityEngine;
 using Sirenix.OdinInspector;
-using RenreDor.Logging;
 using RenreDor.GameState;
 using RenreDor.Geometry;
 using RenreDor.Combat.Parameters;
 using RenreDor.Sigils.Definitions;
 using I2.Loc;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Combat.Effects;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -4,14 +4,10 @@ using Febucci.UI;
 using RenreDor.Combat;
 using RenreDor.Combat.Enemies;
 using RenreDor.Combat.EnemyEffects;
-using RenreDor.Combat.Functions;
 using RenreDor.Combat.Parameters;
-using RenreDor.Combat.Ruleset;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Combat.Shooting.Parameters;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Shared.TypeWriter;
 using MoreMountains.Feedbacks;
 using UnityEngine;
 

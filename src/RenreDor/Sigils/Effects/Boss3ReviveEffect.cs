@@ -1,10 +1,7 @@
 using RenreDor.Combat;
 using RenreDor.Combat.Enemies;
 using RenreDor.Combat.EnemyEffects;
-using RenreDor.Combat.Functions;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Trials;
-using RenreDor.UI.Game;
 using UnityEngine;
 
 namespace RenreDor.Sigils.Effects

@@ -1,4 +1,3 @@
-using RenreDor.Combat.Functions;
 using RenreDor.Sigils.Definitions;
 
 #pragma warning disable CS0618 // Type or member is obsolete

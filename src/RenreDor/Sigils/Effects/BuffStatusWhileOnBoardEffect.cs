@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RenreDor.Combat;
-using RenreDor.Combat.Functions;
 using RenreDor.Sigils.Definitions;
 
 #pragma warning disable CS0618 // Type or member is obsolete

@@ -1,10 +1,6 @@
 using UnityEngine;
 using RenreDor.Combat;
 using RenreDor.Combat.EnemyEffects;
-using RenreDor.Combat.Ruleset;
-using RenreDor.Common;
-using RenreDor.Combat.Functions;
-using RenreDor.UI.Game;
 using RenreDor.Combat.Enemies;
 using RenreDor.Combat.Parameters;
 using RenreDor.Interface;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RenreDor.Combat;
-using RenreDor.Combat.Functions;
 using RenreDor.Combat.Parameters;
-using RenreDor.Core;
 using RenreDor.Geometry;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using RenreDor.Combat;
-using RenreDor.Combat.Functions;
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;

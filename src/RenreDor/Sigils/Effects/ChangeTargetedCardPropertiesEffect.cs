@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RenreDor.Combat;
-using RenreDor.Combat.Functions;
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using RenreDor.Combat;
-using RenreDor.Combat.Functions;
 using RenreDor.Combat.Parameters;
-using RenreDor.Core;
 using RenreDor.Geometry;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RenreDor.Combat.Parameters;
-using RenreDor.Combat.gamefeel;
 using RenreDor.Sigils.Definitions;
 using UnityEngine;
 

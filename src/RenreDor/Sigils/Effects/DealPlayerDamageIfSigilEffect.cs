@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RenreDor.Combat;
 using RenreDor.Combat.Parameters;
-using RenreDor.Combat.gamefeel;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
 using UnityEngine;

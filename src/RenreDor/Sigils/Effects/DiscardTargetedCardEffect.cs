@@ -16,7 +16,7 @@ namespace RenreDor.Sigils.Effects {
 		public CombatPileType targetPile = CombatPileType.DiscardPile;
 
 		// We don't use this for the Discard Sigil either, so this is empty
-		public override string GetLocalizedDescription(SigilStats appliedStats = null) {
+		public override string GetLocalizedDescription(SigilStats appliedStats = default) {
 			return "";
 		}
 		

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using RenreDor.Combat;
 using RenreDor.Combat.Parameters;
-using RenreDor.Combat.gamefeel;
 using RenreDor.Geometry;
+using static RenreDor.Geometry.Tile;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
 using Sirenix.OdinInspector;
@@ -83,7 +83,7 @@ namespace RenreDor.Sigils.Effects {
 			}
 		}
 
-		public override string GetLocalizedDescription(SigilStats appliedStats = null) {
+		public override string GetLocalizedDescription(SigilStats appliedStats = default) {
 			return "";
 		}
 

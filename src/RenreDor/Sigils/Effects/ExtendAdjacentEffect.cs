@@ -4,7 +4,6 @@ using RenreDor.Geometry;
 using Sirenix.OdinInspector;
 using System.Collections.Generic;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Requirements;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -3,7 +3,6 @@ using RenreDor.Cards;
 using RenreDor.Geometry;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Selection;
 using Sirenix.OdinInspector;
 using UnityEngine;
 

@@ -6,8 +6,6 @@ using RenreDor.Combat.Selection;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
-using RenreDor.Visuals.Scripts.SigilDeck;
 using UnityEngine;
 using UnityEngine.Serialization;
 

@@ -5,7 +5,6 @@ using RenreDor.Combat.Selection.Targets;
 using RenreDor.Geometry;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Instructions.Recipes;
 
 namespace RenreDor.Sigils.Effects
 {

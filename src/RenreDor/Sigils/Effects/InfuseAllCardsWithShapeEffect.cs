@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
+using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Instructions.Recipes;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -1,6 +1,5 @@
 using System;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -3,7 +3,6 @@ using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

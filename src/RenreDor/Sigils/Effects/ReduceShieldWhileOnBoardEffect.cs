@@ -1,6 +1,5 @@
 using System;
 using RenreDor.Combat;
-using RenreDor.PlotScripts;
 using RenreDor.Sigils.Definitions;
 using Unity.VisualScripting;
 

@@ -2,7 +2,6 @@ using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
 using System.Collections.Generic;
 
 namespace RenreDor.Sigils.Effects

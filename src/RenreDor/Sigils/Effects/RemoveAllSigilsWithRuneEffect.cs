@@ -4,7 +4,6 @@ using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

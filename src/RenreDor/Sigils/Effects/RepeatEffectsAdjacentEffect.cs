@@ -3,7 +3,6 @@ using Sirenix.OdinInspector;
 using System.Collections.Generic;
 using RenreDor.Sigils.Definitions;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Sigils.Requirements;
 using RenreDor.Interface;
 
 namespace RenreDor.Sigils.Effects

@@ -1,7 +1,6 @@
 using System;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

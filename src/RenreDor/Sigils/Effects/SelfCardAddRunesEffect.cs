@@ -2,7 +2,6 @@ using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Geometry;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -5,8 +5,6 @@ using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Geometry;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
-using RenreDor.Visuals.Scripts.SigilDeck;
 
 namespace RenreDor.Sigils.Effects
 {

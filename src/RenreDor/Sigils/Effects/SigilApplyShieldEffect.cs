@@ -1,5 +1,4 @@
 using RenreDor.Combat.Parameters;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -5,14 +5,11 @@ using RenreDor.Geometry;
 using RenreDor.GameState;
 using UnityEngine;
 using Sirenix.Serialization;
-using RenreDor.Data.Values;
 using System.Collections.Generic;
-using RenreDor.Combat.Effects;
 using RenreDor.Combat.Parameters;
 using RenreDor.Sigils.Definitions;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Shared.RichText;
-using RenreDor.Sigils.Requirements;
 using RenreDor.Sigils.ActivationMasks;
 using I2.Loc;
 

@@ -1,5 +1,4 @@
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Sigils.Execution;
 using UnityEngine.Serialization;
 using UnityEngine.UIElements;
 using System;

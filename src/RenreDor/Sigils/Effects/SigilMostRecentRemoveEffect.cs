@@ -2,7 +2,6 @@ using System;
 using RenreDor.Combat;
 using RenreDor.Combat.Selection;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Sigils.Execution;
 using UnityEngine;
 
 namespace RenreDor.Sigils.Effects

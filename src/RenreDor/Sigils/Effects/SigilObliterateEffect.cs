@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

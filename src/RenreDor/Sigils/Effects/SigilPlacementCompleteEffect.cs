@@ -1,6 +1,5 @@
 using System.Linq;
 using RenreDor.Combat.Parameters;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Sigils.Execution;
 using UnityEngine;
 
 namespace RenreDor.Sigils.Effects

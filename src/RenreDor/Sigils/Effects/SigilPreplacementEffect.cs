@@ -1,7 +1,6 @@
 using Cysharp.Threading.Tasks;
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

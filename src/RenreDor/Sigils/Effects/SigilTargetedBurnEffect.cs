@@ -1,7 +1,5 @@
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
-using RenreDor.Visuals.Scripts.SigilDeck;
 using System;
 using System.Linq;
 using Cysharp.Threading.Tasks;

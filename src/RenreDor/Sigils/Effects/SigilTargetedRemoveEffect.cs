@@ -1,7 +1,6 @@
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
 using System;
 using System.Collections.Generic;
 

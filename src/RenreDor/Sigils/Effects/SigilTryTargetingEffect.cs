@@ -1,6 +1,5 @@
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RenreDor.Combat.Selection.Targets;
 using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.Execution;
 
 namespace RenreDor.Sigils.Effects
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
+using RenreDor.Interface;
 using RenreDor.Sigils.Definitions;
 
 namespace RenreDor.Sigils.Effects

@@ -5,13 +5,10 @@ using Cysharp.Threading.Tasks;
 using RenreDor.Combat;
 using RenreDor.Combat.Parameters;
 using RenreDor.Combat.Selection.Targets;
-using RenreDor.Entity;
 using RenreDor.Geometry;
 using RenreDor.Interface;
-using RenreDor.Shared.Extensions;
 using RenreDor.Shared.RichText;
 using RenreDor.Sigils.Definitions;
-using RenreDor.Sigils.SigilManagement;
 using I2.Loc;
 using UnityEngine;
 

@@ -18,7 +18,7 @@ namespace RenreDor.Sigils.Definitions.LocalizationSegments
         [TextArea(3, 10)]
         public string fixedLocalization;
         
-        public override List<ActionSlotData> UnsafeGetLocalization(SigilDefinition sourceSigil, SigilEffectChain effectChain, Sigils.SigilEffectType effectType)
+        public override List<ActionSlotData> UnsafeGetLocalization(SigilDefinition sourceSigil, SigilEffectChain effectChain, SigilEffectType effectType)
         {
             List<ActionSlotData> result = new List<ActionSlotData>();
             // The brackets are part of the emitted description. A trigger label is still prefixed

@@ -19,7 +19,7 @@ namespace RenreDor.Sigils.Definitions.LocalizationSegments
         public abstract List<ActionSlotData> UnsafeGetLocalization(SigilDefinition sourceSigil, SigilEffectChain effectChain, SigilEffectType effectType);
         
         //This is safe - do not use the one above directly!
-        public List<ActionSlotData> GetLocalizedDescriptions(SigilDefinition sourceSigil, Sigils.SigilEffectType displayedEffectTrigger, SigilEffectChain effectChain)
+        public List<ActionSlotData> GetLocalizedDescriptions(SigilDefinition sourceSigil, SigilEffectType displayedEffectTrigger, SigilEffectChain effectChain)
         {
             var resultList = UnsafeGetLocalization(sourceSigil, effectChain, displayedEffectTrigger);
             for (var index = 0; index < resultList.Count; index++)

@@ -11,7 +11,7 @@ using RenreDor.Geometry;
 using RenreDor.Shared;
 using RenreDor.Shared.RichText;
 using static I2.Loc.ScriptLocalization;
-using SigilTriggerType = SigilTrigger.SigilTriggerType;
+using SigilTriggerType = RenreDor.Sigils.Definitions.SigilTrigger.SigilTriggerType;
 
 namespace RenreDor.Sigils.Definitions.LocalizationSegments
 {
