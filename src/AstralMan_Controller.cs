@@ -3,7 +3,6 @@ using RenreDor;
 using RenreDor.Audio;
 using MoreMountains.Feedbacks;
 using UnityEngine;
-using UnityEngine.UIElements;
 
 public class AstralMan_Controller : MonoBehaviour
 {

@@ -392,7 +392,7 @@ public class Compendium : MonoBehaviour
             if (!revealAll)
             {
                 if (SaveUtility.compendiumnData.GetCompendiumnState(key) ==
-                    CompendiumData.CompendiumEncounterState.Unknown)
+                    SaveUtility.CompendiumnData.CompendiumnState.None)
                 {
                     discovered = false;
                 }
@@ -469,7 +469,7 @@ public class Compendium : MonoBehaviour
                 
                     lockedSigil.SetShape(sigDef._defaultShape.shape);
                     
-                    SpecialAttribute[] attributes = sigDef._defaultSpecialAttributes;
+                    var attributes = sigDef._defaultSpecialAttributes;
                     foreach (var attribute in attributes)
                     {
                         lockedSigil.AddDefaultAttribute(attribute);
@@ -488,14 +488,14 @@ public class Compendium : MonoBehaviour
             }
             
             //We haven't encountered this sigil yet
-            if (!revealAll && !replacedWithLocked && SaveUtility.compendiumnData.GetCompendiumnState(sigDef) == CompendiumData
-                        .CompendiumEncounterState.Unknown)
+            if (!revealAll && !replacedWithLocked && SaveUtility.compendiumnData.GetCompendiumnState(sigDef) == SaveUtility.CompendiumnData
+                        .CompendiumnState.None)
             {
                 var unknownSigil = this.unknownSigil.GetSigilDefinition();
                 
                 unknownSigil.SetShape(sigDef._defaultShape.shape);
                     
-                SpecialAttribute[] attributes = sigDef._defaultSpecialAttributes;
+                var attributes = sigDef._defaultSpecialAttributes;
                 foreach (var attribute in attributes)
                 {
                     unknownSigil.AddDefaultAttribute(attribute);

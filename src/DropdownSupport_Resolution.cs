@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RenreDor.SceneManagement;
-using SFB;
 using UnityEngine;
 using UnityEngine.Events;
 

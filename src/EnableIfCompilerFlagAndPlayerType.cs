@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.InputSystem.UI;
 using RenreDor.Combat;
 using RenreDor.Shared;
 using static RenreDor.Shared.PlayerClass;

@@ -12,7 +12,6 @@ using BrivoTro.Utilities;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Video;
 using RenreDor.Sigils.Definitions;
 using System.Linq;
 
@@ -185,7 +184,7 @@ public class FullScreenPopupManager : MonoBehaviour
             case PopupDefinition.PopupPageType.Windowed:
                 // The non-English image is used only when one is assigned and the saved language
                 // is not EN; otherwise the normal image is shown.
-                if (page.nonEnglishImage != null && SaveUtility.metaProgressionData.languageCode != LanguageCode.EN)
+                if (page.nonEnglishImage != null && SaveUtility.metaProgressionData.languageCode != RenreDor.Shared.RichText.LocalizedParamaterManager.LanguageCode.en)
                 {
                     popupImage.sprite = page.nonEnglishImage;
                 }

@@ -6,7 +6,6 @@ using I2.Loc;
 using QFSW.QC;
 using Sirenix.OdinInspector;
 using TMPro;
-using TNRD;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -6,7 +6,6 @@ using QFSW.QC;
 using Sirenix.OdinInspector;
 using Sirenix.Utilities;
 using TMPro;
-using TNRD;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using RenreDor.Audio;
 using RenreDor.Combat;
 using BrivoTro.Utilities;
-using TriangleNet.Geometry;
 using UnityEngine;
 using UnityEngine.UI;
 

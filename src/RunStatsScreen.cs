@@ -121,8 +121,7 @@ public class RunStatsScreen : MonoBehaviour
             {
                 // Empty and boss encounters get no icon.
                 case RenreDor.Map.EncounterType.Type.Empty:
-                case RenreDor.Map.EncounterType.Type.Boss1:
-                case RenreDor.Map.EncounterType.Type.Boss2:
+                case RenreDor.Map.EncounterType.Type.BossCombat:
                     break;
                 default:
                     icon = Instantiate(combatIconPrefab, iconContainer.transform);

@@ -1,5 +1,4 @@
 using Cysharp.Threading.Tasks;
-using Cysharp.Threading.Tasks.Linq;
 using RenreDor.Audio;
 using RenreDor.Combat;
 using RenreDor.Encounters;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using RenreDor.Shared;
 using RenreDor.SceneManagement;
+using RenreDor.Environments;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using System.Linq;
 using RenreDor.Audio;
 using RenreDor.SceneManagement;
 using RenreDor.Sigils.Definitions;
-using QFSW.QC.Actions;
 using Sirenix.Utilities;
 using Unity.VisualScripting;
 using UnityEngine;

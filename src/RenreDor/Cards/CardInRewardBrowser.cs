@@ -14,7 +14,6 @@ using RenreDor.Rendering;
 using Sirenix.Utilities;
 using Sirenix.Serialization;
 using Unity.Mathematics;
-using UnityEngine.Video;
 
 namespace RenreDor.Cards
 {

@@ -443,9 +443,9 @@ namespace RenreDor.Combat
         {
             switch (combatStateMachine.currentState)
             {
-                case CombatStateMachine.CombatStateTypes.Player_Main:
-                case CombatStateMachine.CombatStateTypes.Player_Playing:
-                case CombatStateMachine.CombatStateTypes.Player_End:
+                case CombatStateMachine.CombatStateTypes.FirstTurnStart:
+                case CombatStateMachine.CombatStateTypes.TurnStart:
+                case CombatStateMachine.CombatStateTypes.TurnEnd:
                     return true;
             }
             return false;

@@ -358,7 +358,7 @@ namespace RenreDor.Combat
 
                 // Options are filled only when none were given and a source pile is set. Given
                 // options are left as they are.
-                if (sigilFromSetTarget.sigilOptions.Count == 0 && sigilFromSetTarget.sourcePile != CombatPileType.NULL)
+                if (sigilFromSetTarget.sigilOptions.Count == 0 && sigilFromSetTarget.sourcePile != CombatPileType.None)
                 {
                     var possibleSigils = combatPiles[sigilFromSetTarget.sourcePile];
                     sigilFromSetTarget.sigilOptions = possibleSigils.Where(sigil => sigilFromSetTarget.sigilFilter.Evaluate(sigil)).ToList();
@@ -380,7 +380,7 @@ namespace RenreDor.Combat
             await ApplyStatusEffectToEnemy(effectInstance, enemy, effect, adjacency);
 
             // The short pause is added only when a real status with stacks was applied.
-            if (effectInstance != null && effectInstance.effect.type != StatusType.NULL && effectInstance.effect.stacks > 0)
+            if (effectInstance != null && effectInstance.effect.type != StatusEffect.Status.None && effectInstance.effect.stacks > 0)
             {
                 await UniTask.WaitForSeconds(0.1f);
             }
@@ -488,7 +488,7 @@ namespace RenreDor.Combat
 
 
             // Only apply things if it's not a sigil target with no targets
-            if (effectInstance.effect.type != StatusType.NULL)
+            if (effectInstance.effect.type != StatusEffect.Status.None)
             {
 
                 ProcessSigilCombatParameter(effect.Sigil, effectInstance, previewState, adjacency);

@@ -54,7 +54,7 @@ namespace RenreDor.Combat
         
             // Fire-and-forget. The method returns true before placement and its effects finish,
             // and the compendium is marked immediately.
-            PlaceSigil(sigil, pose, fromHand, triggerEffects).Forget();
+            PlaySigil(sigil, pose, fromHand, triggerEffects).Forget();
             
             // gravel analytics
             if (sigil._internalName == "special_gravel")
@@ -97,7 +97,7 @@ namespace RenreDor.Combat
                 return false;
             }
         
-            await PlaceSigil(sigil, pose, fromHand, triggerEffects);
+            await PlaySigil(sigil, pose, fromHand, triggerEffects);
 
 			// if this sigil is in the compendium, mark it as seen
             SaveUtility.SetCompendiumValue_Single(sigil, SaveUtility.CompendiumnData.CompendiumnState.Aquired);

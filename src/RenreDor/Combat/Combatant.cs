@@ -120,7 +120,7 @@ namespace RenreDor.Combat
                 {
                     LostStatusEffect(status);
                 }
-                if (newStatus.type != StatusEffect.Status.Empty)
+                if (newStatus.type != StatusEffect.Status.None)
                 {
                     // Omen conversion is only allowed when the type actually changed, so an effect
                     // that merely kept its type cannot trigger Omen a second time every turn.
@@ -183,7 +183,7 @@ namespace RenreDor.Combat
                 {
                     LostStatusEffect(status);
                 }
-                if (newStatus.type != StatusEffect.Status.Empty)
+                if (newStatus.type != StatusEffect.Status.None)
                 {
                     if (newStatus.type != status.type)
                     {
@@ -225,7 +225,7 @@ namespace RenreDor.Combat
                 {
                     await enemy.OnTrackedStolenCardStatusRemoved(effect, instantaneous);
                 }
-                if (newEffect.type != StatusEffect.Status.Empty)
+                if (newEffect.type != StatusEffect.Status.None)
                 {
                     var didConvert = false;
                     if (effect.type != newEffect.type)
@@ -259,7 +259,7 @@ namespace RenreDor.Combat
 
             foreach (StatusEffect effect in additionalStatusesToAdd)
             {
-                if (effect.type != StatusEffect.Status.Empty)
+                if (effect.type != StatusEffect.Status.None)
                 {
                     // Queued statuses are allowed to convert Omen because they are fresh
                     // applications.
@@ -293,7 +293,7 @@ namespace RenreDor.Combat
                 {
                     await OnSplitStunned();
                 }
-                if (newEffect.type != StatusEffect.Status.Empty)
+                if (newEffect.type != StatusEffect.Status.None)
                 {
                     var didConvert = false;
                     if (effect.type != newEffect.type)
@@ -313,7 +313,7 @@ namespace RenreDor.Combat
 
             foreach (StatusEffect effect in additionalStatusesToAdd)
             {
-                if (effect.type != StatusEffect.Status.Empty)
+                if (effect.type != StatusEffect.Status.None)
                 {
                     await ReceiveStatusEffect(effect, true, instantaneous, true);
                     if (!instantaneous)
@@ -339,7 +339,7 @@ namespace RenreDor.Combat
                 {
                     curEffect.stacks -= 1;
                 }
-                if (curEffect.type != StatusEffect.Status.Empty && curEffect.stacks > 0)
+                if (curEffect.type != StatusEffect.Status.None && curEffect.stacks > 0)
                 {
                     var didConvert = false;
                     if (curEffect.type != effect.type)
@@ -689,7 +689,7 @@ namespace RenreDor.Combat
             // Stack-showing effects with 0 stacks are ignored. Effects that do not show stacks can
             // be added with 0 stacks, although PurgeEmptyStatuses later removes anything at 0 or
             // below.
-            if (newEffect.type == StatusEffect.Status.Empty
+            if (newEffect.type == StatusEffect.Status.None
                 || (newEffect.ShowStacks() && newEffect.stacks == 0))
                 return;
             // A negative effect converts all existing Omen into the same type. allowOmenConversion

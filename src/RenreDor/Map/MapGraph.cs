@@ -1379,7 +1379,7 @@ namespace RenreDor.Map
             int additionalDepth)
         {
             // Swap the starting encounter and then proceed to all next encounters recursively for depth of ~2!
-            if (startNode.encounter.type == EncounterType.Type.None ||
+            if (startNode.encounter.type == EncounterType.Type.Combat ||
                 startNode.encounter.type == newEncounterType)
             {
                 startNode.encounter.type = newEncounterType;
@@ -1399,7 +1399,7 @@ namespace RenreDor.Map
         public static void SubstituteFirstFewCombatEncountersRecursive(Dictionary<MapNode, LocatedNode> nodeDict, LocatedNode startNode, EncounterType.Type newEncounterType, int additionalDepth)
         {
             // Swap the starting encounter and then proceed to all next encounters recursively for depth of ~2!
-            if (startNode.encounterInfo.type.type == EncounterType.Type.None ||
+            if (startNode.encounterInfo.type.type == EncounterType.Type.Combat ||
                 startNode.encounterInfo.type.type == newEncounterType)
             {
                 startNode.encounterType.type = newEncounterType;

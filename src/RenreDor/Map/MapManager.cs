@@ -10,7 +10,6 @@ using Microsoft.Win32;
 using MoreMountains.Feedbacks;
 using UnityEngine;
 using UnityEngine.Serialization;
-using UnityEngine.Splines;
 using UnityEngine.UI;
 using QFSW.QC;
 using UnityEngine.Events;

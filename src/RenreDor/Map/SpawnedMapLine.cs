@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Splines;
 
 namespace RenreDor.Map
 {

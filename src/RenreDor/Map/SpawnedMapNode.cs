@@ -3,6 +3,7 @@ using RenreDor.Encounters;
 using RenreDor.GameState;
 using RenreDor.Interaction;
 using RenreDor.Interface;
+using RenreDor.SceneManagement;
 using I2.Loc;
 using QFSW.QC;
 using UnityEngine;

@@ -4,7 +4,6 @@ using RenreDor.Environments;
 using RenreDor.SceneManagement;
 using RenreDor.Settings;
 using RenreDor.Shared;
-using QFSW.QC.Actions;
 using Sirenix.Utilities;
 using System;
 using TMPro;

@@ -1,7 +1,6 @@
 using Cysharp.Threading.Tasks;
 using RenreDor.Enemies;
 using RenreDor.Settings;
-using JetBrains.Annotations;
 using UnityEngine;
 
 namespace RenreDor.Rendering {

@@ -205,7 +205,7 @@ namespace RenreDor.Combat.Enemies {
             regionIndicator = combatManager.boardManager.regionIndicatorManager.SpawnIndicator(enemyCenterPosition, enemySectors.Count, currentSectors, enemyCenterPosition - regionCenterPosition, this);
             regionIndicator.sourceEnemy = this;
 
-            if(CombatManager.Instance != null && CombatManager.Instance.boardManager.currentSize != BoardVisualizationManager.HexBoardSize.Small) {
+            if(CombatManager.Instance != null && CombatManager.Instance.boardManager.currentSize != BoardVisualizationManager.HexBoardSize.Default) {
                 UpdateFromBoardSize(CombatManager.Instance.boardManager.currentSize);
             }
 

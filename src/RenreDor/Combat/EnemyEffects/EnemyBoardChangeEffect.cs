@@ -34,6 +34,8 @@ namespace RenreDor.Combat.EnemyEffects
 				Addition,
 				Shift,
 				ReverseShift,
+				Removal,
+				Merge,
 			}
 			public EditType editType = EditType.Addition;
 			public enum EditPreset

@@ -3,7 +3,6 @@ using RenreDor.Combat.Parameters;
 using RenreDor.GameState;
 using RenreDor.Geometry;
 using RenreDor.Sigils.Definitions;
-using KanKikuchi.AudioManager;
 using UnityEngine;
 
 //The player card moves to the moon

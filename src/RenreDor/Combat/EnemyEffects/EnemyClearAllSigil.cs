@@ -3,7 +3,6 @@ using RenreDor.GameState;
 using RenreDor.Geometry;
 using RenreDor.Sigils;
 using RenreDor.Sigils.Definitions;
-using KanKikuchi.AudioManager;
 using Sirenix.Utilities;
 using UnityEngine;
 using UnityEngine.Serialization;

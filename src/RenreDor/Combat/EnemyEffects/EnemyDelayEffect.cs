@@ -1,7 +1,6 @@
 using RenreDor.Combat.Enemies;
 using RenreDor.GameState;
 using RenreDor.Shared;
-using KanKikuchi.AudioManager;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Serialization;

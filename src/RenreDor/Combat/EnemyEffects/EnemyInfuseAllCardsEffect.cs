@@ -5,7 +5,6 @@ using RenreDor.Geometry;
 using RenreDor.Items;
 using RenreDor.Sigils;
 using RenreDor.Sigils.Definitions;
-using KanKikuchi.AudioManager;
 using UnityEngine;
 using UnityEngine.Serialization;
 

@@ -4,7 +4,6 @@ using RenreDor.Geometry;
 using RenreDor.Sigils;
 using RenreDor.Sigils.Definitions;
 using RenreDor.Sigils.Effects;
-using KanKikuchi.AudioManager;
 using UnityEngine;
 using UnityEngine.Serialization;
 

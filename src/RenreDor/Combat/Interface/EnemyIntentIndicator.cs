@@ -1,5 +1,4 @@
 using System.Collections;
-using AYellowpaper.SerializedCollections;
 using Cysharp.Threading.Tasks;
 using RenreDor.Combat.Enemies;
 using RenreDor.Combat.Parameters;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using RenreDor.Combat.Enemies;
-using JetBrains.Annotations;
 using UnityEngine;
 using RenreDor.Combat.EnemyEffects;
 using RenreDor.Combat.Parameters;

@@ -2776,7 +2776,7 @@ namespace RenreDor.Combat.Selection
                 return;
             }
 
-            if (selectedCard.SigilIsBeingCast())
+            if (SelectedCardIsBeingCast())
             {
                 return;
             }

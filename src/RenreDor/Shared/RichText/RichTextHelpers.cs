@@ -480,7 +480,7 @@ namespace RenreDor.Shared.RichText
             return result;
         }
 
-        public static string AttributeFormatter(SpecialAttribute.attributeType attributeType, int stacks = 1, bool showStacks = true)
+        public static string AttributeFormatter(this SpecialAttribute.attributeType attributeType, int stacks = 1, bool showStacks = true)
         {
             // Builds a temporary attribute; stacks defaults to 1 and is only shown if the type is
             // stackable.
@@ -794,9 +794,9 @@ namespace RenreDor.Shared.RichText
                     break;
                 default:
                     resultString = "[" + status.type + "]";
-                    // null_status also gets the bracketed fallback but no warning, since it is an
+                    // None also gets the bracketed fallback but no warning, since it is an
                     // expected value.
-                    if (status.type != StatusEffect.Status.null_status)
+                    if (status.type != StatusEffect.Status.None)
                     {
                         Debug.LogWarning("Warning: status [" + status.type + "] not localized");
                     }

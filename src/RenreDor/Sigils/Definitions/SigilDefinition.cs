@@ -2988,7 +2988,7 @@ namespace RenreDor.Sigils.Definitions
                         if (trueEffect is AttackEffect attackEffect)
                         {
                             StatusEffect statusEffect = attackEffect.GetOnHitStatusEffect();
-                            if (attackEffect.applyStatusEffect == true && statusEffect.type != StatusEffect.EffectType.None && !statusEffect.IsPositive())
+                            if (attackEffect.applyStatusEffect == true && statusEffect.type != StatusEffect.Status.None && !statusEffect.IsPositive())
                             {
                                 return true;
                             }

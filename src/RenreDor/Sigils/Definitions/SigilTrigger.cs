@@ -32,7 +32,8 @@ namespace RenreDor.Sigils.Definitions
             OnFirstBoardFillEncounter,
             OnAfterDrawFirstStartingHand,
             OnCardDiscarded,
-            OnAfterDeckLoaded
+            OnAfterDeckLoaded,
+            OnSigilTrigger_Base
         }
 
         public SigilTriggerType type;

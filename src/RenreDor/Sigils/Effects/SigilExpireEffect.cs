@@ -1,6 +1,5 @@
 using RenreDor.Combat.Selection.Targets;
 using UnityEngine.Serialization;
-using UnityEngine.UIElements;
 using System;
 
 namespace RenreDor.Sigils.Effects
