@@ -38,7 +38,7 @@ public class ArtifactInCompendium : SmartSelectable
         }
         else
         {
-            tooltip.OverrideTooltipTerms(new());
+            tooltip.OverrideTooltipTerms(new System.Collections.Generic.List<DefinedTerm>());
             image.color = new Color(0.4f, 0.4f, 0.4f);
         }
 

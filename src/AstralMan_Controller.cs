@@ -67,7 +67,7 @@ public class AstralMan_Controller : MonoBehaviour
     }
     
     // START
-    public async UniTask StartAppearance_SpecialTimeBased(float time)
+    public async UniTask StartAppearance_SpecialTimeBased(float time = 2f)
     {
         mainAnimator.SetBool("Enabled", false);
         

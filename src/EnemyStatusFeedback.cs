@@ -49,7 +49,7 @@ public class EnemyStatusFeedback : MonoBehaviour
     /// </summary>
     /// <param name="text"></param>
     /// <param name="icon"></param>
-    public void ShowTextAndIcon(string text, Sprite icon)
+    public void ShowTextAndIcon(string text, Sprite icon = null)
     {
         sprite.sprite = icon;
         // The caller's text is shown in small caps; it is not localized here.

@@ -705,7 +705,7 @@ public class GenericButtonManager : ControllerUIInputManager.ControllerUIElement
         Selected.Invoke();
     }
 
-    public void SetButtonActive(bool active)
+    public void SetButtonActive(bool active = true)
     {
         isActive = active;
 
@@ -744,7 +744,7 @@ public class GenericButtonManager : ControllerUIInputManager.ControllerUIElement
         }
     }
 
-    public void SetButtonDisabled(bool disabled)
+    public void SetButtonDisabled(bool disabled = true)
     {
         isDisabled = disabled;
 

@@ -14,6 +14,6 @@ public class RewardCanvasAnimationCallback : MonoBehaviour
 
     public void ShowMapNodesAndLines()
     {
-        MapGenerator.Instance?.UpdateMapVisualsInstant(getProgressDataFromSaveFile: false);
+        MapGenerator.Instance?.UpdateMapVisualsInstant(includeSelectable: true);
     }
 }

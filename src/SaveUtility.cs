@@ -1167,7 +1167,7 @@ public static class SaveUtility
             return stats.GetStatValue(statType);
         }
 
-        public void AddToStat_Run(RunSummary.StatType statType, int amount)
+        public void AddToStat_Run(RunSummary.StatType statType, int amount = 1)
         {
             stats ??= new(); // Backwards compat
             stats.AddToStat(statType, amount);

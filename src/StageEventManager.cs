@@ -745,7 +745,7 @@ public class StageEventManager : MonoBehaviour
                 {
                     selectionTarget.localizedPrompt = string.Format(ScriptLocalization.SelectionSegments_EditDeck.TransformCardMany, reward.count);
                 }
-                var result = await SelectionManager.Instance.SelectTarget(selectionTarget, skippable: false) as SigilFromSetSelection;
+                var result = await SelectionManager.Instance.SelectTarget(selectionTarget, allowCanceling: false) as SigilFromSetSelection;
                 if (result != null && !result.targetedSigils.IsNullOrEmpty())
                 {
                     bool useAlternate = false;

@@ -32,8 +32,8 @@ public class VictoryFlow : MonoBehaviour
         // Guards against calls that arrive after this object was destroyed.
         if (!(this == null) && !(base.gameObject == null) && !base.gameObject.IsDestroyed())
         {
-            continueButton.SetButtonActive(setActive: false);
-            continueButton.SetButtonDisabled(setDisabled: true);
+            continueButton.SetButtonActive(active: false);
+            continueButton.SetButtonDisabled(disabled: true);
             if (!hasProceeded)
             {
                 hasProceeded = true;
@@ -53,7 +53,7 @@ public class VictoryFlow : MonoBehaviour
         inner.SetActive(value: true);
         // Pushes the victory controller layout and focuses it; OnDestroy clears layouts matching
         // it.
-        ControllerUIInputManager.Instance.AddUILayout(victoryFlowLayout, focusSelectable: true);
+        ControllerUIInputManager.Instance.AddUILayout(victoryFlowLayout);
     }
 
     public void OnDestroy()

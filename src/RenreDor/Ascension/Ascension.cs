@@ -453,7 +453,7 @@ namespace RenreDor.Ascension
         {
             this.bossRewardCardSet.ResetRarities();
             // Offers up to cardOptionsShown picks, and the player must take exactly one.
-            List<SigilDefinition.SigilReference> sigils = this.bossRewardCardSet.SelectRandom(null, cardOptionsShown).ToList();
+            List<SigilDefinition.SigilReference> sigils = this.bossRewardCardSet.SelectRandom(default, cardOptionsShown).ToList();
             List<SigilDefinition> sigilOptions = new List<SigilDefinition>(sigils.Count);
             foreach (SigilDefinition.SigilReference sigilDefinition in sigils)
             {

@@ -286,7 +286,7 @@ namespace RenreDor.Cards
 
             cardSigil.Clear();
 
-            if (tooltipGroup != null) tooltipGroup.Clear(destroyGroup: true);
+            if (tooltipGroup != null) tooltipGroup.Clear(destroy: true);
 
             if (cardSupport != null)
             {
@@ -328,7 +328,7 @@ namespace RenreDor.Cards
 
         private void OnDestroy()
         {
-            if (tooltipGroup != null) tooltipGroup.Clear(destroyGroup: true);
+            if (tooltipGroup != null) tooltipGroup.Clear(destroy: true);
 
             if (cardSupport != null)
             {
@@ -890,7 +890,7 @@ namespace RenreDor.Cards
                     selections = new List<SelectionTarget>(),
                     combatManager = CombatManager.Instance,
                     precalculatedAdjacency = adjacencyMap,
-                }, isOutsideCombat: true);
+                }, onlySelfProcessing: true);
                 return;
             }
             else

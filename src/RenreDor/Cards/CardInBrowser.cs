@@ -90,7 +90,7 @@ namespace RenreDor.Cards
             card.suppressCollider = deactivated;
             // Suppressing the collider before initialization keeps a deactivated card from taking
             // pointer input.
-            this.card.InitializeFromPool(sigil, defaultState: true);
+            this.card.InitializeFromPool(sigil);
             this.browser = browser;
             this.card.transform.localScale = cardInitializeScale;
             inHover = false;

@@ -82,7 +82,7 @@ namespace RenreDor.Cards
         {
             this.allowHover = allowHoverEntry;
             this.originalSigil = sigil;
-            this.card.InitializeFromPool(sigil, defaultState: true);
+            this.card.InitializeFromPool(sigil);
             this.browser = browser;
             this.index = index;
 

@@ -143,7 +143,7 @@ namespace RenreDor.Cards
                 
                 cards.Add(newCard);
 
-                newCard.Initialize(this, card, displayDescription: true, index: cardIndex);
+                newCard.Initialize(this, card, index: cardIndex);
                 
                 cardIndex += 1;
             }

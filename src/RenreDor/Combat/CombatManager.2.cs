@@ -42,7 +42,7 @@ namespace RenreDor.Combat
 			await StageEventManager.WaitForSpecialDialog(EncounterSetManager.Instance.GetAct3SoulChainChainedDialog(hasGivenSoulForCurrentCharacter, SaveUtility.currentPlayerClass.playerType));
 			if (!hasGivenSoulForCurrentCharacter)
 			{
-				await StageEventManager.WaitForSpecialDialog(EncounterSetManager.Instance.GetAct3SoulChainEndRunDialog(hasGivenOthersSouls: false, SaveUtility.currentPlayerClass.playerType));
+				await StageEventManager.WaitForSpecialDialog(EncounterSetManager.Instance.GetAct3SoulChainEndRunDialog(hadGivenSoulBeforeThisEncounter: false, SaveUtility.currentPlayerClass.playerType));
 				// The flag must be set before AllCharactersHaveGivenSoul runs. That way this
 				// character counts when choosing between the final-soul dialog and the
 				// post-first-soul dialog.
@@ -63,7 +63,7 @@ namespace RenreDor.Combat
 			// flags are set; otherwise the run ends here.
 			if (!AllCharactersHaveGivenSoul())
 			{
-				await StageEventManager.WaitForSpecialDialog(EncounterSetManager.Instance.GetAct3SoulChainEndRunDialog(hasGivenOthersSouls: true, SaveUtility.currentPlayerClass.playerType));
+				await StageEventManager.WaitForSpecialDialog(EncounterSetManager.Instance.GetAct3SoulChainEndRunDialog(hadGivenSoulBeforeThisEncounter: true, SaveUtility.currentPlayerClass.playerType));
 				await ConcludeSoulChainRunAsync();
 				return;
 			}
@@ -105,11 +105,11 @@ namespace RenreDor.Combat
 				return;
 			}
 			SpecialDialogData act3SoulChainFinalDialog = EncounterSetManager.Instance.GetAct3SoulChainFinalDialog();
-			SteamworksHelper.Steamworks_SetAchievement(SteamworksHelper.Achievement.Unshackled, value: true);
+			SteamworksHelper.Steamworks_SetAchievement(SteamworksHelper.Achievement.Unshackled, unlock: true);
 			await StageEventManager.WaitForSpecialDialog(act3SoulChainFinalDialog);
 			// The act is saved and incremented first, so the background loads for the new act.
 			Act newAct = await SaveUtility.SaveAndIncrementAct();
-			BackgroundLoader.Instance.LoadBackgroundByAct(newAct, instant: true);
+			BackgroundLoader.Instance.LoadBackgroundByAct(newAct, transitionAnimation: false);
 			if (bossChained != null)
 			{
 				bossChained.SetActive(value: false);
@@ -486,7 +486,7 @@ namespace RenreDor.Combat
 						mainBoard.SetContainer(leftShape);
 						boardManager.UpdateGlobalPlaceablityVisuals();
 
-						await ForceRemoveAllSigils(instant: false, instantRemoveParticles: false);
+						await ForceRemoveAllSigils();
 
 						PlaceRuneSigil_FinalBoss(selectionTarget[0], bossMoonSelector);
 						PlaceRuneSigil_FinalBoss(selectionTarget[1], bossMoonSelector, left: false);
@@ -506,18 +506,18 @@ namespace RenreDor.Combat
 						Debug.LogError("CRITICAL ERROR: Sigil from set selection does not match expected type in final boss");
 					}
 					boardManager.ShowBoardUI(show: true);
-					AddCards(finalBossCardSetCopy, CombatPileType.DrawPile, removePostDraw: true, immediate: true);
+					AddCards(finalBossCardSetCopy, CombatPileType.DrawPile);
 				}
 				else
 				{
-					AddCards(playerDeck.cards, CombatPileType.DrawPile, immediate: true, removePostDraw: true);
+					AddCards(playerDeck.cards, CombatPileType.DrawPile);
 				}
 			}
 			else
 			{
 				foreach (SigilDefinition.SigilReference tutorialSigil in CardSetManager.Instance.tutorialDeck)
 				{
-					await AddCard(tutorialSigil.GetSigilDefinition(), CombatPileType.DrawPile, removePostDraw: true, immediate: true);
+					await AddCard(tutorialSigil.GetSigilDefinition(), CombatPileType.DrawPile);
 				}
 			}
 			ControllerUIInputManager.Instance.AddUILayout(layout);
@@ -532,7 +532,7 @@ namespace RenreDor.Combat
 			SetCombatSeed(mostRecentCombat);
 			if (!isTutorial)
 			{
-				await Shuffle(CombatPileType.DrawPile, removePostDraw: false, onTop: false);
+				await Shuffle(CombatPileType.DrawPile);
 			}
 			foreach (EncounterEnemy spawnEnemy in mostRecentCombat.GetSmartEncounterEnemies())
 			{
@@ -541,7 +541,7 @@ namespace RenreDor.Combat
 			boardManager.UpdateEnemyRegionSigils(false);
 			await AscensionDataManager.OnCombatStart();
 			// Forcing the None state first means the advance always starts from a known state.
-			combatStateMachine.ForceEnterState(CombatStateMachine.CombatStateTypes.None, invokeTransition: true);
+			combatStateMachine.ForceEnterState(CombatStateMachine.CombatStateTypes.None, suppressTransitions: false);
 			combatStateMachine.AdvanceState();
 		}
 
@@ -621,7 +621,7 @@ namespace RenreDor.Combat
 				}
 				else
 				{
-					boardManager.UpdateSigilShape(def, instantTweens: false);
+					boardManager.UpdateSigilShape(def, playSFX: true, playVFX: true);
 				}
 			}
 			Shape boardShape = mainBoard.GetContainer();
@@ -741,7 +741,7 @@ namespace RenreDor.Combat
 			endTurnButton.button.SetButtonDisabled(disabled: true);
 			if (!isTutorial)
 			{
-				await Shuffle(CombatPileType.DrawPile, removePostDraw: false, onTop: false);
+				await Shuffle(CombatPileType.DrawPile);
 			}
 			await SendGlobalTrigger(new SigilTrigger
 			{

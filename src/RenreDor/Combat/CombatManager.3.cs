@@ -960,7 +960,7 @@ namespace RenreDor.Combat
                         await STasync.WaitUntil(() => !combatVisualizer.UpcomingVisualizationsExist());
                         cardSigil.AddDefaultAttribute(attribute);
                         await SelectionManager.Instance.UpgradeCard(cardSigil, 1200,
-                            display: true); //can't be certain of precisely the correct delay here
+                            showcase: true); //can't be certain of precisely the correct delay here
                     }
                 }
                 

@@ -655,7 +655,7 @@ namespace RenreDor.Combat
             TranslateBoardChunk_Boss2Preset_Close();
 
             // Animate the sigils off the board
-            ForceRemoveAllSigils(destroyAnimation:true);
+            ForceRemoveAllSigils(playVFX: true);
 
             OnAfterGameOver.Invoke();
 

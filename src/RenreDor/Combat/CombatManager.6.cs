@@ -432,10 +432,10 @@ namespace RenreDor.Combat
         private async UniTask ChipSigil(SigilDefinition sigil)
         {
             // The scoped RNG context makes the removed tile come from the combat randomness
-            // stream. Occupied tiles are kept.
+            // stream. Without reorienting, the other tiles keep the board cells they occupy.
             using (CardRewardManager.RNGContext(CardRewardManager.RandomnessTypes.Combat_Other))
             {
-				sigil.RemoveRandomTile(forceKeepOccupiedTiles:true);
+				sigil.RemoveRandomTile(reorient: false);
             }
 
             mainBoard.UpdateShapeOfObject(sigil, sigil.currentShape.shape);
@@ -549,7 +549,7 @@ namespace RenreDor.Combat
             StarStreakManager.Instance?.StopVFX();
 
             // After a spin the expanded region indicators must match the new parity, so they are
-            // re-expanded with the matching sprite variant and no animation.
+            // re-expanded with the matching sprite variant.
             if (isBoss2MoonOpen)
             {
                 var spriteVariant = EnemyRegionIndicator.ExpandedSpriteVariation.Even;
@@ -557,7 +557,7 @@ namespace RenreDor.Combat
                 {
                     spriteVariant = EnemyRegionIndicator.ExpandedSpriteVariation.Odd;
                 }
-                Enemy.GetEnemies().ForEach(enemy => enemy.regionIndicator.Expand(spriteVariant, skipAnimation: true));
+                Enemy.GetEnemies().ForEach(enemy => enemy.regionIndicator.Expand(spriteVariant));
             }
 
             Enemy.GetEnemies().ForEach(enemy => enemy.regionIndicator.FadeInAfterSpin());
@@ -590,7 +590,7 @@ namespace RenreDor.Combat
             {
                 spriteVariant = EnemyRegionIndicator.ExpandedSpriteVariation.Odd;
             }
-            Enemy.GetEnemies().ForEach(enemy => enemy.regionIndicator.Expand(spriteVariant, skipAnimation:true));
+            Enemy.GetEnemies().ForEach(enemy => enemy.regionIndicator.Expand(spriteVariant));
         }
         public void TranslateBoardChunk_Boss2Preset_Close()
         {

@@ -29,7 +29,7 @@ namespace RenreDor.Combat
             if (mainBoard.GetShapeOfObject(sigil) is LocatedShape startSigilRect)
             {
                 // Ghost sigils do not count toward a full board, both before and after the spread.
-                bool boardFullBeforeSpread = mainBoard.IsCompletelyFull(ignoreCondition: c => c.HasAttribute(SpecialAttribute.attributeType.Ghost, SpecialAttributeFilter.All));
+                bool boardFullBeforeSpread = mainBoard.IsCompletelyFull(filterOut: c => c.HasAttribute(SpecialAttribute.attributeType.Ghost, SpecialAttributeFilter.All));
 
                 Shape startingShape = startSigilRect.TransformedShape.Copy();
 
@@ -59,15 +59,15 @@ namespace RenreDor.Combat
 
                 // Taking the value from before the spread means OnBoardFilled below fires only on
                 // the spread that actually fills the board, never again once it was already full.
-                bool boardFullAfterSpread = boardFullBeforeSpread || mainBoard.IsCompletelyFull(ignoreCondition: d => d.HasAttribute(SpecialAttribute.attributeType.Ghost, SpecialAttributeFilter.All));
+                bool boardFullAfterSpread = boardFullBeforeSpread || mainBoard.IsCompletelyFull(filterOut: d => d.HasAttribute(SpecialAttribute.attributeType.Ghost, SpecialAttributeFilter.All));
 
                 if (sigil.HasEffectType(SigilEffectType.OnSpread))
                 {
                     await UniTask.WaitForSeconds(0.35f, false, PlayerLoopTiming.Update);
 
-                    await OnBoardTrigger(SigilTrigger.SigilTriggerType.OnSpread, ignoreWaitForPlayerDeath: true, new List<SigilDefinition>() { sigil }, filterHostile: true);
+                    await OnBoardTrigger(SigilTrigger.SigilTriggerType.OnSpread, affectHostile: false, new List<SigilDefinition>() { sigil });
 
-                    await SendAdditionalOnBoardTriggers(SigilTrigger.SigilTriggerType.OnSpread, ignoreWaitForPlayerDeath: true, new List<SigilDefinition>() { sigil }, filterHostile: true);
+                    await SendAdditionalOnBoardTriggers(SigilTrigger.SigilTriggerType.OnSpread, affectHostile: false, new List<SigilDefinition>() { sigil });
                 }
 
                 if (!sigil.IsEnemySigil()) await OnNonHostileSigilSpread(sigil);
@@ -103,7 +103,7 @@ namespace RenreDor.Combat
                     {
                         if (sigilToExhaust.internalName == sigilDefinition._internalName)
                         {
-                            await MoveCard(sigilDefinition, pile, CombatPileType.TrashPile, skipVisual: true);
+                            await MoveCard(sigilDefinition, pile, CombatPileType.TrashPile);
                         }
                     }
                 }
@@ -573,7 +573,7 @@ namespace RenreDor.Combat
         {
             // The card is added as a copy to the draw pile and one card is then drawn from the
             // draw pile into hand.
-            await AddCard(toAdd.Copy(), CombatPileType.DrawPile, skipVisual: false);
+            await AddCard(toAdd.Copy(), CombatPileType.DrawPile);
             await DrawCards(1, CombatPileType.DrawPile, CombatPileType.InHand);
         }
 
@@ -643,7 +643,7 @@ namespace RenreDor.Combat
 
         public void Debug_AddCardToPersistantDeck(SigilDefinition toAdd)
         {
-            CardSetManager.Instance.AddCard(toAdd.Copy(), 1, doCheck: true);
+            CardSetManager.Instance.AddCard(toAdd.Copy(), 1);
         }
 
         [ConsoleCommand("Removes all cards currently in deck and replaces them with a copy of each card for character. Includes Duplicates.", "Deck Replace All Current Character")]

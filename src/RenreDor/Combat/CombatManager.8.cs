@@ -151,7 +151,7 @@ namespace RenreDor.Combat
 
         [SerializeField] private List<EncounterContainer> consoleLoadableEncounters = new List<EncounterContainer>();
 
-        private Queue<(EnemyEffect, Enemy)> enemyDeathEffects = new Queue<(EnemyEffect, Enemy)>();
+        private Queue<(EnemyEffect enemyEffect, Enemy enemy)> enemyDeathEffects = new Queue<(EnemyEffect, Enemy)>();
         public List<EnemyBoardChangeEffect.BoardEdit> boardEditsBoss2_OpenMoon = new List<EnemyBoardChangeEffect.BoardEdit>();
         public List<EnemyBoardChangeEffect.BoardEdit> boardEditsBoss2_CloseMoon = new List<EnemyBoardChangeEffect.BoardEdit>();
     }

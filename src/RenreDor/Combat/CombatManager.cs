@@ -530,7 +530,7 @@ namespace RenreDor.Combat
             {
                 boardManager.ShowBoardUI(false);
 
-                HideMap(animateMapTransition: false);
+                HideMap(zoomEffect: false);
 
                 // There is no appearance or healing after the final boss at actDepth 3; that run
                 // goes straight to the true victory ending.
@@ -790,7 +790,7 @@ namespace RenreDor.Combat
 
             AudioManager.Trigger(AudioTrigger.TriggerType.Victory_FinalBossDestroy);
 
-            await AstralMan_Controller.Instance.Teleport_FixedDelay(2f, syncWithWwise: false);
+            await AstralMan_Controller.Instance.Teleport_FixedDelay(2f);
 
             WishlistScreen.ShowWishlistScreenOnNextStartup();
 

@@ -837,7 +837,7 @@ namespace RenreDor.Combat
             healthBar.SetThreshold(invStacks, state.maxHealth, state.curHealth);
         }
 
-        public async UniTask<bool> ClearStatusEffect(StatusEffect.Status toRemoveType, bool affectAllies, bool instantaneous = false)
+        public async UniTask<bool> ClearStatusEffect(StatusEffect.Status toRemoveType, bool affectAllies = false, bool instantaneous = false)
         {
             int index = state.IndexOfEffectWithProperties(toRemoveType, affectAllies);
             if (index == -1)
@@ -899,7 +899,7 @@ namespace RenreDor.Combat
             return true;
         }
 
-        public int CountStacksOf(StatusEffect.Status typeToCount, bool affectAllies)
+        public int CountStacksOf(StatusEffect.Status typeToCount, bool affectAllies = false)
         {
             var index = state.IndexOfEffectWithProperties(typeToCount, affectAllies);
             if (index == -1)

@@ -32,7 +32,7 @@ namespace RenreDor.Combat
         /// <summary>
         /// Counts only the first effect that matches both type and ally flag; 0 when absent.
         /// </summary>
-        public int CountStacksOf(StatusEffect.Status typeToCount, bool affectAllies)
+        public int CountStacksOf(StatusEffect.Status typeToCount, bool affectAllies = false)
         {
             var index = IndexOfEffectWithProperties(typeToCount, affectAllies);
 

@@ -107,7 +107,7 @@ namespace RenreDor.Combat
             {
                 // Records healing that actually fills missing health, e.g. healing 10 at 45 of 50
                 // adds 5.
-                SaveUtility.unsafe_cachedRunData.AddToStat_Run(RunSummary.StatType.DamageTaken, Mathf.Min(healing, state.maxHealth - state.curHealth));
+                SaveUtility.unsafe_cachedRunData.AddToStat_Run(RunSummary.StatType.DamageHealed, Mathf.Min(healing, state.maxHealth - state.curHealth));
             }
             
             await ProcessHealing(healing);

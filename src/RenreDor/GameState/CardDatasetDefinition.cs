@@ -59,13 +59,13 @@ namespace RenreDor.GameState
 
         #region Getters
         /// <summary>
-        /// Returns a copy made with safe: true; null when the reference has no entry.
+        /// Returns a copy with its card-source link cleared; null when the reference has no entry.
         /// </summary>
         public SigilDefinition GetSafeSigilFromRef(SigilReference reference)
         {
             if (sigilRefMap.TryGetValue(reference, out SigilDefinition def))
             {
-                return def.Copy(safe: true);
+                return def.Copy(clearSigilSource: true);
             }
 
             return null;
@@ -158,7 +158,7 @@ namespace RenreDor.GameState
                 int warmedCycleCount = 0;
                 foreach (SigilDefinition c in starterDecks_RawAccess[currentWarmTarget].cards)
                 {
-                    cardSetCopy.cards.Add(c.Copy(safe: true));
+                    cardSetCopy.cards.Add(c.Copy(clearSigilSource: true));
                     warmedCycleCount++;
                     // Rush is checked per card, so a ForceWarmingCompletion call mid-deck takes
                     // effect before the next yield.

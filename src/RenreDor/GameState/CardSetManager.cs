@@ -559,7 +559,7 @@ namespace RenreDor.GameState
 
 		public bool SigilIsUnlockedStartingCardForCharacter(string internalName, PlayerClass characterClass)
 		{
-			foreach (SigilDefinition.SigilReference item in cardDataset.AllPossibleStartingCardsForCharacter(characterClass, onlyLocked: false, ignoreLocked: true))
+			foreach (SigilDefinition.SigilReference item in cardDataset.AllPossibleStartingCardsForCharacter(characterClass, excludeUnlocked: false, excludeLocked: true))
 			{
 				if (item.internalName == internalName)
 				{
@@ -571,7 +571,7 @@ namespace RenreDor.GameState
 
 		public bool SigilIsLockedStartingCardForCharacter(string internalName, PlayerClass characterClass)
 		{
-			foreach (SigilDefinition.SigilReference item in cardDataset.AllPossibleStartingCardsForCharacter(characterClass, onlyLocked: true, ignoreLocked: false))
+			foreach (SigilDefinition.SigilReference item in cardDataset.AllPossibleStartingCardsForCharacter(characterClass, excludeUnlocked: true, excludeLocked: false))
 			{
 				if (item.internalName == internalName)
 				{

@@ -277,7 +277,7 @@ namespace RenreDor.GameState
         /// <summary>
         /// Get a dialog sequence for the specified act.
         /// </summary>
-        public SpecialDialogData GetBossKillDialog(Act act, int clearCount)
+        public SpecialDialogData GetBossKillDialog(Act act, int clearCount = -1)
         {
             // Indexed by act depth, so each dataset list needs an entry for every act that can
             // reach here. clearCount is not read; ResetRarities runs before every pick, so results
@@ -309,7 +309,7 @@ namespace RenreDor.GameState
         /// <summary>
         /// Gets a snippet of dialog for arriving at the specified act.
         /// </summary>
-        public SpecialDialogData GetActLoadDialog(Act act, int arrivalCount)
+        public SpecialDialogData GetActLoadDialog(Act act, int arrivalCount = -1)
         {
             WeightedRandom<SpecialDialogData> rand = dialogDataset.actLoadDialogByAct[act.actDepth];
 

@@ -27,7 +27,7 @@ namespace RenreDor.Geometry
             this.Coordinate = coordinate;
         }
 
-        public Position(int a, int b, int c) : this(new int3(a, b, c))
+        public Position(int a, int b, int c = 0) : this(new int3(a, b, c))
         {
 
         }

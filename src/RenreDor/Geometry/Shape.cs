@@ -80,20 +80,17 @@ namespace RenreDor.Geometry
 		// if you're using it for any other reason, you need to re-write it to use a local version of the hashset so it can be async.
 		HashSet<Position> vertices_unsafe = new HashSet<Position>(300);
 		/// <summary>
-		/// A single set is shared by every call on this shape. Starting a second enumeration clears
-		/// the set that the first one is still reading.
+		/// A single set is shared by every call on this shape, so calls must not overlap; the
+		/// returned span is a copy of it.
 		/// </summary>
-		public IEnumerable<Position> GetAllVertices_SYNCHRONOUS_ONLY() {
+		public Span<Position> GetAllVertices_SYNCHRONOUS_ONLY() {
 			vertices_unsafe.Clear();
 			foreach (var position in Tiles.Keys)
 			{
 				vertices_unsafe.AddRange(position.GetAdjacentPositions(true));
 			}
 			
-			foreach (var vertex in vertices_unsafe)
-			{
-				yield return vertex;
-			}
+			return vertices_unsafe.ToArray();
 		}
 
 		/// <summary>

@@ -30,7 +30,7 @@ namespace RenreDor.Interface
         //tooltip is available mark
         [SerializeField] private GameObject tooltipAvailableMark;
 
-        public void ShowTooltips(bool show)
+        public void ShowTooltips(bool show = true)
         {
             // A second show while a group exists does nothing, so repeated hovers do not stack
             // tooltips or reapply glow.

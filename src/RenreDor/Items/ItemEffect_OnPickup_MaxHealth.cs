@@ -12,9 +12,7 @@ namespace RenreDor.Items {
             // The hook fires for every acquired item; only this item's own pickup counts.
             if (acquiredItem != selfItem) return;
             ItemDataManager.ActivateItemVisuals(selfItem);
-            // Animates only for a positive gain; zero or negative values are still applied,
-            // without animation.
-            await PlayerRepresentation.Instance.ProcessMaxHealthGain(maxHealthGain, shouldAnimate: maxHealthGain > 0);
+            await PlayerRepresentation.Instance.ProcessMaxHealthGain(maxHealthGain);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace RenreDor.Items
                 // duplicates of owned items can be granted.
                 if (remainingItemPool.Count < 1)
                 {
-                    remainingItemPool = ItemDataManager.AllPossibleItems(acquisition: true);
+                    remainingItemPool = ItemDataManager.AllPossibleItems(excludeLocked: true, excludeOtherCharacters: true);
                 }
 
                 ItemKey randomItem;

@@ -150,7 +150,7 @@ namespace RenreDor.Items
                     // default tiles than the card has runes.
                     foreach (Tile.TileTypes tileType in sigil.AllRunes().OrderBy(_ => Random.value).ToList())
                     {
-                        if (shape.FindRandomPosition(out var position, Tile.TileTypes.Default, allowOverrides: false))
+                        if (shape.FindRandomPosition(out var position, Tile.TileTypes.Default))
                         {
                             shape.AddTile(position, new Tile(tileType));
                         }

@@ -389,7 +389,7 @@ namespace RenreDor.Map
             }
 
             //adjust index to account for start on a neuxs node
-            bool startsOnNexus = MapGraph.IsNexusNode(startSpawnedMapNode.selfMapNode, currentMapNode, canConnectLinear:false,previousNodeCannotConnectLinear:false);
+            bool startsOnNexus = MapGraph.IsNexusNode(startSpawnedMapNode.selfMapNode, currentMapNode, needsPreviousNodes: true);
             bool isStart = currentMapNode.IsStartNode();
             // When the player stands on a nexus other than the start, the view steps back one
             // segment so it shows the segment they just finished. The index is clamped by

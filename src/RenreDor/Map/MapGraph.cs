@@ -1280,24 +1280,27 @@ namespace RenreDor.Map
 
         /// <summary>
         /// Selects a random node after the node specified. Excludes nodes with the types specified by
-        /// nodesToSkipTypes. Works on nodes specified in the NodeDictionary of an Act Setup Directory.
+        /// nodesToSkipTypes, and, when given, nodes whose type is not in possibleOriginalNodes or
+        /// whose layer (row from the start node) lies outside minLayer..maxLayer (-1: no limit).
+        /// Works on nodes specified in the NodeDictionary of an Act Setup Directory.
         /// </summary>
         /// <param name="nodeDict"></param>
         /// <param name="startNode"></param>
         /// <param name="swapToType"></param>
         /// <param name="skipTheseTypes"></param>
         public static void SwapRandomNodeAfter(Dictionary<MapNode, LocatedNode> nodeDict, LocatedNode startNode, EncounterType.Type swapToType,
-            List<EncounterType.Type> skipTheseTypes = null, int maxDepth = -1, int maxIterations = 10)
+            List<EncounterType.Type> skipTheseTypes = null, int maxDepth = -1, int maxIterations = 10,
+            List<EncounterType.Type> possibleOriginalNodes = null, int minLayer = -1, int maxLayer = -1)
         {
             if (skipTheseTypes == null)
                 skipTheseTypes = new List<EncounterType.Type>();
 
             var localStartNode = startNode;
             var currentDepth = 0;
-            // The walk moves down random next nodes until it reaches a type that is not skipped.
-            // If maxDepth is reached first, it restarts from the original node with one fewer
-            // attempt.
-            while (skipTheseTypes.Contains(startNode.encounterType.type))
+            // The walk moves down random next nodes until it reaches a type that may be swapped.
+            // If maxDepth or a layer past maxLayer is reached first, it restarts from the original
+            // node with one fewer attempt.
+            while (!CanSwapNode(startNode.node, startNode.encounterType.type, skipTheseTypes, possibleOriginalNodes, minLayer, maxLayer))
             {
                 if (startNode.node.IsEndNode())
                 {
@@ -1314,12 +1317,12 @@ namespace RenreDor.Map
 
                 startNode = nodeDict[newNode];
                 currentDepth++;
-                if (currentDepth >= maxDepth && maxDepth != -1) // Only start checking for iterations once we hit maxDepth
+                if ((currentDepth >= maxDepth && maxDepth != -1) || (maxLayer != -1 && LayerOf(startNode.node) > maxLayer)) // Only start checking for iterations once we hit maxDepth or pass maxLayer
                 {
                     // When the attempts run out, nothing is changed.
                     if (maxIterations <= 0)
                         return;
-                    SwapRandomNodeAfter(nodeDict, localStartNode, swapToType, skipTheseTypes, maxDepth, maxIterations - 1);
+                    SwapRandomNodeAfter(nodeDict, localStartNode, swapToType, skipTheseTypes, maxDepth, maxIterations - 1, possibleOriginalNodes, minLayer, maxLayer);
                     return;
                 }
             }
@@ -1335,20 +1338,22 @@ namespace RenreDor.Map
 
         /// <summary>
         /// Selects a random node after the node specified. Excludes nodes with the types specified by
-        /// nodesToSkipTypes. Works directly on the node.
+        /// nodesToSkipTypes, and filters by possibleOriginalNodes and minLayer..maxLayer like the
+        /// overload above. Works directly on the node.
         /// </summary>
         /// <param name="startNode"></param>
         /// <param name="swapToType"></param>
         /// <param name="skipTheseTypes"></param>
         public static void SwapRandomNodeAfter(MapNode startNode, EncounterType.Type swapToType,
-            List<EncounterType.Type> skipTheseTypes = null, int maxDepth = -1, int maxIterations = 10)
+            List<EncounterType.Type> skipTheseTypes = null, int maxDepth = -1, int maxIterations = 10,
+            List<EncounterType.Type> possibleOriginalNodes = null, int minLayer = -1, int maxLayer = -1)
         {
             if (skipTheseTypes == null)
                 skipTheseTypes = new List<EncounterType.Type>();
 
             var localStartNode = startNode;
             var currentDepth = 0;
-            while (skipTheseTypes.Contains(startNode.encounter.type))
+            while (!CanSwapNode(startNode, startNode.encounter.type, skipTheseTypes, possibleOriginalNodes, minLayer, maxLayer))
             {
                 if (startNode.IsEndNode())
                 {
@@ -1359,15 +1364,37 @@ namespace RenreDor.Map
                 startNode = startNode.nextNodes[Random.Range(0, startNode.nextNodes.Count)];
                 currentDepth++;
                 // This overload gives up without a restart once attempts run out. It then keeps
-                // walking until it reaches a node that is not skipped, or the end of the map.
-                if (currentDepth >= maxDepth && maxDepth != -1 && maxIterations > 0) // Only start checking for iterations once we hit maxDepth
+                // walking until it reaches a node that may be swapped, or the end of the map.
+                if (((currentDepth >= maxDepth && maxDepth != -1) || (maxLayer != -1 && LayerOf(startNode) > maxLayer)) && maxIterations > 0) // Only start checking for iterations once we hit maxDepth or pass maxLayer
                 {
-                    SwapRandomNodeAfter(localStartNode, swapToType, skipTheseTypes, maxDepth, maxIterations - 1);
+                    SwapRandomNodeAfter(localStartNode, swapToType, skipTheseTypes, maxDepth, maxIterations - 1, possibleOriginalNodes, minLayer, maxLayer);
                     return;
                 }
             }
 
             startNode.encounter = new EncounterType() { type = swapToType };
+        }
+
+        private static bool CanSwapNode(MapNode node, EncounterType.Type type, List<EncounterType.Type> skipTheseTypes,
+            List<EncounterType.Type> possibleOriginalNodes, int minLayer, int maxLayer)
+        {
+            int layer = LayerOf(node);
+            return !skipTheseTypes.Contains(type) && (possibleOriginalNodes == null || possibleOriginalNodes.Contains(type))
+                && layer >= minLayer && (maxLayer == -1 || layer <= maxLayer);
+        }
+
+        /// <summary>
+        /// A node's layer is its row counted from the start node (the located node's floor number);
+        /// map graphs are layered, so the first-parent path has that length.
+        /// </summary>
+        private static int LayerOf(MapNode node)
+        {
+            int layer = 0;
+            for (; !node.IsStartNode(); layer++)
+            {
+                node = node.previousNodes[0];
+            }
+            return layer;
         }
         
         public void SubstituteFirstFewCombatEncounters(EncounterType.Type newEncounterType = EncounterType.Type.Combat_RewardOnly, int encountersPerBranch = 2)

@@ -139,7 +139,7 @@ namespace RenreDor.Shared
             }
         }
 
-        public T SelectRandom(T defaultValue)
+        public T SelectRandom(T defaultValue = default)
         {
             if (rarities == null || rarities.Count == 0)
             {

@@ -61,7 +61,7 @@ namespace RenreDor.Sigils
 
             foreach(Sigil sigil in sigils)
             {
-                    sigil.UpdateVisuals(isHovered: true, priorityInHand: priorityCardInHand);
+                    sigil.UpdateVisuals(hasInfernalInHand: priorityCardInHand, selfDetermineInfenal: false);
             }
         }
 
@@ -184,7 +184,7 @@ namespace RenreDor.Sigils
 
 
 
-        public void ClearAllInvalidSigils(ShapeCollection<Definitions.SigilDefinition> board, bool ignorePriorityCard)
+        public void ClearAllInvalidSigils(ShapeCollection<Definitions.SigilDefinition> board, bool ignorePriorityCard = false)
         {
             foreach(Sigil sigil in new List<RenreDor.Sigils.Sigil>(sigils))
             {

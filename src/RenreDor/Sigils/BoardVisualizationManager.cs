@@ -546,7 +546,7 @@ namespace RenreDor.Sigils
             return sigil;
         }
         
-        public void ClearAllUntrackedSigils(bool playVFX, bool playSFX)
+        public void ClearAllUntrackedSigils(bool playVFX = true, bool playSFX = true)
         {
             if (UntrackedSigils == null)
                 return;
@@ -1286,7 +1286,7 @@ namespace RenreDor.Sigils
         /// Plays visual animations associated with a sigil visually triggering.
         /// Plays one tile icon animation for a sigil. 1 tile = 1 animation.
         /// </summary>
-        public async UniTask SigilTriggeredVisuals(SigilDefinition sigilDefinition, bool includeDelay)
+        public async UniTask SigilTriggeredVisuals(SigilDefinition sigilDefinition, bool includeDelay = false)
         {
             Sigil sigilObject = null;
             

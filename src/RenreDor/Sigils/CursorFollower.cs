@@ -14,6 +14,7 @@ using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 using Pose = RenreDor.Geometry.Pose;
 using Mathematics = Unity.Mathematics;
+using Helpers = RenreDor.Shared.Helpers;
 
 namespace RenreDor.Sigils {
 	public class CursorFollower : MonoBehaviour {

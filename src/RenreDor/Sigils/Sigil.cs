@@ -111,16 +111,8 @@ namespace RenreDor.Sigils
 				sortingGroup.sortingOrder = hoveredLayer;
 			}
 
-			// Non-interactive shapes hide all renderers, except the boss moon background, which
-			// must stay visible.
-			bool setToFullyInactive = (!isInteractive && referencedSigil.sigilArchetype != SigilArchetype.BossMoonBackground);
-			
 			sigilGenerator.Initialize(sigil, visualDefinition,
-			                          placedOnBoard, debugShapeSpreads: false, redOverlayOverride: null, archetypeOverride: SigilArchetype.None,
-			                          hasInfernalInHand: hasInfernalInHand,
-			                          neverRefreshBeforeAnimations: true, 
-			                          refreshSigilShape: !placedOnBoard,
-			                          setAllRenderersInactive: setToFullyInactive);
+			                          placedOnBoard, hasInfernalInHand: hasInfernalInHand);
 			tileIconGenerator.GenerateIconsFromShape(sigil.currentShape.shape, visualDefinition.visualsByArchetype[referencedSigil.sigilArchetype].tileIconsByType);
 			
 			if (!isInteractive)
@@ -174,8 +166,8 @@ namespace RenreDor.Sigils
 			
 			
 			sigilGenerator.UpdateShape(sigil, this,
-			                           isUnplaceable: currentState == State.Unplaceable,
-			                           overrideSettings: overrideSettings, overrideArchetypeName: archetypeOverride,
+			                           startWithRedOverlay: currentState == State.Unplaceable,
+			                           overrideVisualSettings: overrideSettings, overrideArchetype: archetypeOverride,
 			                           forceUpdate: forceUpdate,
 			                           hasInfernalInHand: hasInfernalInHand);
 			
@@ -331,8 +323,7 @@ namespace RenreDor.Sigils
 					                             selfSigil = sigil
 				                             },
 				                             
-				                             sigil.sigilArchetype,
-				                             initial: true);
+				                             sigil.sigilArchetype);
 				
 				sigilAttributeDisplay.gameObject.SetActive(true);
 				return;
@@ -347,8 +338,7 @@ namespace RenreDor.Sigils
 					                             specialAttribute = new () {type = SpecialAttribute.attributeType.Durable, stacks = sigil.GetAttributeStacks(SpecialAttribute.attributeType.Durable)},
 					                             selfSigil = sigil
 				                             },
-				                             sigil.sigilArchetype,
-				                             initial: true);
+				                             sigil.sigilArchetype);
 				
 				sigilAttributeDisplay.gameObject.SetActive(true);
 				return;
@@ -364,8 +354,7 @@ namespace RenreDor.Sigils
 					                             specialAttribute = new () {type = SpecialAttribute.attributeType.Persist, stacks = sigil.GetAttributeStacks(SpecialAttribute.attributeType.Persist) - sigil.expendedPersistance},
 					                             selfSigil = sigil
 				                             },
-				                             sigil.sigilArchetype,
-				                             initial: true);
+				                             sigil.sigilArchetype);
 				
 				sigilAttributeDisplay.gameObject.SetActive(true);
 				return;

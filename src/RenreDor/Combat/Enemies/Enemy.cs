@@ -466,7 +466,7 @@ namespace RenreDor.Combat.Enemies {
                     }
 
                     //DamageAnimation
-                    await player.ReceiveDamage_Single(parameters[0] as DamageInstance, combatManager, allowOmenConversion: false, isEffectTriggered: false, maxHealthDamgage: false);
+                    await player.ReceiveDamage_Single(parameters[0] as DamageInstance, combatManager, isEnemy: false);
 
                     await ModifyStatusEffectsOnDealDamage(parameters[0] as DamageInstance);
                     await UniTask.WaitForSeconds(0.15f);
@@ -608,7 +608,7 @@ namespace RenreDor.Combat.Enemies {
                             stencil.RemoveTile(pos);
                         }
 
-                        sigilToTry.SetShape(stencil, doesUsePerseveredShape: true);
+                        sigilToTry.SetShape(stencil);
                     }
 
                     // A shape with no tiles left is never placed.
@@ -1090,7 +1090,7 @@ namespace RenreDor.Combat.Enemies {
                     await UniTask.WaitForSeconds(popupEffect.prePopupDelay_Unscaled, true);
                 }
 
-                await FullScreenPopupManager.TrySetCurrentPopupsAsync(popupEffect.popupKeys, background: true);
+                await FullScreenPopupManager.TrySetCurrentPopupsAsync(popupEffect.popupKeys);
             }
             else if(effType == typeof(EnemyClearAllStatusEffect)) {
                 await ClearAllStatusEffects();
@@ -1438,7 +1438,7 @@ namespace RenreDor.Combat.Enemies {
             DamageInstance copiedInstance = ((DamageInstance)(maximumDamageInstance.Copy()));
             copiedInstance.target = maximumDamageInstance.target;
 
-            CombatManager.Instance.ProcessEnemyCombatParameter(copiedInstance, this, processShield: true);
+            CombatManager.Instance.ProcessEnemyCombatParameter(copiedInstance, this, ignoreShield: false);
 
             return copiedInstance.damageAmount;
         }
@@ -1645,7 +1645,7 @@ namespace RenreDor.Combat.Enemies {
         }
 
         public void ForceUpdateIntent() {
-            regionIndicator.UpdateIntent(GetMoves(), apply: true);
+            regionIndicator.UpdateIntent(GetMoves(), forceRespawnVisuals: true);
         }
 
         public void UpdateForcedStatusEffects() {

@@ -20,7 +20,7 @@ namespace RenreDor.Combat.Enemies
         /// Holds a copy of the last state shown, so stack changes can be detected on the next
         /// update.
         /// </summary>
-        private CombatantState previousState = new CombatantState(healthState: 0, shieldState: 0);
+        private CombatantState previousState = new CombatantState(maxHealth: 0, curHealth: 0);
 
         private void DeleteAllElements()
         {

@@ -220,7 +220,7 @@ namespace RenreDor.Combat.Interface
         {
             UpdateTextAnimation();
             // Same path as a shield hit, but the region is told to skip the shield.
-            regionIndicator.Callback_AttackHitShield(skipShield: true);
+            regionIndicator.Callback_AttackHitShield(skippedShield: true);
         }
         
         public void AnimCallback_AttackHitMoon()

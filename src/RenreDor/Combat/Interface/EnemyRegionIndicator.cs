@@ -929,7 +929,7 @@ namespace RenreDor.Combat.Interface
         /// skippedShield still lets the attack wait continue, but does not play the block sound or
         /// the shield effect.
         /// </summary>
-        public void Callback_AttackHitShield(bool skippedShield)
+        public void Callback_AttackHitShield(bool skippedShield = false)
         {
             this.hitShield = true;
             if (skippedShield == false)

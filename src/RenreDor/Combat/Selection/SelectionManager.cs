@@ -3008,7 +3008,7 @@ namespace RenreDor.Combat.Selection
             }
         }
 
-        public async UniTask<SelectionTarget> SelectTarget(SelectionTarget selectionType, bool allowCanceling,
+        public async UniTask<SelectionTarget> SelectTarget(SelectionTarget selectionType, bool allowCanceling = true,
             SigilDefinition sigilContext = null)
         {
             Debug.Log($"ST: {selectionType?.GetType().Name ?? "AUTO"}");

@@ -1225,12 +1225,12 @@ namespace RenreDor.Sigils.Definitions
                         if (spreadIgnoreCollision != 0)
                         {
                             container = CombatManager.Instance.GetMainBoard_DoNotModify().GetContainer();
-                            sigil = ShapeCollection<int>.SpreadShape(shape.TransformedShape, container, spreadIgnoreCollision, infinite, ignoreCollision:true);
+                            sigil = ShapeCollection<int>.SpreadShape(shape.TransformedShape, container, spreadIgnoreCollision, infinite, useVertexAdjacency: true);
                         }
                         else
                         {
                             container = CombatManager.Instance.GetMainBoard_DoNotModify().EmptyOrGhostContainerSpace();
-                            sigil = ShapeCollection<int>.SpreadShape(shape.TransformedShape, container, spread, infinite, ignoreCollision: false);
+                            sigil = ShapeCollection<int>.SpreadShape(shape.TransformedShape, container, spread, infinite);
                         }
 
                         previewSpreadShape = new ShapeInstance();
@@ -1833,7 +1833,7 @@ namespace RenreDor.Sigils.Definitions
             return adjacency;
         }
 
-        public bool CanBePlacedAt(ShapeCollection<SigilDefinition> board, Pose location, bool ignoreSelf, bool ignorePriorityCard)
+        public bool CanBePlacedAt(ShapeCollection<SigilDefinition> board, Pose location, bool ignoreSelf = false, bool ignorePriorityCard = false)
         {
             return GetPlacementRequirement().CanBePlacedAt(board, location, ignoreSelf, this, ignorePriorityCard);
         }
@@ -1885,7 +1885,7 @@ namespace RenreDor.Sigils.Definitions
                         continue;
                     }
                     Pose pose = new Pose(pos, r);
-                    if (placementRequirement.CanBePlacedAt(board, pose, ignoreSelf:false, sigil: this, ignorePriorityCard))
+                    if (placementRequirement.CanBePlacedAt(board, pose, ignoreSelf:false, sourceSigil: this, ignorePriorityCard))
                     {
                         validPoses.Add(pose);
                     }
@@ -1917,7 +1917,7 @@ namespace RenreDor.Sigils.Definitions
         /// Stops at the first legal pose. With mustUseRunes, a pose only counts if some shield rune
         /// lands in a sector occupied by an enemy.
         /// </summary>
-        public bool HasAnyValidPoses(ShapeCollection<SigilDefinition> board, bool ignorePriorityCard, IEnumerable<Rotation> allowedRotations = null, bool mustUseRunes = false)
+        public bool HasAnyValidPoses(ShapeCollection<SigilDefinition> board, bool ignorePriorityCard = false, IEnumerable<Rotation> allowedRotations = null, bool mustUseRunes = false)
         {
             if (allowedRotations == null)
             {
@@ -1932,7 +1932,7 @@ namespace RenreDor.Sigils.Definitions
                 foreach (Rotation r in allowedRotations)
                 {
                     Pose pose = new Pose(pos, r);
-                    if (placementRequirement.CanBePlacedAt(board, pose, ignoreSelf:false, sigil: this, ignorePriorityCard))
+                    if (placementRequirement.CanBePlacedAt(board, pose, ignoreSelf:false, sourceSigil: this, ignorePriorityCard))
                     {
                         if (mustUseRunes)
                         {

@@ -96,8 +96,7 @@ namespace RenreDor.Sigils.Effects
 		{
 			var oldSelfSigil = damagePerHit.GetSelfSigil();
 			damagePerHit.SetSelfSigil(sigil);
-			// Unlike the cast overload, this asks for no stacks snapshot recalculation.
-			var result = damagePerHit.GetValue(sigil, recalcStacksSnapshot: false);
+			var result = damagePerHit.GetValue(sigil);
 			damagePerHit.SetSelfSigil(oldSelfSigil);
 			return result;
 		}
@@ -193,8 +192,8 @@ namespace RenreDor.Sigils.Effects
 			{
 				new DamageInstance
 				{
-					damageAmount    = damagePerHit.GetValue(selfSigil, recalcStacksSnapshot: true),
-					damageCount     = numberOfHits.GetValue(selfSigil, recalcStacksSnapshot: true),
+					damageAmount    = damagePerHit.GetValue(selfSigil),
+					damageCount     = numberOfHits.GetValue(selfSigil),
 					allowProcessing = dealDamage,
 					allow_minMaxDamage = allowMinMaxDamage
 				},
@@ -206,8 +205,8 @@ namespace RenreDor.Sigils.Effects
 				},
 				new DamageInstance
 				{
-					damageAmount     = extraHitDamagePerHit.GetValue(selfSigil, recalcStacksSnapshot: true),
-					damageCount      = extraHitNumberOfHits.GetValue(selfSigil, recalcStacksSnapshot: true),
+					damageAmount     = extraHitDamagePerHit.GetValue(selfSigil),
+					damageCount      = extraHitNumberOfHits.GetValue(selfSigil),
 					allowProcessing  = hasConditionalExtraHit,
 					allow_minMaxDamage = allowMinMaxDamage
 				}

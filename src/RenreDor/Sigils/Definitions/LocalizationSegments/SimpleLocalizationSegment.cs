@@ -12,6 +12,7 @@ using RenreDor.Shared;
 using RenreDor.Shared.RichText;
 using static I2.Loc.ScriptLocalization;
 using SigilTriggerType = RenreDor.Sigils.Definitions.SigilTrigger.SigilTriggerType;
+using Helpers = RenreDor.Combat.Helpers;
 
 namespace RenreDor.Sigils.Definitions.LocalizationSegments
 {

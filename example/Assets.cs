@@ -1,0 +1,274 @@
+// The engine's asset loading: the data files in data/ (JSON, one file per dataset) are read into the
+// project's own ScriptableObject types and prefabs, field by field under the engine's serialization rules.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
+using Sirenix.Serialization;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Example
+{
+    public static class Assets
+    {
+        // Every loaded asset and registered prefab, by name.
+        static readonly Dictionary<string, Object> byName = new Dictionary<string, Object>();
+        static readonly Dictionary<string, Type> types = typeof(RenreDor.SceneManagement.SceneLoader).Assembly.GetTypes()
+            .Where(t => !t.IsGenericTypeDefinition)
+            .GroupBy(t => t.FullName.Substring(t.FullName.LastIndexOfAny(new[] { '.', '+' }) + 1))
+            .ToDictionary(g => g.Key, g => g.First());
+        static readonly JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings
+        {
+            ContractResolver = new FieldRules(),
+            TypeNameHandling = TypeNameHandling.Auto,
+            MetadataPropertyHandling = MetadataPropertyHandling.ReadAhead,
+            SerializationBinder = new ShortNames(),
+            Converters = { new ObjectByName(), new PairDictionary() }
+        });
+
+        // The data folder: data/ found upward from the program folder or the working folder.
+        public static string DataFolder
+        {
+            get
+            {
+                foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+                {
+                    for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+                    {
+                        if (File.Exists(Path.Combine(d.FullName, "data", "Cards.json")))
+                        {
+                            return Path.Combine(d.FullName, "data");
+                        }
+                    }
+                }
+                throw new DirectoryNotFoundException("data/ not found");
+            }
+        }
+
+        public static T Get<T>(string name) where T : Object
+        {
+            return byName.TryGetValue(name, out Object o) ? o as T : null;
+        }
+
+        public static void Register(string name, Object asset)
+        {
+            byName[name] = asset;
+        }
+
+        // Reads data files: each holds { "AssetName": { "$type": "TypeName", fields... }, ... }; a prefab (a
+        // component type) may list more components in "$components". All assets are created first, then
+        // filled, so references between them resolve in any order.
+        public static void Load(params string[] files)
+        {
+            var bodies = new List<(Object asset, JObject body)>();
+            foreach (string file in files)
+            {
+                JObject all = JObject.Parse(File.ReadAllText(Path.Combine(DataFolder, file + ".json")));
+                foreach (var (name, token) in all)
+                {
+                    var body = (JObject)token;
+                    Type type = types[(string)body["$type"]];
+                    body.Remove("$type");
+                    Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : SceneBuilder.Prefab(name, type);
+                    foreach (JToken extra in (JArray)body["$components"] ?? new JArray())
+                    {
+                        ((Component)asset).gameObject.AddComponent(types[(string)extra]);
+                    }
+                    body.Remove("$components");
+                    asset.name = name;
+                    byName[name] = asset;
+                    bodies.Add((asset, body));
+                }
+            }
+            foreach (var (asset, body) in bodies)
+            {
+                using JsonReader reader = body.CreateReader();
+                serializer.Populate(reader, asset);
+                if (asset is Component c)
+                {
+                    SceneBuilder.Fill(c.gameObject);
+                }
+                else
+                {
+                    SceneBuilder.FillObject(asset, null, null, 0);
+                }
+            }
+        }
+
+        static JObject settings;
+
+        // Loads the datasets once: every data file but the scene settings.
+        public static void LoadAll()
+        {
+            if (settings == null)
+            {
+                Load("Prefabs", "Cards", "Enemies", "Encounters", "Map", "Items", "Ascension", "Mastery");
+                settings = JObject.Parse(File.ReadAllText(Path.Combine(DataFolder, "Scenes.json")));
+                ES3References.Resolve = (type, name) => byName.TryGetValue(name, out Object o) && type.IsInstanceOfType(o) ? o : null;
+            }
+        }
+
+        // A scene component's settings (values and dataset references) from data/Scenes.json, by its type name.
+        public static T Configure<T>(T component) where T : Component
+        {
+            LoadAll();
+            if (settings[typeof(T).Name] is JObject values)
+            {
+                using JsonReader reader = values.CreateReader();
+                serializer.Populate(reader, component);
+            }
+            return component;
+        }
+
+        public static object NewInstance(Type type)
+        {
+            return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+        }
+
+        // The engine's rules: public and [SerializeField]/[SerializeReference]/[OdinSerialize] fields, and
+        // serialized auto-properties; objects are made as the engine makes them (no constructor arguments).
+        sealed class FieldRules : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type type)
+            {
+                if (type.Namespace == "System" || type.Namespace?.StartsWith("System.") == true)
+                {
+                    return base.GetSerializableMembers(type);
+                }
+                var list = new List<MemberInfo>();
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(flags))
+                    {
+                        bool odin = f.IsDefined(typeof(OdinSerializeAttribute), true);
+                        if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) && !odin || f.Name.Contains('<'))
+                        {
+                            continue;
+                        }
+                        if (odin || f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true))
+                        {
+                            list.Add(f);
+                        }
+                    }
+                    foreach (PropertyInfo p in t.GetProperties(flags))
+                    {
+                        if (p.CanWrite && p.GetIndexParameters().Length == 0
+                            && (p.IsDefined(typeof(OdinSerializeAttribute), true) || p.IsDefined(typeof(SerializeField), true)))
+                        {
+                            list.Add(p);
+                        }
+                    }
+                }
+                return list;
+            }
+
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                JsonProperty p = base.CreateProperty(member, memberSerialization);
+                p.Writable = true;
+                return p;
+            }
+
+            protected override JsonObjectContract CreateObjectContract(Type type)
+            {
+                JsonObjectContract c = base.CreateObjectContract(type);
+                if (!type.IsValueType && !type.IsAbstract && !typeof(Object).IsAssignableFrom(type) && type.Namespace?.StartsWith("System") != true)
+                {
+                    c.DefaultCreator = () => NewInstance(type);
+                    c.DefaultCreatorNonPublic = false;
+                }
+                return c;
+            }
+        }
+
+        // "$type" holds the project's short type name.
+        sealed class ShortNames : ISerializationBinder
+        {
+            public Type BindToType(string assemblyName, string typeName)
+            {
+                return types[typeName];
+            }
+
+            public void BindToName(Type serializedType, out string assemblyName, out string typeName)
+            {
+                assemblyName = null;
+                typeName = serializedType.Name;
+            }
+        }
+
+        // A reference to an asset or prefab is its name.
+        sealed class ObjectByName : JsonConverter
+        {
+            public override bool CanWrite => false;
+
+            public override bool CanConvert(Type objectType) => typeof(Object).IsAssignableFrom(objectType);
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer s)
+            {
+                if (reader.TokenType == JsonToken.Null)
+                {
+                    return null;
+                }
+                string name = (string)reader.Value;
+                if (!byName.TryGetValue(name, out Object o))
+                {
+                    throw new JsonSerializationException("No asset named " + name);
+                }
+                if (objectType == typeof(GameObject) && o is Component c)
+                {
+                    return c.gameObject;
+                }
+                return o is GameObject go && objectType != typeof(GameObject) && objectType != typeof(Object) ? go.GetComponent(objectType) : o;
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer s)
+            {
+                throw new NotSupportedException();
+            }
+        }
+
+        // Dictionaries keyed by anything but text, numbers or enums are written as [[key, value], ...].
+        sealed class PairDictionary : JsonConverter
+        {
+            public override bool CanWrite => false;
+
+            static Type[] KeyValue(Type t)
+            {
+                Type d = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>) ? t : t.BaseType?.IsGenericType == true && t.BaseType.GetGenericTypeDefinition() == typeof(Dictionary<,>) ? t.BaseType : null;
+                return d?.GetGenericArguments();
+            }
+
+            public override bool CanConvert(Type objectType)
+            {
+                Type key = KeyValue(objectType)?[0];
+                return key != null && key != typeof(string) && !key.IsPrimitive && !key.IsEnum;
+            }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer s)
+            {
+                Type[] kv = KeyValue(objectType);
+                var dict = (IDictionary)(existingValue ?? Activator.CreateInstance(objectType));
+                dict.Clear();
+                foreach (JArray pair in JArray.Load(reader))
+                {
+                    dict[pair[0].ToObject(kv[0], s)] = pair[1].ToObject(kv[1], s);
+                }
+                return dict;
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer s)
+            {
+                throw new NotSupportedException();
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+// Scene 0: the scene loader with its Steam helper (the ownership check), the controller glyph map its
+// Awake reaches, and the controller input manager. The loader's object survives scene loads.
+using RenreDor.SceneManagement;
+using UnityEngine;
+using static Example.SceneBuilder;
+
+namespace Example
+{
+    public static class BootstrapScene
+    {
+        public static void Build()
+        {
+            GameObject root = Root("SceneLoader");
+            var steam = root.AddComponent<SteamworksHelper>();
+            root.AddComponent<ControllerGlyphMap>();
+            var loader = root.AddComponent<SceneLoader>();
+            Set(loader, "steamworksHelper", steam);
+            var input = Child<ControllerUIInputManager>(root);
+            Set(input, "steamworksHelper", steam);
+            Wake(root);
+        }
+    }
+}

@@ -1,0 +1,185 @@
+// What the engine does with a scene file: objects built with their components and serialized references,
+// woken only once every reference is set. Unset presentation references (animators, images, texts,
+// transforms...) get blank objects, as art is not part of the project.
+using System;
+using System.Linq;
+using System.Reflection;
+using Sirenix.Serialization;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Example
+{
+    public static class SceneBuilder
+    {
+        static readonly Assembly engine = typeof(GameObject).Assembly;
+        static GameObject prefabs;
+
+        // A scene root: stays asleep until Wake.
+        public static GameObject Root(string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
+        public static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        // A child object holding one component.
+        public static T Child<T>(GameObject parent, string name = null) where T : Component
+        {
+            return Child(parent, name ?? typeof(T).Name).AddComponent<T>();
+        }
+
+        // One child object per component type, named after it.
+        public static void Children(GameObject parent, params Type[] types)
+        {
+            foreach (Type type in types)
+            {
+                Child(parent, type.Name).AddComponent(type);
+            }
+        }
+
+        // A prefab: kept under an inactive holder that survives scene loads, so it never wakes; its copies do.
+        public static GameObject Prefab(string name)
+        {
+            if (prefabs == null)
+            {
+                prefabs = new GameObject("Prefabs");
+                prefabs.SetActive(false);
+                Object.DontDestroyOnLoad(prefabs);
+            }
+            return Child(prefabs, name);
+        }
+
+        public static Component Prefab(string name, Type type)
+        {
+            return Prefab(name).AddComponent(type);
+        }
+
+        // Sets a serialized field (or property) by name, private ones included.
+        public static void Set(object target, string member, object value)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                if (t.GetField(member, flags) is FieldInfo f)
+                {
+                    f.SetValue(target, value);
+                    return;
+                }
+                if (t.GetProperty(member, flags) is PropertyInfo p)
+                {
+                    p.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new MissingMemberException(target.GetType().Name, member);
+        }
+
+        // Sets what the scene file would hold, then wakes the roots in order: references to the scene's own
+        // objects (the one object of the field's type among the roots), blank presentation objects, and the
+        // plain serialized classes and lists the engine never leaves null.
+        public static void Wake(params GameObject[] roots)
+        {
+            Fill(roots);
+            foreach (GameObject root in roots)
+            {
+                root.SetActive(true);
+            }
+        }
+
+        public static void Fill(params GameObject[] roots)
+        {
+            Component[] all = roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray();
+            foreach (Component c in all)
+            {
+                if (c.GetType().Assembly != engine)
+                {
+                    FillObject(c, c.gameObject, all, 0);
+                }
+            }
+        }
+
+        public static void FillObject(object target, GameObject owner, Component[] scene, int depth)
+        {
+            for (Type t = target.GetType(); t != null && t.Assembly != engine && t != typeof(object); t = t.BaseType)
+            {
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                foreach (FieldInfo f in t.GetFields(flags))
+                {
+                    Type type = f.FieldType;
+                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false);
+                    if (f.IsInitOnly || !serialized && !f.IsDefined(typeof(OdinSerializeAttribute), true))
+                    {
+                        continue;
+                    }
+                    object value = f.GetValue(target);
+                    if (typeof(Object).IsAssignableFrom(type))
+                    {
+                        if (value as Object == null && (Scene(type, scene) ?? Blank(type, f.Name, owner)) is Object found)
+                        {
+                            f.SetValue(target, found);
+                        }
+                    }
+                    else if (value == null && serialized && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
+                    {
+                        f.SetValue(target, Activator.CreateInstance(type));
+                    }
+                    else if (serialized && depth < 3 && type.IsClass && !type.IsAbstract && type.IsSerializable && type.Assembly != typeof(object).Assembly
+                        && !f.IsDefined(typeof(SerializeReference), true))
+                    {
+                        value ??= Assets.NewInstance(type);
+                        f.SetValue(target, value);
+                        FillObject(value, owner, scene, depth + 1);
+                    }
+                }
+            }
+        }
+
+        // The scene's one object of a project type, if there is exactly one.
+        static Object Scene(Type type, Component[] scene)
+        {
+            if (type.Assembly == engine || scene == null)
+            {
+                return null;
+            }
+            Component[] found = scene.Where(type.IsInstanceOfType).Take(2).ToArray();
+            return found.Length == 1 ? found[0] : null;
+        }
+
+        static Object Blank(Type type, string name, GameObject owner)
+        {
+            Type concrete = type.IsAbstract ? engine.GetTypes().FirstOrDefault(t => !t.IsAbstract && type.IsAssignableFrom(t)) : type;
+            if (concrete == null || concrete.Assembly != engine || owner == null && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            {
+                return null;
+            }
+            if (type == typeof(GameObject))
+            {
+                return Child(owner, name);
+            }
+            if (typeof(Transform).IsAssignableFrom(concrete))
+            {
+                GameObject go = Child(owner, name);
+                return concrete == typeof(Transform) ? go.transform : go.AddComponent(concrete);
+            }
+            if (typeof(Component).IsAssignableFrom(concrete))
+            {
+                return Child(owner, name).AddComponent(concrete);
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(concrete))
+            {
+                return ScriptableObject.CreateInstance(concrete);
+            }
+            var o = (Object)Assets.NewInstance(concrete);
+            o.name = name;
+            return o;
+        }
+    }
+}
