@@ -17,7 +17,7 @@ namespace Example
 {
     public static class Assets
     {
-        // Every loaded asset and registered prefab, by name.
+        // Every loaded asset and prefab, by name.
         static readonly Dictionary<string, Object> byName = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> types = typeof(RenreDor.SceneManagement.SceneLoader).Assembly.GetTypes()
             .Where(t => !t.IsGenericTypeDefinition)
@@ -49,16 +49,6 @@ namespace Example
                 }
                 throw new DirectoryNotFoundException("data/ not found");
             }
-        }
-
-        public static T Get<T>(string name) where T : Object
-        {
-            return byName.TryGetValue(name, out Object o) ? o as T : null;
-        }
-
-        public static void Register(string name, Object asset)
-        {
-            byName[name] = asset;
         }
 
         // Reads data files: each holds { "AssetName": { "$type": "TypeName", fields... }, ... }; a prefab (a
@@ -103,23 +93,41 @@ namespace Example
 
         static JObject settings;
 
-        // Loads the datasets once: every data file but the scene settings.
+        // Loads the datasets once, the scene settings first (prefab parts loaded with the datasets use them).
         public static void LoadAll()
         {
             if (settings == null)
             {
-                Load("Prefabs", "Cards", "Enemies", "Encounters", "Map", "Items", "Ascension", "Mastery");
                 settings = JObject.Parse(File.ReadAllText(Path.Combine(DataFolder, "Scenes.json")));
                 ES3References.Resolve = (type, name) => byName.TryGetValue(name, out Object o) && type.IsInstanceOfType(o) ? o : null;
+                Load("Prefabs", "Cards", "Enemies", "Encounters", "Dialog", "Map", "Items", "Ascension", "Mastery", "Visuals");
             }
         }
 
         // A scene component's settings (values and dataset references) from data/Scenes.json, by its type name.
+        // "$animators" gives animator fields an animator on the component's own object, with the events its
+        // clips send to it: { field: { parameter: [method, ...] } }.
         public static T Configure<T>(T component) where T : Component
         {
             LoadAll();
-            if (settings[typeof(T).Name] is JObject values)
+            if (settings[component.GetType().Name]?.DeepClone() is JObject values)
             {
+                if (values["$animators"] is JObject animators)
+                {
+                    foreach (var (field, events) in animators)
+                    {
+                        var animator = component.gameObject.AddComponent<Animator>();
+                        foreach (var (parameter, methods) in (JObject)events)
+                        {
+                            foreach (JToken method in methods)
+                            {
+                                animator.AddAnimationEvent(parameter, (string)method);
+                            }
+                        }
+                        SceneBuilder.Set(component, field, animator);
+                    }
+                    values.Remove("$animators");
+                }
                 using JsonReader reader = values.CreateReader();
                 serializer.Populate(reader, component);
             }
@@ -175,6 +183,7 @@ namespace Example
             {
                 JsonProperty p = base.CreateProperty(member, memberSerialization);
                 p.Writable = true;
+                p.Ignored = false;
                 return p;
             }
 
@@ -205,7 +214,7 @@ namespace Example
             }
         }
 
-        // A reference to an asset or prefab is its name.
+        // A reference to an asset or prefab is its name (a prefab is kept as its main component).
         sealed class ObjectByName : JsonConverter
         {
             public override bool CanWrite => false;
@@ -223,11 +232,7 @@ namespace Example
                 {
                     throw new JsonSerializationException("No asset named " + name);
                 }
-                if (objectType == typeof(GameObject) && o is Component c)
-                {
-                    return c.gameObject;
-                }
-                return o is GameObject go && objectType != typeof(GameObject) && objectType != typeof(Object) ? go.GetComponent(objectType) : o;
+                return objectType == typeof(GameObject) && o is Component c ? c.gameObject : o;
             }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer s)

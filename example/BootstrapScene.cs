@@ -1,5 +1,6 @@
-// Scene 0: the scene loader with its Steam helper (the ownership check), the controller glyph map its
-// Awake reaches, and the controller input manager. The loader's object survives scene loads.
+// Scene 0: the launch arguments, the scene loader with its Steam helper (the ownership check), the controller
+// glyph map its Awake reaches, and the controller input manager. The loader's object survives scene loads.
+using BrivoTro.Utilities;
 using RenreDor.SceneManagement;
 using UnityEngine;
 using static Example.SceneBuilder;
@@ -11,6 +12,7 @@ namespace Example
         public static void Build()
         {
             GameObject root = Root("SceneLoader");
+            root.AddComponent<LaunchArgumentHelper>();
             var steam = root.AddComponent<SteamworksHelper>();
             root.AddComponent<ControllerGlyphMap>();
             var loader = root.AddComponent<SceneLoader>();

@@ -2,6 +2,7 @@
 // rewards and game over; each manager is an object of its own, and references between them are the scene's
 // one object of each type.
 using System.Collections.Generic;
+using MoreMountains.Feedbacks;
 using RenreDor.Audio;
 using RenreDor.Cards;
 using RenreDor.Combat;
@@ -12,9 +13,11 @@ using RenreDor.Interaction;
 using RenreDor.Interface;
 using RenreDor.Map;
 using RenreDor.Rendering;
+using RenreDor.Settings;
 using RenreDor.Shared;
 using RenreDor.Sigils;
 using UnityEngine;
+using UnityEngine.UI;
 using static Example.SceneBuilder;
 
 namespace Example
@@ -24,18 +27,17 @@ namespace Example
         public static void Build()
         {
             GameObject combat = Root("Combat");
-            Children(combat, typeof(CombatManager), typeof(SelectionManager), typeof(CombatVisualizer), typeof(PlayerRepresentation),
+            Children(combat, typeof(CombatManager), typeof(PlayerRepresentation),
                 typeof(PlayerHealthBarController), typeof(EndTurnButtonManager), typeof(TurnStartToast), typeof(TutorialNonBlockingToast),
                 typeof(SelectionPromptUI), typeof(CancelButtonController), typeof(TargetingArrow), typeof(RewardBrowser),
                 typeof(SigilTileSelector), typeof(CardDetailViewer), typeof(BossMoonSelector));
-            var deckBrowser = Child<CardBrowser>(combat, "CardBrowser");
-            var playerDeckBrowser = Child<CardBrowser>(combat, "PlayerCardBrowser");
-            var selection = combat.GetComponentInChildren<SelectionManager>(true);
-            Set(selection, "cardBrowser", deckBrowser);
-            Set(selection, "playerCardBrowser", playerDeckBrowser);
+            Assets.Configure(Child<CombatVisualizer>(combat));
+            var selection = Assets.Configure(Child<SelectionManager>(combat));
+            Set(selection, "cardBrowser", Child<CardBrowser>(combat, "CardBrowser"));
+            Set(selection, "playerCardBrowser", Child<CardBrowser>(combat, "PlayerCardBrowser"));
 
             GameObject board = Root("Board");
-            var boardManager = board.AddComponent<BoardVisualizationManager>();
+            var boardManager = Assets.Configure(board.AddComponent<BoardVisualizationManager>());
             Children(board, typeof(CursorFollower), typeof(BoardPreviewer), typeof(BoardContainer), typeof(ValidTileIndicator),
                 typeof(EnemyRegionIndicatorManager), typeof(SigilPreviewManager));
             var anchors = new List<Transform>();
@@ -46,13 +48,23 @@ namespace Example
             Set(boardManager, "enemyAnchorMap", anchors);
 
             GameObject run = Root("Run");
-            Children(run, typeof(SaveGameLoader), typeof(RunTimer), typeof(MapManager), typeof(StageEventManager), typeof(GameOverUI),
-                typeof(VictoryFlow), typeof(FullScreenPopupManager), typeof(AstralMan_Controller), typeof(EncounterEventRouter));
+            var stageEvents = Assets.Configure(Child<StageEventManager>(run));
+            var dialogLayout = Child<VerticalLayoutGroup>(stageEvents.gameObject, "DialogLayout");
+            Child<RectTransform>(dialogLayout.gameObject, "DialogText");
+            Set(stageEvents, "verticalLayoutGroup", dialogLayout);
+            Children(run, typeof(SaveGameLoader), typeof(RunTimer), typeof(MapManager), typeof(GameOverUI),
+                typeof(VictoryFlow), typeof(FullScreenPopupManager), typeof(EncounterEventRouter));
+            Assets.Configure(Child<AstralMan_Controller>(run));
 
             GameObject services = Root("Services");
-            Children(services, typeof(BackgroundLoader), typeof(CameraRig), typeof(VisualDefinitionManager), typeof(TimeManager),
-                typeof(AudioManager), typeof(ScreenShakeManager), typeof(BasicTransitionManager), typeof(TooltipManager),
-                typeof(RaycastInputManager));
+            Assets.Configure(Child<BackgroundLoader>(services));
+            var cameraRig = Child<CameraRig>(services);
+            GameObject wiggle = Child<MMWiggle>(cameraRig.gameObject, "CameraWiggle").gameObject;
+            Set(cameraRig, "enviromentCamera", Child<Camera>(wiggle, "EnvironmentCamera"));
+            Set(cameraRig, "mainCamera", Child<Camera>(wiggle, "MainCamera"));
+            Assets.Configure(Child<VisualDefinitionManager>(services));
+            Children(services, typeof(TimeManager), typeof(AudioManager), typeof(ScreenShakeManager), typeof(BasicTransitionManager),
+                typeof(TooltipManager), typeof(SettingsManager), typeof(RaycastInputManager));
 
             Wake(services, RunManagers.Build(), board, combat, run);
         }

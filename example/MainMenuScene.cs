@@ -1,7 +1,10 @@
 // Scene 1, "MainMenuScene": the title menu with its buttons, the character carousel, the ascension menu,
 // the splash screen, the fade, and the run managers a new run is created with.
 using RenreDor.Audio;
+using RenreDor.Interaction;
 using RenreDor.Menu;
+using RenreDor.Rendering;
+using RenreDor.Settings;
 using RenreDor.Shared;
 using UnityEngine;
 using static Example.SceneBuilder;
@@ -36,19 +39,26 @@ namespace Example
             Set(characters, "classSelectionScreens", screens);
             Set(manager, "characterSelectionMenu", characters);
             Set(manager, "ascensionLevelMenu", Child<AscensionLevelMenu>(menu));
+            var compendium = Assets.Configure(Child<Compendium>(menu));
+            var modeButtons = new System.Collections.Generic.List<GenericButtonManager>();
+            foreach (Compendium.Mode mode in System.Enum.GetValues<Compendium.Mode>())
+            {
+                modeButtons.Add(Child<GenericButtonManager>(compendium.gameObject, mode + "Button"));
+            }
+            Set(compendium, "modeButtons", modeButtons);
+            Children(menu, typeof(RunHistoryManager), typeof(RunStatsScreen), typeof(TransferDemoProgress));
+            var wishlist = Child<WishlistScreen>(menu);
+            var hideWishlist = Child<SettingsBinder_ToggleBox>(wishlist.gameObject, "HideWishlistToggle");
+            hideWishlist.settingsKey = "hideWishlistScreen";
+            Set(wishlist, "settingsToggleBox", hideWishlist);
 
             GameObject splash = Root("SplashScreen");
-            var splashScreen = splash.AddComponent<SplashScreenManager>();
-            var splashAnimator = splash.AddComponent<Animator>();
-            splashAnimator.AddAnimationEvent("Play", "AnimCallback_StartCameraEase");
-            splashAnimator.AddAnimationEvent("Play", "SplashScreenComplete");
-            Set(splashScreen, "animator", splashAnimator);
+            Assets.Configure(splash.AddComponent<SplashScreenManager>());
 
             GameObject services = Root("Services");
-            Child<BasicTransitionManager>(services);
-            Child<ScreenShakeManager>(services);
-            Child<TimeManager>(services);
-            Child<AudioManager>(services);
+            Assets.Configure(Child<VisualDefinitionManager>(services));
+            Children(services, typeof(BasicTransitionManager), typeof(ScreenShakeManager), typeof(TimeManager), typeof(AudioManager),
+                typeof(CameraRig), typeof(RaycastInputManager), typeof(SettingsManager), typeof(AnalyticsManager), typeof(LanguageOptions));
 
             Wake(services, RunManagers.Build(), menu, splash);
         }

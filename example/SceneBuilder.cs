@@ -94,19 +94,26 @@ namespace Example
             }
         }
 
+        // References are looked for among the objects placed by hand; a widget (a project component the game does
+        // not track) no placed object answers for gets an object of its own, with its settings from data/Scenes.json,
+        // filled in turn, six levels deep.
         public static void Fill(params GameObject[] roots)
         {
-            Component[] all = roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray();
-            foreach (Component c in all)
+            Component[] placed = roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray();
+            var done = new System.Collections.Generic.HashSet<Component>();
+            for (int level = 0; level < 7; level++)
             {
-                if (c.GetType().Assembly != engine)
+                foreach (Component c in roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray())
                 {
-                    FillObject(c, c.gameObject, all, 0);
+                    if (c.GetType().Assembly != engine && done.Add(c))
+                    {
+                        FillObject(c, c.gameObject, placed, 0, level < 6);
+                    }
                 }
             }
         }
 
-        public static void FillObject(object target, GameObject owner, Component[] scene, int depth)
+        public static void FillObject(object target, GameObject owner, Component[] scene, int depth, bool widgets = false)
         {
             for (Type t = target.GetType(); t != null && t.Assembly != engine && t != typeof(object); t = t.BaseType)
             {
@@ -122,7 +129,7 @@ namespace Example
                     object value = f.GetValue(target);
                     if (typeof(Object).IsAssignableFrom(type))
                     {
-                        if (value as Object == null && (Scene(type, scene) ?? Blank(type, f.Name, owner)) is Object found)
+                        if (value as Object == null && (Scene(type, scene) ?? Blank(type, f.Name, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
                         {
                             f.SetValue(target, found);
                         }
@@ -131,12 +138,22 @@ namespace Example
                     {
                         f.SetValue(target, Activator.CreateInstance(type));
                     }
-                    else if (serialized && depth < 3 && type.IsClass && !type.IsAbstract && type.IsSerializable && type.Assembly != typeof(object).Assembly
+                    else if (serialized && depth < 3 && type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly
                         && !f.IsDefined(typeof(SerializeReference), true))
                     {
                         value ??= Assets.NewInstance(type);
                         f.SetValue(target, value);
-                        FillObject(value, owner, scene, depth + 1);
+                        FillObject(value, owner, scene, depth + 1, widgets);
+                    }
+                    else if (value is System.Collections.IDictionary entries && depth < 3)
+                    {
+                        foreach (object entry in entries.Values)
+                        {
+                            if (entry != null && entry.GetType().IsClass && entry.GetType().IsDefined(typeof(SerializableAttribute), false) && !(entry is Object))
+                            {
+                                FillObject(entry, owner, scene, depth + 1, widgets);
+                            }
+                        }
                     }
                 }
             }
@@ -153,10 +170,22 @@ namespace Example
             return found.Length == 1 ? found[0] : null;
         }
 
+        static Object Widget(Type type, string name, GameObject owner, bool widgets)
+        {
+            // A type the game keeps track of in a static field (a singleton, a registry) is placed, never made.
+            bool tracked = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
+                .Any(f => f.FieldType == type || f.FieldType.IsGenericType && f.FieldType.GetGenericArguments().Contains(type));
+            if (!widgets || owner == null || type.IsAbstract || tracked || !typeof(Component).IsAssignableFrom(type))
+            {
+                return null;
+            }
+            return Assets.Configure(Child(owner, name).AddComponent(type));
+        }
+
         static Object Blank(Type type, string name, GameObject owner)
         {
             Type concrete = type.IsAbstract ? engine.GetTypes().FirstOrDefault(t => !t.IsAbstract && type.IsAssignableFrom(t)) : type;
-            if (concrete == null || concrete.Assembly != engine || owner == null && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            if (concrete == null || concrete.Assembly != engine || typeof(ScriptableObject).IsAssignableFrom(concrete) || owner == null && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             {
                 return null;
             }
@@ -172,10 +201,6 @@ namespace Example
             if (typeof(Component).IsAssignableFrom(concrete))
             {
                 return Child(owner, name).AddComponent(concrete);
-            }
-            if (typeof(ScriptableObject).IsAssignableFrom(concrete))
-            {
-                return ScriptableObject.CreateInstance(concrete);
             }
             var o = (Object)Assets.NewInstance(concrete);
             o.name = name;

@@ -214,7 +214,7 @@ namespace UnityEngine
                 }
                 foreach (PropertyInfo p in t.GetProperties(flags))
                 {
-                    if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && Marked(p, "OdinSerializeAttribute"))
+                    if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && (Marked(p, "OdinSerializeAttribute") || p.IsDefined(typeof(SerializeField), true)))
                     {
                         list.Add(p);
                     }

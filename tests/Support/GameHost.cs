@@ -3,6 +3,7 @@
 // engine's static state, so they join the Engine collection, which runs them one at a time.
 using System;
 using System.IO;
+using System.Reflection;
 using RenreDor.Menu;
 using RenreDor.SceneManagement;
 using Steamworks;
@@ -22,8 +23,10 @@ namespace Tests.Support
     public static class GameHost
     {
         public const ulong SteamId = 76561190000000001;
+        static string saveFolder;
 
         // Boots scene 0 behind the Steam check and runs frames until the main menu has woken and started.
+        // What an earlier start left (its objects, the game's cached save data, its save folder) goes first.
         public static MainMenuManager StartToMainMenu()
         {
             foreach (Transform t in Object.FindObjectsOfType<Transform>())
@@ -34,8 +37,15 @@ namespace Tests.Support
                 }
             }
             SaveUtility.metaProgressionData = null;
+            SaveUtility.unsafe_cachedRunData = null;
+            typeof(SaveUtility).GetField("_compendiumnData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            if (saveFolder != null && Directory.Exists(saveFolder))
+            {
+                Directory.Delete(saveFolder, true);
+            }
+            saveFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             SteamClient.ConnectForTests(SteamId);
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Application.persistentDataPath = saveFolder;
             Example.Scenes.Register();
             SceneManager.LoadScene(0);
             Assert.True(EngineLoop.RunUntil(() => SceneLoader.bootstrappingComplete, 300), "the main menu did not come up");

@@ -206,6 +206,7 @@ namespace RenreDor.Combat
             var result = await SelectionManager.Instance.SelectTarget(effect.selectionType, canCancel, effect.Sigil);
             if (result == null && canCancel)
             {
+                cardBeingPlayedFromHand = null;
                 await OnPlacementCanceled();
                 return;
             }
@@ -899,9 +900,9 @@ namespace RenreDor.Combat
         }
 
         /// <summary>
-        /// Self: the chosen card in hand takes this sigil's shape on the board. Board: this card
-        /// takes the chosen board sigil's shape. Hand: the chosen card in hand takes this card's
-        /// shape.
+        /// Self: the chosen card in hand takes this sigil's shape on the board. Board: a card in
+        /// hand, asked for next, takes the chosen board sigil's shape. Hand: the chosen card in
+        /// hand takes this card's shape.
         /// </summary>
         private async UniTask ChangeTargetedShape(ChangeTargetedCardShapeEffect effect)
         {
@@ -910,9 +911,9 @@ namespace RenreDor.Combat
             switch (effect.GetShapeSource())
             {
                 case ChangeTargetedCardShapeEffect.ChangeTarget.Board:
-                    var boardSigil = await PickBoardSigil(effect);
-                    target = CardOf(effect);
-                    shape = boardSigil?.currentShape.shape;
+                    shape = (await PickBoardSigil(effect))?.currentShape.shape;
+                    var handTarget = new SingleCardInHandTarget { source = effect.Sigil, localizedPrompt = I2.Loc.ScriptLocalization.SelectionSegments_InfuseCard.ShapeOnBoard };
+                    target = shape == null ? null : (await SelectionManager.Instance.SelectTarget(handTarget, false, effect.Sigil) as SingleCardInHandTarget)?.Card?.sigil;
                     break;
                 case ChangeTargetedCardShapeEffect.ChangeTarget.Self:
                     target = await PickCardInHand(effect, false);

@@ -541,7 +541,7 @@ namespace RenreDor.Combat
 			boardManager.UpdateEnemyRegionSigils(false);
 			await AscensionDataManager.OnCombatStart();
 			// Forcing the None state first means the advance always starts from a known state.
-			combatStateMachine.ForceEnterState(CombatStateMachine.CombatStateTypes.None, suppressTransitions: false);
+			combatStateMachine.ForceEnterState(CombatStateMachine.CombatStateTypes.None, suppressTransitions: true);
 			combatStateMachine.AdvanceState();
 		}
 

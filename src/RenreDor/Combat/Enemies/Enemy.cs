@@ -1479,10 +1479,10 @@ namespace RenreDor.Combat.Enemies {
                     bool couldPlace = false;
 
                     if(pos.IsPointDownCoordinate()) {
-                        couldPlace = combatManager.TryPlaceSigil(toPlaceSigil, pose); //needed to make this call because its a point down
+                        couldPlace = combatManager.TryPlaceSigil(toPlaceSigil, pose, fromHand: false); //needed to make this call because its a point down
                     }
                     else {
-                        couldPlace = combatManager.TryPlaceSigil(toPlaceSigil, pose); //try to call this, but its a fallback, so its fine
+                        couldPlace = combatManager.TryPlaceSigil(toPlaceSigil, pose, fromHand: false); //try to call this, but its a fallback, so its fine
                     }
 
                     if(couldPlace) {
@@ -1550,7 +1550,7 @@ namespace RenreDor.Combat.Enemies {
 
         bool TryForceCenteredPlacement(CombatManager combatManager, EnemySmartPlaySigilEffect smartPlaySigilEffect, SigilDefinition toPlaceSigil) {
 
-            bool couldPlace = combatManager.TryPlaceSigil(toPlaceSigil, Geometry.Pose.Identity);
+            bool couldPlace = combatManager.TryPlaceSigil(toPlaceSigil, Geometry.Pose.Identity, fromHand: false);
 
             if(couldPlace) {
                 AudioManager.Trigger(AudioTrigger.TriggerType.Enemy_PlaceSigil);
