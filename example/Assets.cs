@@ -100,7 +100,7 @@ namespace Example
             {
                 settings = JObject.Parse(File.ReadAllText(Path.Combine(DataFolder, "Scenes.json")));
                 ES3References.Resolve = (type, name) => byName.TryGetValue(name, out Object o) && type.IsInstanceOfType(o) ? o : null;
-                Load("Prefabs", "Cards", "Enemies", "Encounters", "Dialog", "Map", "Items", "Ascension", "Mastery", "Visuals");
+                Load("Prefabs", "Cards", "Enemies", "Encounters", "Dialog", "Map", "Items", "Ascension", "Mastery", "Visuals", "Popups");
             }
         }
 
@@ -141,8 +141,8 @@ namespace Example
                 : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
         }
 
-        // The engine's rules: public and [SerializeField]/[SerializeReference]/[OdinSerialize] fields, and
-        // serialized auto-properties; objects are made as the engine makes them (no constructor arguments).
+        // The engine's rules: public and [SerializeField]/[SerializeReference]/[OdinSerialize] fields (read-only ones when
+        // marked), and serialized auto-properties; objects are made as the engine makes them (no constructor arguments).
         sealed class FieldRules : DefaultContractResolver
         {
             protected override List<MemberInfo> GetSerializableMembers(Type type)
@@ -158,7 +158,7 @@ namespace Example
                     foreach (FieldInfo f in t.GetFields(flags))
                     {
                         bool odin = f.IsDefined(typeof(OdinSerializeAttribute), true);
-                        if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) && !odin || f.Name.Contains('<'))
+                        if (f.IsInitOnly && !odin && !f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(NonSerializedAttribute), false) && !odin || f.Name.Contains('<'))
                         {
                             continue;
                         }

@@ -16,6 +16,7 @@ using RenreDor.Rendering;
 using RenreDor.Settings;
 using RenreDor.Shared;
 using RenreDor.Sigils;
+using RenreDor.Sigils.Visuals;
 using UnityEngine;
 using UnityEngine.UI;
 using static Example.SceneBuilder;
@@ -30,14 +31,30 @@ namespace Example
             Children(combat, typeof(CombatManager), typeof(PlayerRepresentation),
                 typeof(PlayerHealthBarController), typeof(EndTurnButtonManager), typeof(TurnStartToast), typeof(TutorialNonBlockingToast),
                 typeof(SelectionPromptUI), typeof(CancelButtonController), typeof(TargetingArrow), typeof(RewardBrowser),
-                typeof(SigilTileSelector), typeof(CardDetailViewer), typeof(BossMoonSelector));
-            Assets.Configure(Child<CombatVisualizer>(combat));
+                typeof(CardDetailViewer), typeof(BossMoonSelector));
+            var visualizer = Assets.Configure(Child<CombatVisualizer>(combat));
             var selection = Assets.Configure(Child<SelectionManager>(combat));
             Set(selection, "cardBrowser", Child<CardBrowser>(combat, "CardBrowser"));
             Set(selection, "playerCardBrowser", Child<CardBrowser>(combat, "PlayerCardBrowser"));
+            // The card-edit picker: its own card browser (the owner of the browsers' shared card pool), the card's
+            // shape as toggle buttons, and its confirm, skip and orb buttons.
+            var tileSelector = Child<SigilTileSelector>(combat);
+            var pickBrowser = Child<CardBrowser>(tileSelector.gameObject, "CardBrowser");
+            Set(pickBrowser, "isPoolOwner", true);
+            Set(pickBrowser, "cardLayout", new ControllerUIInputManager.ControllerUILayout { buttonGroups = new List<SelectableGroup> { ScriptableObject.CreateInstance<SelectableGroup>() } });
+            Set(tileSelector, "cardBrowser", pickBrowser);
+            var shapes = Child<TriangleShapeGenerator>(tileSelector.gameObject);
+            Set(shapes, "defaultObject", TileButton());
+            Set(shapes, "tileButtonContainer", Child(shapes.gameObject, "TileButtons"));
+            foreach (string button in new[] { "confirmButton", "skipButton", "orbButton" })
+            {
+                Set(tileSelector, button, Child<GenericButtonManager>(tileSelector.gameObject, button));
+            }
+            Children(combat, typeof(CardAcquisitionController), typeof(ViewDeckButtonVFX));
 
             GameObject board = Root("Board");
             var boardManager = Assets.Configure(board.AddComponent<BoardVisualizationManager>());
+            Set(visualizer, "visualizationManagers", new List<VisualizationManager> { visualizer, boardManager });
             Children(board, typeof(CursorFollower), typeof(BoardPreviewer), typeof(BoardContainer), typeof(ValidTileIndicator),
                 typeof(EnemyRegionIndicatorManager), typeof(SigilPreviewManager));
             var anchors = new List<Transform>();
@@ -53,7 +70,8 @@ namespace Example
             Child<RectTransform>(dialogLayout.gameObject, "DialogText");
             Set(stageEvents, "verticalLayoutGroup", dialogLayout);
             Children(run, typeof(SaveGameLoader), typeof(RunTimer), typeof(MapManager), typeof(GameOverUI),
-                typeof(VictoryFlow), typeof(FullScreenPopupManager), typeof(EncounterEventRouter));
+                typeof(VictoryFlow), typeof(EncounterEventRouter));
+            Assets.Configure(Child<FullScreenPopupManager>(run));
             Assets.Configure(Child<AstralMan_Controller>(run));
 
             GameObject services = Root("Services");
@@ -64,9 +82,24 @@ namespace Example
             Set(cameraRig, "mainCamera", Child<Camera>(wiggle, "MainCamera"));
             Assets.Configure(Child<VisualDefinitionManager>(services));
             Children(services, typeof(TimeManager), typeof(AudioManager), typeof(ScreenShakeManager), typeof(BasicTransitionManager),
-                typeof(TooltipManager), typeof(SettingsManager), typeof(RaycastInputManager));
+                typeof(TooltipManager), typeof(SettingsManager), typeof(RaycastInputManager), typeof(StatusIconManager));
 
             Wake(services, RunManagers.Build(), board, combat, run);
+        }
+
+        static TileSelectorButton tileButton;
+
+        // The picker's tile button prefab: a toggle button showing the tile's rune.
+        static TileSelectorButton TileButton()
+        {
+            if (tileButton == null)
+            {
+                var button = (GenericButtonManager)Prefab("TileSelectorButton", typeof(GenericButtonManager));
+                Set(button, "isToggleButton", true);
+                tileButton = button.gameObject.AddComponent<TileSelectorButton>();
+                Fill(button.gameObject);
+            }
+            return tileButton;
         }
     }
 }

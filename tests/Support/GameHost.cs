@@ -3,7 +3,11 @@
 // engine's static state, so they join the Engine collection, which runs them one at a time.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using RenreDor.Combat;
+using RenreDor.Encounters.Dialog;
+using RenreDor.Map;
 using RenreDor.Menu;
 using RenreDor.SceneManagement;
 using Steamworks;
@@ -51,6 +55,46 @@ namespace Tests.Support
             Assert.True(EngineLoop.RunUntil(() => SceneLoader.bootstrappingComplete, 300), "the main menu did not come up");
             EngineLoop.RunFrame();
             return Object.FindObjectOfType<MainMenuManager>();
+        }
+
+        /// <summary>A player past the tutorial starts a new run (start button, intro dialog answered, the first combat node picked, help popups closed) up to their first turn with the hand drawn.</summary>
+        public static CombatManager StartCombat()
+        {
+            MainMenuManager menu = StartToMainMenu();
+            SaveUtility.metaProgressionData.hasCompletedTutorial = true;
+            SaveUtility.SaveMetaprogressionData();
+            menu.startRunButton.Selected.Invoke();
+            Assert.True(RunUntil(() => InScene("CombatScene") && MapGenerator.Instance != null && MapGenerator.Instance.mapNodes.Count > 0), "the run did not start");
+            Assert.True(RunUntil(() =>
+            {
+                DialogOption option = Object.FindObjectOfType<DialogOption>();
+                if (option != null && !CombatManager.Instance.mapIsShowing)
+                {
+                    option.TriggerClick();
+                }
+                return CombatManager.Instance.mapIsShowing && MapManager.Instance.allowSelection;
+            }), "the intro dialog did not lead to the map");
+            MapGenerator.Instance.mapNodes.First(n => n.Key.node.IsStartNode() && n.Key.encounterType.type == EncounterType.Type.Combat).Value.OnSelected();
+            Assert.True(RunUntil(() =>
+            {
+                if (FullScreenPopupManager.Instance.IsShowing())
+                {
+                    FullScreenPopupManager.Instance.Advance();
+                }
+                return CombatManager.Instance.inCombat && CombatManager.Instance.GetPileCount(CombatPileType.InHand) > 0 && IsIdle();
+            }), "the combat's first turn did not start");
+            return CombatManager.Instance;
+        }
+
+        /// <summary>True when the combat waits on the player: no effect or visual pending and player actions allowed.</summary>
+        public static bool IsIdle()
+        {
+            return CombatManager.Instance.WaitingOnSigilPlacement();
+        }
+
+        public static bool RunUntilIdle()
+        {
+            return RunUntil(IsIdle);
         }
 
         public static bool RunUntil(Func<bool> condition, int maxFrames = 3000)

@@ -81,7 +81,7 @@ namespace RenreDor.Combat
                 case ChangeCardGroupPropertiesEffect e: await ChangeCardGroup(e); break;
                 case ChangeSigilOnBoardPropertiesEffect e: await ChangeSigilOnBoard(e); break;
                 case ChangeTargetedCardShapeEffect e: await ChangeTargetedShape(e); break;
-                case ForceCardChangeShapeEffect e: await SetCardShape(e.Sigil, e.newShape, true); break;
+                case ForceCardChangeShapeEffect e: await SetCardShape(CardOf(e), e.newShape, true); break;
                 case TargetedCardSwapShapeEffect e: await SwapShapes(e); break;
                 case InfuseAllCardsWithKeywordConditionEffect e: await InfuseAll(e.attributesToAdd, e.attributesToRemove, card => e.mustHaveTheseAttributes.All(a => card.HasAttribute(a, SpecialAttributeFilter.All)) && !e.mustNotHaveTheseAttributes.Any(a => card.HasAttribute(a, SpecialAttributeFilter.All))); break;
                 case InfuseAllCardsWithNameEffect e: await InfuseAll(e.attributesToAdd, e.attributesToRemove, card => card._internalName == e.sigilToInfuse.internalName); break;

@@ -109,6 +109,16 @@ namespace RenreDor.Combat
                 {
                     foreach (SigilEffect effect in sigil.inPileEffects)
                     {
+                        // Like a board trigger, a pile trigger queues its effect and resolves it
+                        // before the next is checked; a card does not react to an event it caused.
+                        if (effect is InPileTriggerEffect pileTrigger && pileTrigger.trigger == triggerType
+                            && (triggerSourceSigil == null || triggerSourceSigil.GetSourceSigilSafe() != sigil))
+                        {
+                            pileTrigger.Sigil = sigil;
+                            pileTrigger.UpdateInnerEffect();
+                            SigilEffectBuffer.AddLast(pileTrigger.effectToTrigger);
+                            await ProcessEffectQueue();
+                        }
                         if (effect is TutorThisCardOnEventEffect tutorEffect && tutorEffect.triggerType == triggerType)
                         {
                             // A card does not tutor itself on an event that it caused.

@@ -571,9 +571,9 @@ namespace RenreDor.Combat
 		[ConsoleCommand("Adds the passed sigil directly to hand.", "Add Card To Hand")]
         public async void Debug_AddCardToHand(SigilDefinition toAdd)
         {
-            // The card is added as a copy to the draw pile and one card is then drawn from the
-            // draw pile into hand.
-            await AddCard(toAdd.Copy(), CombatPileType.DrawPile);
+            // The card is added as a copy on top of the draw pile and one card is then drawn from
+            // the draw pile into hand.
+            await AddCard(toAdd.Copy(), CombatPileType.DrawPile, addLast: false);
             await DrawCards(1, CombatPileType.DrawPile, CombatPileType.InHand);
         }
 
