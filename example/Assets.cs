@@ -52,8 +52,9 @@ namespace Example
         }
 
         // Reads data files: each holds { "AssetName": { "$type": "TypeName", fields... }, ... }; a prefab (a
-        // component type) may list more components in "$components". All assets are created first, then
-        // filled, so references between them resolve in any order.
+        // component type) may list more components in "$components", and in "$materials" how many materials its
+        // renderer fields hold ({ field: count }). All assets are created first, then filled, so references
+        // between them resolve in any order.
         public static void Load(params string[] files)
         {
             var bodies = new List<(Object asset, JObject body)>();
@@ -78,11 +79,18 @@ namespace Example
             }
             foreach (var (asset, body) in bodies)
             {
+                var materials = (JObject)body["$materials"] ?? new JObject();
+                body.Remove("$materials");
                 using JsonReader reader = body.CreateReader();
                 serializer.Populate(reader, asset);
                 if (asset is Component c)
                 {
                     SceneBuilder.Fill(c.gameObject);
+                    foreach (var (field, count) in materials)
+                    {
+                        var renderer = (Renderer)c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+                        renderer.materials = Enumerable.Range(0, (int)count).Select(i => new Material()).ToArray();
+                    }
                 }
                 else
                 {
@@ -106,7 +114,8 @@ namespace Example
 
         // A scene component's settings (values and dataset references) from data/Scenes.json, by its type name.
         // "$animators" gives animator fields an animator on the component's own object, with the events its
-        // clips send to it: { field: { parameter: [method, ...] } }.
+        // clips send to it: { field: { parameter: [method, ...] } }. "$empty" names reference fields the scene
+        // leaves unset (state the game sets in play).
         public static T Configure<T>(T component) where T : Component
         {
             LoadAll();
@@ -128,6 +137,11 @@ namespace Example
                     }
                     values.Remove("$animators");
                 }
+                foreach (JToken field in (JArray)values["$empty"] ?? new JArray())
+                {
+                    SceneBuilder.LeftEmpty.Add((component, (string)field));
+                }
+                values.Remove("$empty");
                 using JsonReader reader = values.CreateReader();
                 serializer.Populate(reader, component);
             }

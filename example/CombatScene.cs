@@ -28,10 +28,15 @@ namespace Example
         public static void Build()
         {
             GameObject combat = Root("Combat");
-            Children(combat, typeof(CombatManager), typeof(PlayerRepresentation),
-                typeof(PlayerHealthBarController), typeof(EndTurnButtonManager), typeof(TurnStartToast), typeof(TutorialNonBlockingToast),
+            Assets.Configure(Child<CombatManager>(combat));
+            Children(combat, typeof(PlayerRepresentation),
+                typeof(PlayerHealthBarController), typeof(TurnStartToast), typeof(TutorialNonBlockingToast),
                 typeof(SelectionPromptUI), typeof(CancelButtonController), typeof(TargetingArrow), typeof(RewardBrowser),
                 typeof(CardDetailViewer), typeof(BossMoonSelector));
+            // The end-turn button's preview warning starts hidden.
+            var endTurn = Child<EndTurnButtonManager>(combat);
+            endTurn.warning = Child(endTurn.gameObject, "Warning");
+            endTurn.warning.SetActive(false);
             var visualizer = Assets.Configure(Child<CombatVisualizer>(combat));
             var selection = Assets.Configure(Child<SelectionManager>(combat));
             Set(selection, "cardBrowser", Child<CardBrowser>(combat, "CardBrowser"));
@@ -69,8 +74,12 @@ namespace Example
             var dialogLayout = Child<VerticalLayoutGroup>(stageEvents.gameObject, "DialogLayout");
             Child<RectTransform>(dialogLayout.gameObject, "DialogText");
             Set(stageEvents, "verticalLayoutGroup", dialogLayout);
-            Children(run, typeof(SaveGameLoader), typeof(RunTimer), typeof(MapManager), typeof(GameOverUI),
-                typeof(VictoryFlow), typeof(EncounterEventRouter));
+            Children(run, typeof(SaveGameLoader), typeof(RunTimer), typeof(MapManager), typeof(VictoryFlow), typeof(EncounterEventRouter));
+            // The game-over screen's continue button goes back to the menu.
+            var gameOver = Assets.Configure(Child<GameOverUI>(run));
+            var menuButton = Child<GenericButtonManager>(gameOver.gameObject, "continueButton");
+            Set(gameOver, "continueButton", menuButton);
+            menuButton.Selected.AddListener(gameOver.OnMenuButtonClicked);
             Assets.Configure(Child<FullScreenPopupManager>(run));
             Assets.Configure(Child<AstralMan_Controller>(run));
 

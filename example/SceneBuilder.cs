@@ -15,6 +15,9 @@ namespace Example
         static readonly Assembly engine = typeof(GameObject).Assembly;
         static GameObject prefabs;
 
+        // Reference fields the scene leaves unset, by component and field name.
+        public static readonly System.Collections.Generic.HashSet<(object, string)> LeftEmpty = new System.Collections.Generic.HashSet<(object, string)>();
+
         // A scene root: stays asleep until Wake.
         public static GameObject Root(string name)
         {
@@ -129,7 +132,7 @@ namespace Example
                     object value = f.GetValue(target);
                     if (typeof(Object).IsAssignableFrom(type))
                     {
-                        if (value as Object == null && (Scene(type, scene) ?? Blank(type, f.Name, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
+                        if (value as Object == null && !LeftEmpty.Contains((target, f.Name)) && (Scene(type, scene) ?? Blank(type, f.Name, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
                         {
                             f.SetValue(target, found);
                         }

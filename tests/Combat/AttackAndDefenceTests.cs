@@ -17,23 +17,34 @@ namespace Tests.Combat
     [Collection(EngineCollection.Name)]
     public class AttackAndDefenceTests
     {
-        // Adds the dataset card to the hand and places it where it first fits; a card that asks for an enemy is
-        // placed in that enemy's region, then the enemy is clicked.
-        static SigilDefinition Play(CombatManager combat, string name, Enemy target = null)
+        // Adds the dataset card to the hand and places it where it first fits, or within the enemy's region.
+        static SigilDefinition Place(CombatManager combat, string name, Enemy region = null)
         {
             SigilDefinition card = combat.AddCard(new SigilDefinition.SigilReference { internalName = name }.GetSigilDefinition(), CombatPileType.InHand).Result;
             Pose pose = combat.boardManager.BestStartingPositionForSigil(card, true);
-            if (target != null)
+            if (region != null)
             {
                 List<Pose> poses = null;
                 HashSet<Position> cells = null;
                 card.CalculateValidPoses(CombatManager.mainBoard, ref poses, ref cells, false);
-                pose = poses.First(p => card.currentShape.shape.Tiles.Keys.All(t => target.RegionShape().Tiles.ContainsKey(t.Transformed(p))));
+                pose = poses.First(p => card.currentShape.shape.Tiles.Keys.All(t => region.RegionShape().Tiles.ContainsKey(t.Transformed(p))));
             }
             Assert.True(combat.TryPlaceSigil(card, pose));
+            return card;
+        }
+
+        static void Prompted(SelectionManager.SelectionState prompt)
+        {
+            Assert.True(GameHost.RunUntil(() => SelectionManager.Instance.selectionState == prompt), "no prompt came up");
+        }
+
+        // Plays the card; one that asks for an enemy is placed in its region and the enemy is clicked.
+        static SigilDefinition Play(CombatManager combat, string name, Enemy target = null)
+        {
+            SigilDefinition card = Place(combat, name, target);
             if (target != null)
             {
-                Assert.True(GameHost.RunUntil(() => SelectionManager.Instance.selectionState == SelectionManager.SelectionState.enemyTargeting), "no enemy prompt");
+                Prompted(SelectionManager.SelectionState.enemyTargeting);
                 SelectionManager.Instance.OnClickDownEnemy(target);
             }
             Assert.True(GameHost.RunUntilIdle(), "the play did not finish");
@@ -51,12 +62,29 @@ namespace Tests.Combat
 
             SigilDefinition card = Play(combat, "Persist_Lunge", chosen);
 
-            Assert.Equal(health - 4 - 6, Health(chosen));
+            Assert.Equal(health - 4 - 6, Health(chosen)); // its attack rune, then its attack
             Assert.Equal(2, chosen.CountStacksOf(Status.Poison));
             Assert.Equal(4, chosen.CountStacksOf(Status.ShieldApplied));
             Assert.Equal(otherHealth, Health(other));
             Assert.Equal(0, other.CountStacksOf(Status.Poison) + other.CountStacksOf(Status.ShieldApplied));
             Assert.Contains(card, combat.combatPiles[CombatPileType.DiscardPile]);
+        }
+
+        [Fact]
+        public void CancellingTheEnemyPromptTakesTheCardBackToHandUnplayed()
+        {
+            CombatManager combat = GameHost.StartCombat();
+            int health = Enemy.GetEnemies().Sum(Health);
+
+            SigilDefinition card = Place(combat, "Persist_Lunge");
+            Prompted(SelectionManager.SelectionState.enemyTargeting);
+            SelectionManager.Instance.OnCancelButtonPressed();
+
+            Assert.True(GameHost.RunUntilIdle(), "the play was not undone");
+            Assert.Contains(card, combat.combatPiles[CombatPileType.InHand]);
+            Assert.Empty(CombatManager.mainBoard.ToList());
+            Assert.Equal(health, Enemy.GetEnemies().Sum(Health));
+            Assert.Equal(0, Enemy.GetEnemies().Sum(e => e.CountStacksOf(Status.ShieldApplied)));
         }
 
         [Fact]
@@ -127,9 +155,8 @@ namespace Tests.Combat
             SigilDefinition strike = combat.mostRecentSigil;
             Assert.True(CombatManager.mainBoard.ContainsObject(strike));
 
-            SigilDefinition card = combat.AddCard(new SigilDefinition.SigilReference { internalName = "Burn_Scorch" }.GetSigilDefinition(), CombatPileType.InHand).Result;
-            Assert.True(combat.TryPlaceSigil(card, combat.boardManager.BestStartingPositionForSigil(card, true)));
-            Assert.True(GameHost.RunUntil(() => SelectionManager.Instance.selectionState == SelectionManager.SelectionState.sigilOnBoardTargeting), "no board prompt");
+            Place(combat, "Burn_Scorch");
+            Prompted(SelectionManager.SelectionState.sigilOnBoardTargeting);
             SelectionManager.Instance.OnSelectAction(combat.boardManager.AllOnBoardSigils().First(s => s.sigil == strike));
             Assert.True(GameHost.RunUntilIdle(), "the play did not finish");
 

@@ -86,10 +86,11 @@ namespace Tests.Support
             return CombatManager.Instance;
         }
 
-        /// <summary>True when the combat waits on the player: no effect or visual pending and player actions allowed.</summary>
+        /// <summary>True when the combat waits on the player: no effect or visual pending and player actions allowed,
+        /// and the combat's frame has told the selection so (until then a press of the end-turn button is refused).</summary>
         public static bool IsIdle()
         {
-            return CombatManager.Instance.WaitingOnSigilPlacement();
+            return CombatManager.Instance.WaitingOnSigilPlacement() && CombatManager.Instance.isWaitingOnSigilPlacement;
         }
 
         public static bool RunUntilIdle()
