@@ -112,6 +112,13 @@ namespace Example
             }
         }
 
+        // A loaded asset by name, for the references a scene file holds.
+        public static T Named<T>(string name) where T : Object
+        {
+            LoadAll();
+            return (T)byName[name];
+        }
+
         // A scene component's settings (values and dataset references) from data/Scenes.json, by its type name.
         // "$animators" gives animator fields an animator on the component's own object, with the events its
         // clips send to it: { field: { parameter: [method, ...] } }. "$empty" names reference fields the scene

@@ -1,5 +1,6 @@
 // Scene 0: the launch arguments, the scene loader with its Steam helper (the ownership check), the controller
-// glyph map its Awake reaches, and the controller input manager. The loader's object survives scene loads.
+// glyph map its Awake reaches, the display settings with their first-launch preset, the Discord presence, and the controller input
+// manager. The loader's object survives scene loads.
 using BrivoTro.Utilities;
 using RenreDor.SceneManagement;
 using UnityEngine;
@@ -15,6 +16,9 @@ namespace Example
             root.AddComponent<LaunchArgumentHelper>();
             var steam = root.AddComponent<SteamworksHelper>();
             root.AddComponent<ControllerGlyphMap>();
+            root.AddComponent<GraphicsQualityManager>();
+            root.AddComponent<FirstLaunchGraphicsHelper>();
+            root.AddComponent<DiscordSocialManagaer>();
             var loader = root.AddComponent<SceneLoader>();
             Set(loader, "steamworksHelper", steam);
             var input = Child<ControllerUIInputManager>(root);

@@ -39,7 +39,9 @@ namespace Example
             endTurn.warning.SetActive(false);
             var visualizer = Assets.Configure(Child<CombatVisualizer>(combat));
             var selection = Assets.Configure(Child<SelectionManager>(combat));
-            Set(selection, "cardBrowser", Child<CardBrowser>(combat, "CardBrowser"));
+            var browser = Child<CardBrowser>(combat, "CardBrowser");
+            Set(browser, "cardLayout", new ControllerUIInputManager.ControllerUILayout { buttonGroups = new List<SelectableGroup> { ScriptableObject.CreateInstance<SelectableGroup>() } });
+            Set(selection, "cardBrowser", browser);
             Set(selection, "playerCardBrowser", Child<CardBrowser>(combat, "PlayerCardBrowser"));
             // The card-edit picker: its own card browser (the owner of the browsers' shared card pool), the card's
             // shape as toggle buttons, and its confirm, skip and orb buttons.

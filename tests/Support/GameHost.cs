@@ -30,9 +30,34 @@ namespace Tests.Support
         static string saveFolder;
 
         // Boots scene 0 behind the Steam check and runs frames until the main menu has woken and started.
-        // What an earlier start left (its objects, the game's cached save data, its save folder) goes first.
-        public static MainMenuManager StartToMainMenu()
+        // What an earlier start left (its objects, the game's cached save data, its save folder unless the same
+        // machine starts again) goes first.
+        public static MainMenuManager StartToMainMenu(bool sameSaveFolder = false)
         {
+            ClearMemory();
+            if (saveFolder != null && Directory.Exists(saveFolder) && !sameSaveFolder)
+            {
+                Directory.Delete(saveFolder, true);
+            }
+            saveFolder = sameSaveFolder ? saveFolder : Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            return Boot();
+        }
+
+        /// <summary>The game quit and started again on the same machine: the save folder stays, what was only in memory
+        /// (objects, cached save data, the active language) goes.</summary>
+        public static MainMenuManager RestartToMainMenu()
+        {
+            ClearMemory();
+            I2.Loc.LocalizationManager.CurrentLanguageCode = "en";
+            RenreDor.Shared.RichText.LocalizedParamaterManager.currentLang = RenreDor.Shared.RichText.LocalizedParamaterManager.LanguageCode.en;
+            return Boot();
+        }
+
+        // A quitting process takes its pending tasks along; here the starting-deck warming (a task that outlives its
+        // scene and works on the shared card dataset) is let finish first, so it cannot race the next start's own.
+        static void ClearMemory()
+        {
+            RunUntil(() => RenreDor.GameState.CardSetManager.Instance == null || !RenreDor.GameState.CardSetManager.Instance.warmingInProgress);
             foreach (Transform t in Object.FindObjectsOfType<Transform>())
             {
                 if (t != null && t.parent == null)
@@ -43,11 +68,10 @@ namespace Tests.Support
             SaveUtility.metaProgressionData = null;
             SaveUtility.unsafe_cachedRunData = null;
             typeof(SaveUtility).GetField("_compendiumnData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            if (saveFolder != null && Directory.Exists(saveFolder))
-            {
-                Directory.Delete(saveFolder, true);
-            }
-            saveFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        }
+
+        static MainMenuManager Boot()
+        {
             SteamClient.ConnectForTests(SteamId);
             Application.persistentDataPath = saveFolder;
             Example.Scenes.Register();

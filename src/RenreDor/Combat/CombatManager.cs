@@ -524,7 +524,7 @@ namespace RenreDor.Combat
             {
                 await SaveUtility.SaveCurrentRun(SaveUtility.RunData.RunSavePoint.EncounterEnd);
                 AudioManager.SetMusicState(AudioManager.MusicState.NonCombat);
-                ShowMap();
+                ShowMap(afterEncounterComplete: true);
             }
             else
             {
@@ -601,7 +601,7 @@ namespace RenreDor.Combat
                     {
                         boardManager.ShowBoardUI(true);
                     }
-                    ShowMap();
+                    ShowMap(afterEncounterComplete: true);
                 }
             }
         }
