@@ -901,8 +901,8 @@ namespace RenreDor.Combat
 
         /// <summary>
         /// Self: the chosen card in hand takes this sigil's shape on the board. Board: a card in
-        /// hand, asked for next, takes the chosen board sigil's shape. Hand: the chosen card in
-        /// hand takes this card's shape.
+        /// hand, asked for next, takes the chosen board sigil's shape. Hand: this card takes the shape
+        /// of the chosen card in hand.
         /// </summary>
         private async UniTask ChangeTargetedShape(ChangeTargetedCardShapeEffect effect)
         {
@@ -920,8 +920,8 @@ namespace RenreDor.Combat
                     shape = mainBoard.GetShapeOfObject(effect.Sigil)?.Shape ?? effect.Sigil.currentShape.shape;
                     break;
                 default:
-                    target = await PickCardInHand(effect, false);
-                    shape = CardOf(effect)?._defaultShape.shape;
+                    shape = (await PickCardInHand(effect, false))?._defaultShape.shape;
+                    target = CardOf(effect);
                     break;
             }
             if (target == null || shape == null) return;
