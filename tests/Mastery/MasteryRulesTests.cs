@@ -5,6 +5,7 @@ using RenreDor.Items;
 using RenreDor.Map;
 using RenreDor.Shared;
 using RenreDor.Sigils.Definitions;
+using Tests.Support;
 using UnityEngine;
 using Xunit;
 using static MasterySaveData;
@@ -16,6 +17,7 @@ namespace Tests.Mastery
     /// three levels: 1 unlocks the card "locked" and the Glass character, 2 unlocks starting deck 1,
     /// 3 unlocks the first item.
     /// </summary>
+    [Collection(EngineCollection.Name)]
     public class MasteryRulesTests
     {
         const PlayerClass.PlayerClassType Persist = PlayerClass.PlayerClassType.Persist;
