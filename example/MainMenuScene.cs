@@ -84,6 +84,7 @@ namespace Example
             Children(services, typeof(BasicTransitionManager), typeof(ScreenShakeManager), typeof(TimeManager), typeof(AudioManager),
                 typeof(CameraRig), typeof(RaycastInputManager), typeof(AnalyticsManager), typeof(LanguageOptions));
             Settings(menu, services);
+            MenuJobs(menu, services);
 
             Wake(services, RunManagers.Build(), menu, splash);
         }
@@ -122,6 +123,180 @@ namespace Example
             }
             Toggle(pages[(int)SettingsCategory.Audio].parent.gameObject, "muteInBackground", true);
             Toggle(pages[(int)SettingsCategory.Controls].parent.gameObject, "hapticsEnabled", true);
+        }
+
+        // What the menu's screens hold beyond the title buttons: each screen's buttons, prefabs and clip events.
+        static void MenuJobs(GameObject menu, GameObject services)
+        {
+            Eclipse(menu);
+            CompendiumButtons(menu);
+            DemoTransfer(menu);
+            AnalyticsNotice(services);
+            Language(menu, services);
+            SettingsWidgets(services);
+            WishlistAndCredits(menu);
+            RunHistory(menu);
+            TutorialAndNewCharacter(menu);
+        }
+
+        // The eclipse menu: its option tile prefab (a toggle button that tells its tile when pressed), the option page
+        // arrows, the reset button shown at "no ascension", the option page clips' events, and the character screen's
+        // label redrawn when the menu closes.
+        static void Eclipse(GameObject menu)
+        {
+            var ascension = menu.GetComponentInChildren<AscensionLevelMenu>(true);
+            var tile = (AscensionOptionInitializer)Prefab("AscensionOption", typeof(AscensionOptionInitializer));
+            var toggle = Child<GenericButtonManager>(tile.gameObject, "button");
+            Set(toggle, "isToggleButton", true);
+            toggle.Selected.AddPersistentListener(tile, nameof(AscensionOptionInitializer.OnAfterButtonSelected));
+            Set(tile, "button", toggle);
+            Fill(tile.gameObject);
+            foreach (string field in new[] { "ascensionOptionElementPrefab", "ascensionOptionElementPrefab_Required", "ascensionOptionElementPrefab_Required_Alternate" })
+            {
+                Set(ascension, field, tile);
+            }
+            Button(ascension, "optionScrollLeftButton", ascension.AscensionOptionLeftButtonClicked);
+            Button(ascension, "optionScrollRightButton", ascension.AscensionOptionRightButtonClicked);
+            GameObject noAscension = Child(ascension.gameObject, "NoAscensionButtons");
+            Child<GenericButtonManager>(noAscension, "ResetButton").Selected.AddListener(ascension.ResetButtonClicked);
+            Set(ascension, "noAscensionButtonObject", noAscension);
+            Assets.Configure(ascension);
+            var onClose = new UnityEngine.Events.UnityEvent();
+            onClose.AddListener(menu.GetComponent<MainMenuManager>().OnAscensionLevelMenuClose);
+            Set(ascension, "onMenuCloseEvent", onClose);
+        }
+
+        // The compendium's mode buttons (in the order of Compendium.Mode), its page arrows and its close button.
+        static void CompendiumButtons(GameObject menu)
+        {
+            var compendium = menu.GetComponentInChildren<Compendium>(true);
+            var modes = new UnityEngine.Events.UnityAction[] { compendium.ChangeMode_Feldryn, compendium.ChangeMode_Aladara, compendium.ChangeMode_TarkThul,
+                compendium.ChangeMode_Forbidden, compendium.ChangeMode_Artifact, compendium.ChangeMode_Other };
+            var modeButtons = Field<System.Collections.Generic.List<GenericButtonManager>>(compendium, "modeButtons");
+            for (int i = 0; i < modeButtons.Count; i++)
+            {
+                modeButtons[i].Selected.AddListener(modes[i]);
+            }
+            Button(compendium, "leftPageButton", () => compendium.AdvancePage(false));
+            Button(compendium, "rightPageButton", () => compendium.AdvancePage(true));
+            GameObject shown = Child(compendium.gameObject, "ShowHide");
+            Set(compendium, "showHideObject", shown);
+            Child<GenericButtonManager>(shown, "CloseButton").Selected.AddListener(compendium.Close);
+        }
+
+        // The demo progress prompt's two choices.
+        static void DemoTransfer(GameObject menu)
+        {
+            var transfer = menu.GetComponentInChildren<TransferDemoProgress>(true);
+            Button(transfer, "transferProgressButton", transfer.OnButtonClick_TransferProgress);
+            Button(transfer, "noThanksButton", transfer.OnButtonClick_NoThanks);
+        }
+
+        // The analytics notice: its canvas with the notice text, its confirm button and its language buttons.
+        static void AnalyticsNotice(GameObject services)
+        {
+            var analytics = services.GetComponentInChildren<AnalyticsManager>(true);
+            GameObject canvas = Child(analytics.gameObject, "NoticeCanvas");
+            analytics.noticeCanvas = canvas;
+            analytics.canvasGroup = canvas.AddComponent<CanvasGroup>();
+            Child<AnalyticsContainer>(canvas);
+            var confirm = Child<GenericButtonManager>(canvas, "ConfirmButton");
+            confirm.Selected.AddListener(analytics.ConfirmNotice);
+            analytics.noticeConfirmationButton = confirm.gameObject;
+            LanguageButtons(canvas, services.GetComponentInChildren<LanguageOptions>(true));
+        }
+
+        // The language popup, opened from a menu button, with a button per language and a close button.
+        static void Language(GameObject menu, GameObject services)
+        {
+            var options = services.GetComponentInChildren<LanguageOptions>(true);
+            var popup = Child<LanguageOptionsPopup>(menu);
+            popup.languageOptions = options;
+            var opener = Child<GenericButtonManager>(menu, "LanguageButton");
+            opener.Selected.AddListener(opener.gameObject.AddComponent<LanguageOpenerHelper>().OpenLangSelect);
+            LanguageButtons(popup.gameObject, options);
+            Child<GenericButtonManager>(popup.gameObject, "CloseButton").Selected.AddListener(popup.Hide);
+        }
+
+        static void LanguageButtons(GameObject parent, LanguageOptions options)
+        {
+            foreach (var code in System.Enum.GetValues<RenreDor.Shared.RichText.LocalizedParamaterManager.LanguageCode>())
+            {
+                Child<GenericButtonManager>(parent, code + "Button").Selected.AddListener(() => options.SetLangByCode((int)code));
+            }
+        }
+
+        // The settings dropdowns' option button prefab and closed option lists, and the volume sliders' step buttons.
+        static void SettingsWidgets(GameObject services)
+        {
+            var option = (GenericButtonManager)Prefab("DropdownOption", typeof(GenericButtonManager));
+            option.gameObject.AddComponent<RectTransform>();
+            Fill(option.gameObject);
+            foreach (GenericDropdown dropdown in services.GetComponentsInChildren<GenericDropdown>(true))
+            {
+                GameObject list = Child(dropdown.gameObject, "OptionList");
+                list.SetActive(false);
+                Set(dropdown, "dropdownParent", list);
+                Set(dropdown, "scrollTransformParent", list.transform);
+                Set(dropdown, "scrollElement_prefabRef", option);
+            }
+            foreach (GenericSlider slider in services.GetComponentsInChildren<GenericSlider>(true))
+            {
+                GameObject sides = Child(slider.gameObject, "ControllerSideButtons");
+                Child<GenericButtonManager>(sides, "LeftButton").Selected.AddListener(slider.ForceMoveLeft);
+                Child<GenericButtonManager>(sides, "RightButton").Selected.AddListener(slider.ForceMoveRight);
+                Set(slider, "controllerSideButtons", sides);
+            }
+        }
+
+        // The wishlist popup's keep-playing button and closing clip, and the credits text shown after a victory.
+        static void WishlistAndCredits(GameObject menu)
+        {
+            var wishlist = menu.GetComponentInChildren<WishlistScreen>(true);
+            Assets.Configure(wishlist);
+            Button(wishlist, "keepPlayingButton", wishlist.Hide);
+            GameObject credits = Child(menu, "Credits");
+            credits.AddComponent<TMPro.TextMeshProUGUI>();
+            credits.AddComponent<CreditLocalizationHelper>();
+            credits.SetActive(false);
+            Set(menu.GetComponent<MainMenuManager>(), "creditsObject", credits);
+        }
+
+        // The run history, opened from a menu button, with its page arrows and close button; its row prefab's deck,
+        // stats and resume buttons call the row's own methods.
+        static void RunHistory(GameObject menu)
+        {
+            var history = menu.GetComponentInChildren<RunHistoryManager>(true);
+            Child<GenericButtonManager>(menu, "RunHistoryButton").Selected.AddListener(history.Show);
+            Child<GenericButtonManager>(history.gameObject, "CloseButton").Selected.AddListener(history.Hide);
+            Child<GenericButtonManager>(history.gameObject, "PageBackButton").Selected.AddListener(history.TryAdvancePageBackward);
+            Child<GenericButtonManager>(history.gameObject, "PageForwardButton").Selected.AddListener(history.TryAdvancePageForward);
+            var row = (RunDigestElement)Prefab("RunDigestElement", typeof(RunDigestElement));
+            Set(row, "runResumer", row.gameObject.AddComponent<RunResumer>());
+            foreach ((string field, string method) in new[] { ("deckButton", nameof(RunDigestElement.ShowDeckBrowser)), ("statsButton", nameof(RunDigestElement.ShowRunStatsScreen)), ("ResumeButton", nameof(RunDigestElement.ResumeRun)) })
+            {
+                var button = Child<GenericButtonManager>(row.gameObject, field);
+                button.Selected.AddPersistentListener(row, method);
+                if (field != "ResumeButton")
+                {
+                    Set(row, field, button);
+                }
+            }
+            Fill(row.gameObject);
+            Set(history, "runDigestElementPrefab", row);
+        }
+
+        // The tutorial run's button, and the new-character badge on the character button.
+        static void TutorialAndNewCharacter(GameObject menu)
+        {
+            var manager = menu.GetComponent<MainMenuManager>();
+            Child<GenericButtonManager>(menu, "TutorialButton").Selected.AddListener(manager.StartNewRun_FeldrynTutorial);
+            Set(Child<NewCharacterNotifierListener>(menu), "objectToEnable", Child(manager.selectCharacterButton.gameObject, "NewCharacterBadge"));
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
         }
 
         static void Toggle(GameObject page, string key, bool on, bool local = false)

@@ -85,9 +85,10 @@ public class WishlistScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// The body is empty, so ShowWishlistScreen is never set to true here.
+    /// Sets the static flag that the next Start reads.
     /// </summary>
     public static void ShowWishlistScreenOnNextStartup()
     {
+        ShowWishlistScreen = true;
     }
 }

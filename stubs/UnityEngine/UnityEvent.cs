@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Events: UnityEvent/UnityAction with 0 to 3 arguments, a plain listener list.
-// Written from the project's callers.
+// Written from the project's callers. Persistent listeners (a scene or prefab file's: a target object and a
+// method name) are serialized, so Instantiate gives a copy's event the copy's own targets.
 using System;
 using System.Collections.Generic;
 
@@ -14,6 +15,33 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> listeners = new List<Delegate>();
+
+        [SerializeField]
+        List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
+        [Serializable]
+        class PersistentCall
+        {
+            public Object target;
+            public string methodName;
+        }
+
+        // What the editor's UnityEventTools.AddPersistentListener records: the target object and the method's name.
+        public void AddPersistentListener(Object target, string methodName)
+        {
+            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
+        }
+
+        internal void InvokePersistent()
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+            {
+                if (call.target != null)
+                {
+                    call.target.GetType().GetMethod(call.methodName, Type.EmptyTypes).Invoke(call.target, null);
+                }
+            }
+        }
 
         public void RemoveAllListeners()
         {
@@ -40,6 +68,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (UnityAction a in listeners.ToArray())
             {
                 a();

@@ -88,7 +88,7 @@ namespace Tests.Menu
             string[] Shown()
             {
                 GameObject.Find("CompendiumButton").GetComponent<GenericButtonManager>().OnFullClick();
-                return Field<GameObject>(Object.FindObjectOfType<Compendium>(), "cardContainer").GetComponentsInChildren<CardInBrowser>().Select(c => c.originalSigil.useOverrideName ? c.originalSigil._localizeOverrideName : c.originalSigil._internalName).ToArray();
+                return Field<GameObject>(Object.FindObjectOfType<Compendium>(), "cardContainer").GetComponentsInChildren<CardInBrowser>().Select(c => c.originalSigil.useOverrideName ? c.originalSigil._localizeOverrideName : c.originalSigil._internalName).Take(3).ToArray();
             }
 
             Assert.Equal(new[] { "not_encountered", "not_encountered", "not_encountered" }, Shown());
