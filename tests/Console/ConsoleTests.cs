@@ -23,7 +23,7 @@ namespace Tests.Console
             Assert.Contains(combat.GetPileSigils(CombatPileType.InHand), c => c._internalName == "Glass_Bolt");
 
             QuantumConsoleProcessor.InvokeCommand("Replace Pack With Pack Burn_GrabBag");
-            Assert.Equal(new[] { "Burn_Bolt" }, CardSetManager.Instance.GetUnsafePlayerCardSet().cards.Select(c => c._internalName));
+            Assert.Equal(new[] { "Burn_Bolt", "Burn_Blaze", "Burn_Ember", "Burn_Scorch" }, CardSetManager.Instance.GetUnsafePlayerCardSet().cards.Select(c => c._internalName));
 
             Assert.Throws<ArgumentException>(() => QuantumConsoleProcessor.InvokeCommand("Add Card To Pocket Glass_Bolt"));
             Assert.Throws<ArgumentException>(() => QuantumConsoleProcessor.InvokeCommand("Add Card To Hand No_Such_Card"));
