@@ -59,13 +59,12 @@ namespace Tests.MenuJobs
         public void TheOptionArrowStaysOnTheOnlyPageAndResetClosesTheMenuWithNothingSaved()
         {
             AscensionLevelMenu ascension = Open(GameHost.StartToMainMenu());
-            string[] shown = Tiles(ascension).Select(t => t.name).ToArray();
+            Assert.Equal(2, Tiles(ascension).Length);
 
             Menu.Field<GenericButtonManager>(ascension, "optionScrollRightButton").OnFullClick();
             Assert.Equal(2, Tiles(ascension).Length);
             Menu.Button(ascension, "ResetButton").OnFullClick();
 
-            Assert.Equal(2, shown.Length);
             Assert.False(ascension.GetComponent<Animator>().GetBool("Show"));
             Assert.Equal(-1, SaveUtility.metaProgressionData.GetAscensionSettings(PlayerClass.PlayerClassType.Persist).GetRawAscensionLevel());
         }
