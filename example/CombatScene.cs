@@ -2,6 +2,7 @@
 // rewards and game over; each manager is an object of its own, and references between them are the scene's
 // one object of each type.
 using System.Collections.Generic;
+using System.Linq;
 using MoreMountains.Feedbacks;
 using RenreDor.Audio;
 using RenreDor.Cards;
@@ -95,7 +96,92 @@ namespace Example
             Children(services, typeof(TimeManager), typeof(AudioManager), typeof(ScreenShakeManager), typeof(BasicTransitionManager),
                 typeof(TooltipManager), typeof(SettingsManager), typeof(RaycastInputManager), typeof(StatusIconManager));
 
+            PlaceCancelButton(combat, selection);
+            PlaceCardDetailLayout(combat);
+            PlaceDeckAndPileButtons(combat, selection);
+            PlacePopupButtons(run);
+            PlaceMapControls(combat, run);
+            PlaceBlueprintContainer(board);
             Wake(services, RunManagers.Build(), board, combat, run);
+        }
+
+        // A button whose Selected runs the given call, as a scene file's persistent listener does, with the input
+        // action of its hotkey. Raycasts hit nothing here, so a hotkey button has no router of its own for its
+        // "nothing covers the button" check to compare with.
+        static GenericButtonManager Button(GameObject parent, string name, UnityEngine.Events.UnityAction onSelected, UnityEngine.InputSystem.InputAction hotkey = null)
+        {
+            var button = Child<GenericButtonManager>(parent, name);
+            if (hotkey != null)
+            {
+                Set(button, "buttonHotkey", UnityEngine.InputSystem.InputActionReference.Create(hotkey));
+                LeftEmpty.Add((button, "raycastRouter"));
+            }
+            button.Selected.AddListener(onSelected);
+            return button;
+        }
+
+        // The prompt's cancel button cancels the prompt.
+        static void PlaceCancelButton(GameObject combat, SelectionManager selection)
+        {
+            var cancel = combat.GetComponentInChildren<CancelButtonController>(true);
+            Set(cancel, "button", Button(cancel.gameObject, "button", selection.OnCancelButtonPressed));
+        }
+
+        // The card detail viewer's controller layout: one button group its card's slots join.
+        static void PlaceCardDetailLayout(GameObject combat)
+        {
+            Set(combat.GetComponentInChildren<CardDetailViewer>(true), "layout", new ControllerUIInputManager.ControllerUILayout { buttonGroups = new List<SelectableGroup> { ScriptableObject.CreateInstance<SelectableGroup>() } });
+        }
+
+        // The deck button and the draw, discard and exhaust pile previews, each a button with its hotkey; the browser
+        // they open has a button group for its cards and a close button.
+        static void PlaceDeckAndPileButtons(GameObject combat, SelectionManager selection)
+        {
+            var browser = combat.GetComponentsInChildren<CardBrowser>(true).Single(b => b.name == "PlayerCardBrowser");
+            Set(browser, "cardLayout", new ControllerUIInputManager.ControllerUILayout { buttonGroups = new List<SelectableGroup> { ScriptableObject.CreateInstance<SelectableGroup>() } });
+            Button(browser.gameObject, "CloseButton", selection.ClosePlayerCardBrowser);
+            var actions = ControllerUIInputManager.GetMainInput().Combat;
+            Button(combat, "DeckButton", selection.TogglePlayerCardBrowser, actions.PlayerDeck);
+            var previews = Child<CardPilePreviews>(combat);
+            foreach (var (field, hotkey) in new[] { ("DrawPile", actions.DrawPile), ("DiscardPile", actions.DiscardPile), ("TrashPile", actions.ExhaustPile) })
+            {
+                var preview = Child<CardPilePreview>(previews.gameObject, field);
+                Set(previews, field, preview);
+                var listener = preview.gameObject.AddComponent<CardPilePreviewMouseListener>();
+                Set(listener, "cardPilePreview", preview);
+                Button(preview.gameObject, "Button", listener.OnSelect, hotkey);
+            }
+        }
+
+        // The help popup's continue and back buttons.
+        static void PlacePopupButtons(GameObject run)
+        {
+            var popups = run.GetComponentInChildren<FullScreenPopupManager>(true);
+            Set(popups, "continueButtons", new List<GenericButtonManager> { Button(popups.gameObject, "ContinueButton", popups.Advance) });
+            Set(popups, "backButtons", new List<GenericButtonManager> { Button(popups.gameObject, "BackButton", popups.GoBack) });
+        }
+
+        // The map button (hotkey Map) and the map's scroll buttons.
+        static void PlaceMapControls(GameObject combat, GameObject run)
+        {
+            var combatManager = combat.GetComponentInChildren<CombatManager>(true);
+            Button(combat, "MapButton", combatManager.ToggleMap, ControllerUIInputManager.GetMainInput().Combat.Map);
+            var scroll = Child<MapScrollHandler>(run.GetComponentInChildren<MapManager>(true).gameObject);
+            Set(scroll, "scrollForwardButton", Child<GenericButtonManager>(scroll.gameObject, "scrollForwardButton"));
+            Set(scroll, "scrollBackwardButton", Child<GenericButtonManager>(scroll.gameObject, "scrollBackwardButton"));
+        }
+
+        static GameObject previewContainer;
+
+        // The blueprint previewer's container prefab: the container, its pivot, and the pivot's holder the sigil goes in.
+        static void PlaceBlueprintContainer(GameObject board)
+        {
+            if (previewContainer == null)
+            {
+                previewContainer = Prefab("PreviewSigilContainer");
+                Child(Child(previewContainer, "Pivot"), "Holder");
+            }
+            Set(board.GetComponentInChildren<BoardPreviewer>(true), "previewSigilContainerPrefab", previewContainer);
         }
 
         static TileSelectorButton tileButton;
