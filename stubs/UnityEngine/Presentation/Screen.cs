@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine (engine display, device and old input queries): Screen, Resolution,
 // Display, QualitySettings, SystemInfo, Cursor and Input. Written from the project's callers; no
-// window and no input device: settings keep what was set, no key is held, the mouse is absent.
+// window and no input device: settings keep what was set, the mouse is absent, and a key is held
+// only while the host says so (Input.SetKey), as a keyboard would.
 using System;
 using System.Runtime.InteropServices;
 
@@ -115,8 +116,24 @@ namespace UnityEngine
 
         public static bool mousePresent => false;
 
-        public static bool GetKey(KeyCode key) => false;
+        static readonly System.Collections.Generic.Dictionary<KeyCode, int> held = new System.Collections.Generic.Dictionary<KeyCode, int>();
 
-        public static bool GetKeyDown(KeyCode key) => false;
+        // Host API: a key pressed (held from this frame on) or released.
+        public static void SetKey(KeyCode key, bool down)
+        {
+            if (!down)
+            {
+                held.Remove(key);
+            }
+            else if (!held.ContainsKey(key))
+            {
+                held[key] = Time.frameCount;
+            }
+        }
+
+        public static bool GetKey(KeyCode key) => held.ContainsKey(key);
+
+        // True in the frame the key went down.
+        public static bool GetKeyDown(KeyCode key) => held.TryGetValue(key, out int frame) && frame == Time.frameCount;
     }
 }
