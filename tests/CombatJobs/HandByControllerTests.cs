@@ -1,0 +1,60 @@
+// Hand cards by controller (issue 22): a gamepad player's next turn starts with the first playable card in hand
+// focused; the gamepad's select picks it up and a second select places it on the board.
+using System.Linq;
+using RenreDor.Combat;
+using RenreDor.Combat.Selection;
+using Tests.Support;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Tests.CombatJobs
+{
+    [Collection(EngineCollection.Name)]
+    public class HandByControllerTests
+    {
+        [Fact]
+        public void AGamepadPlayerPicksUpTheFocusedCardAndPlacesIt()
+        {
+            CombatManager combat = GameHost.StartCombat();
+            Pad.NextTurn(combat);
+            SelectionManager selection = SelectionManager.Instance;
+            Assert.NotNull(selection.hoveredCard);
+            Assert.True(selection.hoveredCard.GetAnimatorPlayability());
+            var card = selection.hoveredCard.sigil;
+
+            Pad.Keys.Select_ControllerOnly.Trigger(null, new Gamepad());
+            Assert.True(selection.HasSigilInHand());
+            Assert.Same(card, combat.boardManager.SigilInHand.sigil);
+            Pad.Keys.Select_ControllerOnly.Trigger(null, new Gamepad());
+            Assert.True(GameHost.RunUntil(() => !combat.combatPiles[CombatPileType.InHand].Contains(card) && GameHost.IsIdle()), "the card was not played");
+        }
+    }
+
+    /// <summary>A gamepad in the player's hands: its stick moved (controller mode), the turn ended with the end-turn button and
+    /// the next one's help popups closed with their continue button.</summary>
+    static class Pad
+    {
+        public static MainInput.CombatActions Keys => ControllerUIInputManager.GetMainInput().Combat;
+
+        public static GenericButtonManager Button(string name) => Object.FindObjectsOfType<GenericButtonManager>().Single(b => b.name == name);
+
+        public static void NextTurn(CombatManager combat)
+        {
+            Keys.Move_Axis.Trigger(new Vector2(0, -1), new Gamepad());
+            int turns = CombatManager.combatStats.turnsCompleted.encounterValue;
+            var endTurn = Object.FindObjectOfType<EndTurnButtonManager>().button;
+            endTurn.OnSelectDown();
+            endTurn.OnFullClick();
+            Assert.True(GameHost.RunUntil(() =>
+            {
+                if (FullScreenPopupManager.Instance.IsShowing())
+                {
+                    Button("ContinueButton").Selected.Invoke();
+                }
+                return CombatManager.combatStats.turnsCompleted.encounterValue > turns && GameHost.IsIdle();
+            }), "the next turn did not start");
+        }
+    }
+}
