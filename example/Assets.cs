@@ -122,7 +122,8 @@ namespace Example
         // A scene component's settings (values and dataset references) from data/Scenes.json, by its type name.
         // "$animators" gives animator fields an animator on the component's own object, with the events its
         // clips send to it: { field: { parameter: [method, ...] } }. "$empty" names reference fields the scene
-        // leaves unset (state the game sets in play).
+        // leaves unset (state the game sets in play); "$components" more components its object holds (a
+        // RectTransform makes it a UI object).
         public static T Configure<T>(T component) where T : Component
         {
             LoadAll();
@@ -144,6 +145,11 @@ namespace Example
                     }
                     values.Remove("$animators");
                 }
+                foreach (JToken extra in (JArray)values["$components"] ?? new JArray())
+                {
+                    component.gameObject.AddComponent(types.TryGetValue((string)extra, out Type type) ? type : typeof(GameObject).Assembly.GetType("UnityEngine." + extra));
+                }
+                values.Remove("$components");
                 foreach (JToken field in (JArray)values["$empty"] ?? new JArray())
                 {
                     SceneBuilder.LeftEmpty.Add((component, (string)field));

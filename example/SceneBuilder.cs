@@ -132,7 +132,7 @@ namespace Example
                     object value = f.GetValue(target);
                     if (typeof(Object).IsAssignableFrom(type))
                     {
-                        if (value as Object == null && !LeftEmpty.Contains((target, f.Name)) && (Scene(type, scene) ?? Blank(type, f.Name, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
+                        if (value as Object == null && !LeftEmpty.Contains((target, f.Name)) && (Scene(type, scene) ?? Blank(type, f.Name, owner) ?? Owner(type, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
                         {
                             f.SetValue(target, found);
                         }
@@ -171,6 +171,20 @@ namespace Example
             }
             Component[] found = scene.Where(type.IsInstanceOfType).Take(2).ToArray();
             return found.Length == 1 ? found[0] : null;
+        }
+
+        // A widget's reference to the kind of object it sits in is the one it sits in (a region's particle container
+        // points back at its region), not a new one.
+        static Object Owner(Type type, GameObject owner)
+        {
+            for (Transform p = owner == null || !typeof(Component).IsAssignableFrom(type) ? null : owner.transform.parent; p != null; p = p.parent)
+            {
+                if (p.gameObject.GetComponent(type) is Component c)
+                {
+                    return c;
+                }
+            }
+            return null;
         }
 
         static Object Widget(Type type, string name, GameObject owner, bool widgets)
