@@ -52,12 +52,14 @@ namespace Example
         }
 
         // Reads data files: each holds { "AssetName": { "$type": "TypeName", fields... }, ... }; a prefab (a
-        // component type) may list more components in "$components", and in "$materials" how many materials its
-        // renderer fields hold ({ field: count }). All assets are created first, then filled, so references
-        // between them resolve in any order.
+        // component type) may list more components in "$components" (a type name, the project's or the engine's, or
+        // { "$type": "TypeName", settings... }), and in "$materials" how many materials its renderer fields hold
+        // ({ field: count }). All assets are created first, then filled, so references between them resolve in any
+        // order.
         public static void Load(params string[] files)
         {
             var bodies = new List<(Object asset, JObject body)>();
+            var parts = new List<(Object part, JObject settings)>();
             foreach (string file in files)
             {
                 JObject all = JObject.Parse(File.ReadAllText(Path.Combine(DataFolder, file + ".json")));
@@ -69,13 +71,21 @@ namespace Example
                     Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : SceneBuilder.Prefab(name, type);
                     foreach (JToken extra in (JArray)body["$components"] ?? new JArray())
                     {
-                        ((Component)asset).gameObject.AddComponent(types[(string)extra]);
+                        var settings = extra as JObject ?? new JObject { ["$type"] = extra };
+                        string part = (string)settings["$type"];
+                        settings.Remove("$type");
+                        parts.Add((((Component)asset).gameObject.AddComponent(types.TryGetValue(part, out Type partType) ? partType : typeof(GameObject).Assembly.GetType("UnityEngine." + part)), settings));
                     }
                     body.Remove("$components");
                     asset.name = name;
                     byName[name] = asset;
                     bodies.Add((asset, body));
                 }
+            }
+            foreach (var (part, settings) in parts)
+            {
+                using JsonReader reader = settings.CreateReader();
+                serializer.Populate(reader, part);
             }
             foreach (var (asset, body) in bodies)
             {
@@ -197,7 +207,8 @@ namespace Example
                     foreach (PropertyInfo p in t.GetProperties(flags))
                     {
                         if (p.CanWrite && p.GetIndexParameters().Length == 0
-                            && (p.IsDefined(typeof(OdinSerializeAttribute), true) || p.IsDefined(typeof(SerializeField), true)))
+                            && (p.IsDefined(typeof(OdinSerializeAttribute), true) || p.IsDefined(typeof(SerializeField), true)
+                                || t.GetField("<" + p.Name + ">k__BackingField", flags)?.IsDefined(typeof(SerializeField), false) == true))
                         {
                             list.Add(p);
                         }
@@ -241,7 +252,8 @@ namespace Example
             }
         }
 
-        // A reference to an asset or prefab is its name (a prefab is kept as its main component).
+        // A reference to an asset or prefab is its name (a prefab is kept as its main component; a reference to
+        // another of its components is the prefab's name too).
         sealed class ObjectByName : JsonConverter
         {
             public override bool CanWrite => false;
@@ -259,7 +271,8 @@ namespace Example
                 {
                     throw new JsonSerializationException("No asset named " + name);
                 }
-                return objectType == typeof(GameObject) && o is Component c ? c.gameObject : o;
+                return objectType == typeof(GameObject) && o is Component c ? c.gameObject
+                    : o is Component main && !objectType.IsInstanceOfType(o) ? main.GetComponent(objectType) : o;
             }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer s)

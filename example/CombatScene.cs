@@ -102,12 +102,13 @@ namespace Example
             PlacePopupButtons(run);
             PlaceMapControls(combat, run);
             PlaceBlueprintContainer(board);
+            PlaceMainCamera(cameraRig);
             Wake(services, RunManagers.Build(), board, combat, run);
         }
 
         // A button whose Selected runs the given call, as a scene file's persistent listener does, with the input
-        // action of its hotkey. Raycasts hit nothing here, so a hotkey button has no router of its own for its
-        // "nothing covers the button" check to compare with.
+        // action of its hotkey. A button has no collider here for raycasts to hit, so a hotkey button has no router
+        // of its own for its "nothing covers the button" check to compare with.
         static GenericButtonManager Button(GameObject parent, string name, UnityEngine.Events.UnityAction onSelected, UnityEngine.InputSystem.InputAction hotkey = null)
         {
             var button = Child<GenericButtonManager>(parent, name);
@@ -169,6 +170,13 @@ namespace Example
             var scroll = Child<MapScrollHandler>(run.GetComponentInChildren<MapManager>(true).gameObject);
             Set(scroll, "scrollForwardButton", Child<GenericButtonManager>(scroll.gameObject, "scrollForwardButton"));
             Set(scroll, "scrollBackwardButton", Child<GenericButtonManager>(scroll.gameObject, "scrollBackwardButton"));
+        }
+
+        // The main camera stands back from the board and the hand and looks at them (along +z), so a ray from it
+        // through a card's point meets the card.
+        static void PlaceMainCamera(CameraRig cameraRig)
+        {
+            cameraRig.mainCamera.transform.localPosition = new Vector3(0, 0, -10);
         }
 
         static GameObject previewContainer;

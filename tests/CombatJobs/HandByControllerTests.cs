@@ -1,6 +1,8 @@
 // Hand cards by controller (issue 22): a gamepad player's next turn starts with the first playable card in hand
-// focused; the gamepad's select picks it up and a second select places it on the board.
+// focused; the stick moves the focus along the hand, the gamepad's select picks it up and a second select places it
+// on the board.
 using System.Linq;
+using RenreDor.Cards;
 using RenreDor.Combat;
 using RenreDor.Combat.Selection;
 using Tests.Support;
@@ -29,6 +31,26 @@ namespace Tests.CombatJobs
             Assert.Same(card, combat.boardManager.SigilInHand.sigil);
             Pad.Keys.Select_ControllerOnly.Trigger(null, new Gamepad());
             Assert.True(GameHost.RunUntil(() => !combat.combatPiles[CombatPileType.InHand].Contains(card) && GameHost.IsIdle()), "the card was not played");
+        }
+
+        [Fact]
+        public void TheStickMovesTheFocusToTheNeighbouringCardAndStopsAtTheHandsEnd()
+        {
+            Pad.NextTurn(GameHost.StartCombat());
+            SelectionManager selection = SelectionManager.Instance;
+            int first = selection.controllerSelectedCardIndex;
+            Card focused = selection.hoveredCard;
+
+            Pad.Keys.Move_Axis.Trigger(new Vector2(1, 0), new Gamepad());
+            Assert.True(GameHost.RunUntil(() => selection.controllerSelectedCardIndex == first + 1), "the focus did not move right");
+            Assert.NotSame(focused, selection.hoveredCard);
+            for (int i = 0; i <= first + 1; i++)
+            {
+                Pad.Keys.Move_Axis.Trigger(new Vector2(-1, 0), new Gamepad());
+                GameHost.RunUntil(() => false, 30);
+            }
+            Assert.Equal(0, selection.controllerSelectedCardIndex);
+            Assert.NotNull(selection.hoveredCard);
         }
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine (engine physics queries): Ray, Plane, colliders and the raycasts used for
-// pointer picking. Written from the project's callers. There is no physics world, so raycasts hit
-// nothing; Ray and Plane are real maths.
+// pointer picking. Written from the project's callers. Physics.Raycast hits the enabled box colliders of
+// active objects, nearest first; 2D colliders have no shape here, so 2D rays hit nothing. Ray and Plane are
+// real maths.
 namespace UnityEngine
 {
     public struct Ray
@@ -52,9 +53,11 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Transform transform => null;
+        public Collider collider { get; internal set; }
 
-        public float distance => 0f;
+        public Transform transform => collider == null ? null : collider.transform;
+
+        public float distance { get; internal set; }
     }
 
     public struct RaycastHit2D
@@ -68,10 +71,19 @@ namespace UnityEngine
     {
         public const int AllLayers = -1;
 
+        // The nearest enabled box collider of an active object the ray enters within maxDistance (layers are
+        // not kept, so every collider is on the masked layers).
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             hitInfo = default;
-            return false;
+            foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
+            {
+                if (box.enabled && box.Enter(ray, out float distance) && distance <= maxDistance && (hitInfo.collider == null || distance < hitInfo.distance))
+                {
+                    hitInfo = new RaycastHit { collider = box, distance = distance };
+                }
+            }
+            return hitInfo.collider != null;
         }
     }
 
@@ -95,6 +107,35 @@ namespace UnityEngine
         [field: SerializeField] public Vector3 size { get; set; } = Vector3.one;
 
         [field: SerializeField] public Vector3 center { get; set; }
+
+        // Where the ray enters the box (center and size in the object's local space), as a distance along it;
+        // 0 when it starts inside. The ray is taken into local space, where the box is axis-aligned.
+        internal bool Enter(Ray ray, out float distance)
+        {
+            Vector3 start = transform.InverseTransformPoint(ray.origin);
+            Vector3 along = transform.InverseTransformPoint(ray.origin + ray.direction) - start;
+            start -= center;
+            float[] origin = { start.x, start.y, start.z }, step = { along.x, along.y, along.z }, halves = { size.x / 2f, size.y / 2f, size.z / 2f };
+            float near = 0f, far = float.PositiveInfinity;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                float o = origin[axis], d = step[axis], half = Mathf.Abs(halves[axis]);
+                if (Mathf.Abs(d) < 1e-9f)
+                {
+                    if (o < -half || o > half)
+                    {
+                        distance = 0f;
+                        return false;
+                    }
+                    continue;
+                }
+                float t1 = (-half - o) / d, t2 = (half - o) / d;
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+            }
+            distance = near;
+            return near <= far;
+        }
     }
 
     public class Collider2D : Behaviour
