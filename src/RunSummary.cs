@@ -98,7 +98,7 @@ public class RunSummary
                 {
                     completionType = lost && act.Key == currentAct.actDepth && node == act.Value.lastSelecetedMapNode
                         ? EncounterCompletedType.Lost : EncounterCompletedType.Won,
-                    encounterType = node.encounter.type
+                    encounterType = act.Value.locatedNodes[node].encounterType.type
                 });
             }
         }
