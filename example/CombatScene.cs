@@ -84,6 +84,7 @@ namespace Example
             menuButton.Selected.AddListener(gameOver.OnMenuButtonClicked);
             Assets.Configure(Child<FullScreenPopupManager>(run));
             Assets.Configure(Child<AstralMan_Controller>(run));
+            PlaceRewardsAndEnding(combat, run, gameOver);
 
             GameObject services = Root("Services");
             Assets.Configure(Child<BackgroundLoader>(services));
@@ -96,6 +97,46 @@ namespace Example
                 typeof(TooltipManager), typeof(SettingsManager), typeof(RaycastInputManager), typeof(StatusIconManager));
 
             Wake(services, RunManagers.Build(), board, combat, run);
+        }
+
+        // The item and card-pack reward animations, the final act's moons, the victory screen (its inner object hidden
+        // until shown, then its clip and its continue button proceed) and the game over's unlock popup (its close
+        // button hides it, its closing clip hides its parent).
+        static void PlaceRewardsAndEnding(GameObject combat, GameObject run, GameOverUI gameOver)
+        {
+            Assets.Configure(Child<ItemAcquisitionController>(combat));
+            Assets.Configure(Child<CardPackOpeningController>(combat));
+            var moons = Child<AstralMoonHelper>(run);
+            for (int i = 0; i < 2; i++)
+            {
+                GameObject moon = Child(moons.gameObject, "Moon" + i);
+                moon.SetActive(false);
+                moons.moons.Add(moon);
+            }
+
+            var victory = run.GetComponentInChildren<VictoryFlow>(true);
+            GameObject inner = Child(victory.gameObject, "inner");
+            inner.SetActive(false);
+            Set(victory, "inner", inner);
+            Set(inner.AddComponent<VictoryFlow_Receiver>(), "flow", victory);
+            inner.AddComponent<Animator>().AddAnimationEvent("Entry", nameof(VictoryFlow_Receiver.Proceed_AnimCallback));
+            inner.AddComponent<EntryClip>();
+            var proceed = Child<GenericButtonManager>(inner, "continueButton");
+            Set(victory, "continueButton", proceed);
+            proceed.Selected.AddListener(victory.Proceed);
+
+            var popup = Child<UnlockPopup>(gameOver.gameObject);
+            Set(gameOver, "unlockPopup", popup);
+            GameObject parent = Child(popup.gameObject, "parent");
+            parent.SetActive(false);
+            Set(popup, "parent", parent);
+            var animator = popup.gameObject.AddComponent<Animator>();
+            Set(popup, "animator", animator);
+            var curve = popup.gameObject.AddComponent<ActiveCurve>();
+            curve.animator = animator;
+            curve.parameter = "Show";
+            curve.target = parent;
+            Child<GenericButtonManager>(parent, "closeButton").Selected.AddListener(popup.Hide);
         }
 
         static TileSelectorButton tileButton;

@@ -63,10 +63,10 @@ namespace Tests.Combat
             SigilDefinition card = Play(combat, "Persist_Lunge", chosen);
 
             Assert.Equal(health - 4 - 6, Health(chosen)); // its attack rune, then its attack
-            Assert.Equal(2, chosen.CountStacksOf(Status.Poison));
+            Assert.Equal(2, chosen.CountStacksOf(Status.Bleed));
             Assert.Equal(4, chosen.CountStacksOf(Status.ShieldApplied));
             Assert.Equal(otherHealth, Health(other));
-            Assert.Equal(0, other.CountStacksOf(Status.Poison) + other.CountStacksOf(Status.ShieldApplied));
+            Assert.Equal(0, other.CountStacksOf(Status.Bleed) + other.CountStacksOf(Status.ShieldApplied));
             Assert.Contains(card, combat.combatPiles[CombatPileType.DiscardPile]);
         }
 

@@ -41,9 +41,10 @@ namespace Tests.RunJobs
             }
         }
 
-        // Strikes every enemy down with the card until the combat is over.
-        public static void WinFight(string card = "Persist_Doom")
+        // Strikes every enemy down until the combat is over (a boss with the card that can strike one down).
+        public static void WinFight(string card = null)
         {
+            card ??= CombatManager.Instance.isBossfight ? "Persist_Ruin" : "Persist_Doom";
             CombatManager combat = CombatManager.Instance;
             while (Enemy.GetEnemies().Any(e => !e.IsDead()) && combat.inCombat)
             {
@@ -93,10 +94,57 @@ namespace Tests.RunJobs
         // Back on the map with a node open to pick.
         public static bool OnMap() => CombatManager.Instance.mapIsShowing && MapManager.Instance.allowSelection && !SelectionManager.Instance.GetRewardBrowser().BrowserOpen;
 
+        // The text of a dialog option as shown.
+        public static string Text(DialogOption option) => option.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text;
+
+        /// <summary>Answers with the first option whose text holds one of the words, in the order given, else the first.</summary>
+        public static Func<DialogOption[], DialogOption> Prefer(params string[] words) =>
+            options => words.Select(w => options.FirstOrDefault(o => Text(o).Contains(w))).FirstOrDefault(o => o != null) ?? options[0];
+
+        /// <summary>Plays the node's encounter through until the map is back (or <paramref name="until"/> holds): fights
+        /// won, rewards skipped, dialogs left (the chain broken, a fight taken up where there is no leaving).</summary>
+        public static void Resolve(Func<bool> until = null)
+        {
+            until ??= OnMap;
+            for (int fights = 0; fights < 10; fights++)
+            {
+                Assert.True(Advance(() => until() || CombatManager.Instance.inCombat && GameHost.IsIdle(), Prefer("Leave", "Break")), "the encounter did not end");
+                if (until())
+                {
+                    return;
+                }
+                WinFight();
+            }
+        }
+
+        /// <summary>Walks the map from the current node to the first node that matches, playing each node on the way,
+        /// and stands before it with the map open.</summary>
+        public static SpawnedMapNode WalkTo(Func<LocatedNode, bool> target)
+        {
+            MapGenerator map = MapGenerator.Instance;
+            for (int step = 0; step < 20; step++)
+            {
+                Assert.True(Advance(OnMap), "the map did not come back");
+                var open = map.mapNodes.Where(n => n.Key.node.IsAllowed()).ToList();
+                var found = open.FirstOrDefault(n => target(n.Key));
+                if (found.Value != null)
+                {
+                    return found.Value;
+                }
+                var next = open.First(n => Leads(map, n.Key.node, target));
+                next.Value.OnSelected();
+                Resolve();
+            }
+            throw new Xunit.Sdk.XunitException("no node of the kind was reached");
+        }
+
+        static bool Leads(MapGenerator map, MapNode node, Func<LocatedNode, bool> target) =>
+            target(map.MapNodeToLocatedNode(node)) || node.nextNodes.Any(n => Leads(map, n, target));
+
         /// <summary>Picks the first open map node of the type, as the player clicks it.</summary>
         public static void Pick(EncounterType.Type type)
         {
-            Assert.True(Advance(OnMap), "the map did not come back " + CombatManager.Instance.mapIsShowing + MapManager.Instance.allowSelection + SelectionManager.Instance.GetRewardBrowser().BrowserOpen + SelectionManager.Instance.GetRewardBrowser().SelectionInProgress() + CombatManager.Instance.inCombat + FullScreenPopupManager.Instance.IsShowing() + UnityEngine.Object.FindObjectsOfType<DialogOption>().Length+ SelectionManager.Instance.selectionState);
+            Assert.True(Advance(OnMap), "the map did not come back");
             var node = MapGenerator.Instance.mapNodes.First(n => n.Key.node.IsAllowed() && n.Key.encounterType.type == type);
             node.Value.OnSelected();
         }
