@@ -10,6 +10,7 @@ using RenreDor.Combat;
 using RenreDor.Combat.Enemies;
 using RenreDor.Combat.Selection;
 using RenreDor.Encounters.Dialog;
+using RenreDor.GameState;
 using RenreDor.Geometry;
 using RenreDor.Map;
 using RenreDor.Sigils.Definitions;
@@ -28,13 +29,13 @@ namespace Tests.RunJobs
         {
             CombatManager combat = CombatManager.Instance;
             QuantumConsoleProcessor.InvokeCommand("Add Card To Hand " + name);
-            Assert.True(GameHost.RunUntil(() => combat.GetPileSigils(CombatPileType.InHand).Any(c => c._internalName == name) && GameHost.IsIdle()), "the card did not reach the hand");
+            Assert.True(Advance(() => combat.GetPileSigils(CombatPileType.InHand).Any(c => c._internalName == name) && GameHost.IsIdle(), skipRewards: false), "the card did not reach the hand " + string.Join(",", combat.GetPileSigils(CombatPileType.InHand).Select(c => c._internalName)) + " idle " + GameHost.IsIdle() + " popup " + FullScreenPopupManager.Instance.IsShowing() + " " + CombatManager.Instance.isBossfight + " act " + CardSetManager.Instance.cardRewardManager.currentAct.actDepth + " " + MapGenerator.Instance.MapNodeToLocatedNode(MapGenerator.Instance.GetUnsafeRawMapGraphByAct() == null ? null : MapGenerator.Instance.GetStartMapNode())?.encounterType.type);
             SigilDefinition card = combat.GetPileSigils(CombatPileType.InHand).Last(c => c._internalName == name);
             List<Pose> poses = null;
             HashSet<Position> cells = null;
             card.CalculateValidPoses(CombatManager.mainBoard, ref poses, ref cells, false);
             Assert.True(combat.TryPlaceSigil(card, poses.First(p => card.currentShape.shape.Tiles.Keys.All(t => target.RegionShape().Tiles.ContainsKey(t.Transformed(p))))));
-            Assert.True(GameHost.RunUntil(() => SelectionManager.Instance.selectionState == SelectionManager.SelectionState.enemyTargeting || target.IsDead() || GameHost.IsIdle()), "no prompt came up");
+            Assert.True(Advance(() => SelectionManager.Instance.selectionState == SelectionManager.SelectionState.enemyTargeting || target.IsDead() || GameHost.IsIdle(), skipRewards: false), "no prompt came up");
             if (SelectionManager.Instance.selectionState == SelectionManager.SelectionState.enemyTargeting)
             {
                 SelectionManager.Instance.OnClickDownEnemy(target);
@@ -50,7 +51,7 @@ namespace Tests.RunJobs
             {
                 Enemy enemy = Enemy.GetEnemies().First(e => !e.IsDead());
                 PlayOn(card, enemy);
-                Assert.True(GameHost.RunUntil(() => enemy.IsDead() && (GameHost.IsIdle() || !combat.inCombat)), "the enemy did not die");
+                Assert.True(Advance(() => enemy.IsDead() && (GameHost.IsIdle() || !combat.inCombat), skipRewards: false), "the enemy did not die");
             }
         }
 
