@@ -16,6 +16,7 @@ using RenreDor.Rendering;
 using RenreDor.Settings;
 using RenreDor.Shared;
 using RenreDor.Sigils;
+using RenreDor.Sigils.Definitions;
 using RenreDor.Sigils.Visuals;
 using UnityEngine;
 using UnityEngine.UI;
@@ -85,6 +86,7 @@ namespace Example
             Assets.Configure(Child<FullScreenPopupManager>(run));
             Assets.Configure(Child<AstralMan_Controller>(run));
             PlaceRewardsAndEnding(combat, run, gameOver);
+            WireMoonSelector(combat);
 
             GameObject services = Root("Services");
             Assets.Configure(Child<BackgroundLoader>(services));
@@ -96,6 +98,7 @@ namespace Example
             Children(services, typeof(TimeManager), typeof(AudioManager), typeof(ScreenShakeManager), typeof(BasicTransitionManager),
                 typeof(TooltipManager), typeof(SettingsManager), typeof(RaycastInputManager), typeof(StatusIconManager));
 
+            PlaceScreenShake(services);
             Wake(services, RunManagers.Build(), board, combat, run);
         }
 
@@ -137,6 +140,44 @@ namespace Example
             curve.parameter = "Show";
             curve.target = parent;
             Child<GenericButtonManager>(parent, "closeButton").Selected.AddListener(popup.Hide);
+        }
+
+        // The final boss's moon selector: a select button for each side, each side's cancel button and the confirm
+        // button, under its inner container; the runes its chosen moons place on the board.
+        static void WireMoonSelector(GameObject combat)
+        {
+            var manager = combat.GetComponentInChildren<CombatManager>(true);
+            Set(manager, "_finalBoss_AttackRuneSigil", Assets.Named<SigilDefinition>("FinalBoss_AttackRune"));
+            Set(manager, "_finalBoss_ShieldRuneSigil", Assets.Named<SigilDefinition>("FinalBoss_ShieldRune"));
+            var selector = combat.GetComponentInChildren<BossMoonSelector>(true);
+            Assets.Configure(selector);
+            GameObject inner = Child(selector.gameObject, "innerContainer");
+            Set(selector, "innerContainer", inner);
+            foreach (bool left in new[] { true, false })
+            {
+                string side = left ? "left" : "right";
+                GameObject buttons = Child(inner, side + "SelectButtonContainer");
+                Set(selector, side + "SelectButtonContainer", buttons);
+                Child<GenericButtonManager>(buttons, "selectButton").Selected.AddListener(() => selector.SelectSigil_Sync(left));
+                var cancel = Child<GenericButtonManager>(inner, side + "CancelButton");
+                Set(selector, side + "CancelButton", cancel);
+                cancel.Selected.AddListener(() => selector.CancelSigil(left));
+            }
+            var confirm = Child<GenericButtonManager>(inner, "confirmButton");
+            Set(selector, "confirmButton", confirm);
+            confirm.Selected.AddListener(selector.ConfirmButtonPressed);
+        }
+
+        // The screen shake's instance prefab: its camera-shake feedback and rotation shaker, as a shake with its own
+        // settings (the true victory's) spawns one.
+        static void PlaceScreenShake(GameObject services)
+        {
+            var shake = (ScreenShakeFeedbackInstance)Prefab("ScreenShakeInstance", typeof(ScreenShakeFeedbackInstance));
+            var feedbacks = shake.gameObject.AddComponent<MMFeedbacks>();
+            feedbacks.Feedbacks.Add(shake.gameObject.AddComponent<MMFeedbackCameraShake>());
+            shake.gameObject.AddComponent<MMCameraShakerRotation>();
+            Set(shake, "feedbacks", feedbacks);
+            Set(services.GetComponentInChildren<ScreenShakeManager>(true), "screenShakeInstancePrefab", shake);
         }
 
         static TileSelectorButton tileButton;

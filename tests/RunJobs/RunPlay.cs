@@ -10,7 +10,6 @@ using RenreDor.Combat;
 using RenreDor.Combat.Enemies;
 using RenreDor.Combat.Selection;
 using RenreDor.Encounters.Dialog;
-using RenreDor.GameState;
 using RenreDor.Geometry;
 using RenreDor.Map;
 using RenreDor.Sigils.Definitions;
@@ -29,7 +28,7 @@ namespace Tests.RunJobs
         {
             CombatManager combat = CombatManager.Instance;
             QuantumConsoleProcessor.InvokeCommand("Add Card To Hand " + name);
-            Assert.True(Advance(() => combat.GetPileSigils(CombatPileType.InHand).Any(c => c._internalName == name) && GameHost.IsIdle(), skipRewards: false), "the card did not reach the hand " + string.Join(",", combat.GetPileSigils(CombatPileType.InHand).Select(c => c._internalName)) + " idle " + GameHost.IsIdle() + " popup " + FullScreenPopupManager.Instance.IsShowing() + " " + CombatManager.Instance.isBossfight + " act " + CardSetManager.Instance.cardRewardManager.currentAct.actDepth + " " + MapGenerator.Instance.MapNodeToLocatedNode(MapGenerator.Instance.GetUnsafeRawMapGraphByAct() == null ? null : MapGenerator.Instance.GetStartMapNode())?.encounterType.type);
+            Assert.True(Advance(() => combat.GetPileSigils(CombatPileType.InHand).Any(c => c._internalName == name) && GameHost.IsIdle(), skipRewards: false), "the card did not reach the hand");
             SigilDefinition card = combat.GetPileSigils(CombatPileType.InHand).Last(c => c._internalName == name);
             List<Pose> poses = null;
             HashSet<Position> cells = null;
@@ -109,7 +108,7 @@ namespace Tests.RunJobs
             until ??= OnMap;
             for (int fights = 0; fights < 10; fights++)
             {
-                Assert.True(Advance(() => until() || CombatManager.Instance.inCombat && GameHost.IsIdle(), Prefer("Leave", "Break")), "the encounter did not end");
+                Assert.True(Advance(() => until() || InTurn(), Prefer("Leave", "Break")), "the encounter did not end");
                 if (until())
                 {
                     return;
@@ -151,6 +150,9 @@ namespace Tests.RunJobs
         }
 
         // Runs frames until the combat waits on the player's first turn.
-        public static bool UntilTurn() => Advance(() => CombatManager.Instance.inCombat && CombatManager.Instance.GetPileCount(CombatPileType.InHand) > 0 && GameHost.IsIdle());
+        public static bool UntilTurn() => Advance(InTurn);
+
+        // The combat waits on the player's turn, its enemies placed and the hand drawn.
+        static bool InTurn() => CombatManager.Instance.inCombat && CombatManager.Instance.GetPileCount(CombatPileType.InHand) > 0 && GameHost.IsIdle();
     }
 }
