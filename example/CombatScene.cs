@@ -10,6 +10,7 @@ using RenreDor.Combat.Interface;
 using RenreDor.Combat.Selection;
 using RenreDor.Environments;
 using RenreDor.Interaction;
+using RenreDor.GameState;
 using RenreDor.Interface;
 using RenreDor.Map;
 using RenreDor.Rendering;
@@ -109,6 +110,12 @@ namespace Example
         {
             Assets.Configure(Child<ItemAcquisitionController>(combat));
             Assets.Configure(Child<CardPackOpeningController>(combat));
+            // The pack labels are offered as saved, never copied: a saved sigil asset holds the effect map its Init
+            // builds, which the data files leave out.
+            foreach (SigilDefinition pack in Assets.Named<CardDatasetDefinition>("CardDataset").cardPackLabelData.Values)
+            {
+                pack.Init();
+            }
             var moons = Child<AstralMoonHelper>(run);
             for (int i = 0; i < 2; i++)
             {
