@@ -103,12 +103,14 @@ namespace Example
             Wake(services, RunManagers.Build(), board, combat, run);
         }
 
-        // The item and card-pack reward animations, the final act's moons, the victory screen (its inner object hidden
+        // The item and card-pack reward animations with the items' zone they fly to and the sigil an item acts as, the final act's moons, the victory screen (its inner object hidden
         // until shown, then its clip and its continue button proceed) and the game over's unlock popup (its close
         // button hides it, its closing clip hides its parent).
         static void PlaceRewardsAndEnding(GameObject combat, GameObject run, GameOverUI gameOver)
         {
             Assets.Configure(Child<ItemAcquisitionController>(combat));
+            Assets.Configure(Child<ItemZoneDisplay>(combat));
+            Set(combat.GetComponentInChildren<CombatManager>(true), "sharedItemSigil", Assets.Named<SigilDefinition>("ItemSigil"));
             Assets.Configure(Child<CardPackOpeningController>(combat));
             // The pack labels are offered as saved, never copied: a saved sigil asset holds the effect map its Init
             // builds, which the data files leave out.
