@@ -9,8 +9,8 @@ using RenreDor.Combat;
 using RenreDor.Combat.Interface;
 using RenreDor.Combat.Selection;
 using RenreDor.Environments;
-using RenreDor.Interaction;
 using RenreDor.GameState;
+using RenreDor.Interaction;
 using RenreDor.Interface;
 using RenreDor.Map;
 using RenreDor.Rendering;
@@ -103,9 +103,10 @@ namespace Example
             Wake(services, RunManagers.Build(), board, combat, run);
         }
 
-        // The item and card-pack reward animations with the items' zone they fly to and the sigil an item acts as, the final act's moons, the victory screen (its inner object hidden
-        // until shown, then its clip and its continue button proceed) and the game over's unlock popup (its close
-        // button hides it, its closing clip hides its parent).
+        // The item and card-pack reward animations (with the items' zone an item flies to and the sigil an item acts
+        // as), the final act's moons, the victory screen (its inner object hidden until shown, then its clip and its
+        // continue button proceed) and the game over's unlock popup (its close button hides it, its closing clip hides
+        // its parent).
         static void PlaceRewardsAndEnding(GameObject combat, GameObject run, GameOverUI gameOver)
         {
             Assets.Configure(Child<ItemAcquisitionController>(combat));
@@ -177,16 +178,21 @@ namespace Example
             confirm.Selected.AddListener(selector.ConfirmButtonPressed);
         }
 
+        static ScreenShakeFeedbackInstance shakeInstance;
+
         // The screen shake's instance prefab: its camera-shake feedback and rotation shaker, as a shake with its own
         // settings (the true victory's) spawns one.
         static void PlaceScreenShake(GameObject services)
         {
-            var shake = (ScreenShakeFeedbackInstance)Prefab("ScreenShakeInstance", typeof(ScreenShakeFeedbackInstance));
-            var feedbacks = shake.gameObject.AddComponent<MMFeedbacks>();
-            feedbacks.Feedbacks.Add(shake.gameObject.AddComponent<MMFeedbackCameraShake>());
-            shake.gameObject.AddComponent<MMCameraShakerRotation>();
-            Set(shake, "feedbacks", feedbacks);
-            Set(services.GetComponentInChildren<ScreenShakeManager>(true), "screenShakeInstancePrefab", shake);
+            if (shakeInstance == null)
+            {
+                shakeInstance = (ScreenShakeFeedbackInstance)Prefab("ScreenShakeInstance", typeof(ScreenShakeFeedbackInstance));
+                var feedbacks = shakeInstance.gameObject.AddComponent<MMFeedbacks>();
+                feedbacks.Feedbacks.Add(shakeInstance.gameObject.AddComponent<MMFeedbackCameraShake>());
+                shakeInstance.gameObject.AddComponent<MMCameraShakerRotation>();
+                Set(shakeInstance, "feedbacks", feedbacks);
+            }
+            Set(services.GetComponentInChildren<ScreenShakeManager>(true), "screenShakeInstancePrefab", shakeInstance);
         }
 
         static TileSelectorButton tileButton;
