@@ -10,6 +10,7 @@ using RenreDor.Combat;
 using RenreDor.Combat.Interface;
 using RenreDor.Combat.Selection;
 using RenreDor.Environments;
+using RenreDor.GameState;
 using RenreDor.Interaction;
 using RenreDor.Interface;
 using RenreDor.Map;
@@ -17,6 +18,7 @@ using RenreDor.Rendering;
 using RenreDor.Settings;
 using RenreDor.Shared;
 using RenreDor.Sigils;
+using RenreDor.Sigils.Definitions;
 using RenreDor.Sigils.Visuals;
 using UnityEngine;
 using UnityEngine.UI;
@@ -85,6 +87,8 @@ namespace Example
             menuButton.Selected.AddListener(gameOver.OnMenuButtonClicked);
             Assets.Configure(Child<FullScreenPopupManager>(run));
             Assets.Configure(Child<AstralMan_Controller>(run));
+            PlaceRewardsAndEnding(combat, run, gameOver);
+            WireMoonSelector(combat);
 
             GameObject services = Root("Services");
             Assets.Configure(Child<BackgroundLoader>(services));
@@ -103,6 +107,7 @@ namespace Example
             PlaceMapControls(combat, run);
             PlaceBlueprintContainer(board);
             PlaceMainCamera(cameraRig);
+            PlaceScreenShake(services);
             Wake(services, RunManagers.Build(), board, combat, run);
         }
 
@@ -190,6 +195,98 @@ namespace Example
                 Child(Child(previewContainer, "Pivot"), "Holder");
             }
             Set(board.GetComponentInChildren<BoardPreviewer>(true), "previewSigilContainerPrefab", previewContainer);
+        }
+
+        // The item and card-pack reward animations (with the items' zone an item flies to and the sigil an item acts
+        // as), the final act's moons, the victory screen (its inner object hidden until shown, then its clip and its
+        // continue button proceed) and the game over's unlock popup (its close button hides it, its closing clip hides
+        // its parent).
+        static void PlaceRewardsAndEnding(GameObject combat, GameObject run, GameOverUI gameOver)
+        {
+            Assets.Configure(Child<ItemAcquisitionController>(combat));
+            Assets.Configure(Child<ItemZoneDisplay>(combat));
+            Set(combat.GetComponentInChildren<CombatManager>(true), "sharedItemSigil", Assets.Named<SigilDefinition>("ItemSigil"));
+            Assets.Configure(Child<CardPackOpeningController>(combat));
+            // The pack labels are offered as saved, never copied: a saved sigil asset holds the effect map its Init
+            // builds, which the data files leave out.
+            foreach (SigilDefinition pack in Assets.Named<CardDatasetDefinition>("CardDataset").cardPackLabelData.Values)
+            {
+                pack.Init();
+            }
+            var moons = Child<AstralMoonHelper>(run);
+            for (int i = 0; i < 2; i++)
+            {
+                GameObject moon = Child(moons.gameObject, "Moon" + i);
+                moon.SetActive(false);
+                moons.moons.Add(moon);
+            }
+
+            var victory = run.GetComponentInChildren<VictoryFlow>(true);
+            GameObject inner = Child(victory.gameObject, "inner");
+            inner.SetActive(false);
+            Set(victory, "inner", inner);
+            Set(inner.AddComponent<VictoryFlow_Receiver>(), "flow", victory);
+            inner.AddComponent<Animator>().AddAnimationEvent("Entry", nameof(VictoryFlow_Receiver.Proceed_AnimCallback));
+            inner.AddComponent<EntryClip>();
+            var proceed = Child<GenericButtonManager>(inner, "continueButton");
+            Set(victory, "continueButton", proceed);
+            proceed.Selected.AddListener(victory.Proceed);
+
+            var popup = Child<UnlockPopup>(gameOver.gameObject);
+            Set(gameOver, "unlockPopup", popup);
+            GameObject parent = Child(popup.gameObject, "parent");
+            parent.SetActive(false);
+            Set(popup, "parent", parent);
+            var animator = popup.gameObject.AddComponent<Animator>();
+            Set(popup, "animator", animator);
+            var curve = popup.gameObject.AddComponent<ActiveCurve>();
+            curve.animator = animator;
+            curve.parameter = "Show";
+            curve.target = parent;
+            Child<GenericButtonManager>(parent, "closeButton").Selected.AddListener(popup.Hide);
+        }
+
+        // The final boss's moon selector: a select button for each side, each side's cancel button and the confirm
+        // button, under its inner container; the runes its chosen moons place on the board.
+        static void WireMoonSelector(GameObject combat)
+        {
+            var manager = combat.GetComponentInChildren<CombatManager>(true);
+            Set(manager, "_finalBoss_AttackRuneSigil", Assets.Named<SigilDefinition>("FinalBoss_AttackRune"));
+            Set(manager, "_finalBoss_ShieldRuneSigil", Assets.Named<SigilDefinition>("FinalBoss_ShieldRune"));
+            var selector = combat.GetComponentInChildren<BossMoonSelector>(true);
+            Assets.Configure(selector);
+            GameObject inner = Child(selector.gameObject, "innerContainer");
+            Set(selector, "innerContainer", inner);
+            foreach (bool left in new[] { true, false })
+            {
+                string side = left ? "left" : "right";
+                GameObject buttons = Child(inner, side + "SelectButtonContainer");
+                Set(selector, side + "SelectButtonContainer", buttons);
+                Child<GenericButtonManager>(buttons, "selectButton").Selected.AddListener(() => selector.SelectSigil_Sync(left));
+                var cancel = Child<GenericButtonManager>(inner, side + "CancelButton");
+                Set(selector, side + "CancelButton", cancel);
+                cancel.Selected.AddListener(() => selector.CancelSigil(left));
+            }
+            var confirm = Child<GenericButtonManager>(inner, "confirmButton");
+            Set(selector, "confirmButton", confirm);
+            confirm.Selected.AddListener(selector.ConfirmButtonPressed);
+        }
+
+        static ScreenShakeFeedbackInstance shakeInstance;
+
+        // The screen shake's instance prefab: its camera-shake feedback and rotation shaker, as a shake with its own
+        // settings (the true victory's) spawns one.
+        static void PlaceScreenShake(GameObject services)
+        {
+            if (shakeInstance == null)
+            {
+                shakeInstance = (ScreenShakeFeedbackInstance)Prefab("ScreenShakeInstance", typeof(ScreenShakeFeedbackInstance));
+                var feedbacks = shakeInstance.gameObject.AddComponent<MMFeedbacks>();
+                feedbacks.Feedbacks.Add(shakeInstance.gameObject.AddComponent<MMFeedbackCameraShake>());
+                shakeInstance.gameObject.AddComponent<MMCameraShakerRotation>();
+                Set(shakeInstance, "feedbacks", feedbacks);
+            }
+            Set(services.GetComponentInChildren<ScreenShakeManager>(true), "screenShakeInstancePrefab", shakeInstance);
         }
 
         static TileSelectorButton tileButton;

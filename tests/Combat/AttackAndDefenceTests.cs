@@ -63,10 +63,10 @@ namespace Tests.Combat
             SigilDefinition card = Play(combat, "Persist_Lunge", chosen);
 
             Assert.Equal(health - 4 - 6, Health(chosen)); // its attack rune, then its attack
-            Assert.Equal(2, chosen.CountStacksOf(Status.Poison));
+            Assert.Equal(2, chosen.CountStacksOf(Status.Bleed));
             Assert.Equal(4, chosen.CountStacksOf(Status.ShieldApplied));
             Assert.Equal(otherHealth, Health(other));
-            Assert.Equal(0, other.CountStacksOf(Status.Poison) + other.CountStacksOf(Status.ShieldApplied));
+            Assert.Equal(0, other.CountStacksOf(Status.Bleed) + other.CountStacksOf(Status.ShieldApplied));
             Assert.Contains(card, combat.combatPiles[CombatPileType.DiscardPile]);
         }
 
@@ -115,14 +115,14 @@ namespace Tests.Combat
             Assert.Equal(0, combat.GetPileCount(CombatPileType.DiscardPile));
 
             Play(combat, "Persist_Flurry", target);
-            Assert.Equal((health - 3, 1), (Health(target), target.CountStacksOf(Status.Poison)));
+            Assert.Equal((health - 3, 1), (Health(target), target.CountStacksOf(Status.Bleed)));
             Play(combat, "Persist_Fester", target);
-            Assert.Equal((health - 3, 6), (Health(target), target.CountStacksOf(Status.Poison)));
+            Assert.Equal((health - 3, 6), (Health(target), target.CountStacksOf(Status.Bleed)));
             Play(combat, "Persist_Flurry", target);
-            Assert.Equal((health - 11, 7), (Health(target), target.CountStacksOf(Status.Poison)));
+            Assert.Equal((health - 11, 7), (Health(target), target.CountStacksOf(Status.Bleed)));
             Play(combat, "Persist_Purge", target);
-            Assert.Equal((health - 12, 4), (Health(target), target.CountStacksOf(Status.Poison)));
-            Assert.Equal((otherHealth, 0), (Health(other), other.CountStacksOf(Status.Poison)));
+            Assert.Equal((health - 12, 4), (Health(target), target.CountStacksOf(Status.Bleed)));
+            Assert.Equal((otherHealth, 0), (Health(other), other.CountStacksOf(Status.Bleed)));
         }
 
         [Fact]
