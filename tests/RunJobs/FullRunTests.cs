@@ -102,7 +102,7 @@ namespace Tests.RunJobs
 
             menuButton.Selected.Invoke();
             Assert.True(RunPlay.Advance(() => GameHost.InScene("MainMenuScene") && Object.FindObjectOfType<MainMenuManager>() != null), "the menu did not come back");
-            Assert.True(RunPlay.Advance(() => Object.FindObjectOfType<MainMenuManager>().transform.Find("creditsObject").gameObject.activeSelf), "the credits did not show");
+            Assert.True(RunPlay.Advance(() => Object.FindObjectOfType<MainMenuManager>().transform.Find("Credits").gameObject.activeSelf), "the credits did not show");
         }
 
         [Fact]
