@@ -1,6 +1,6 @@
 // The tutorial's guided plays (issue 22): a new player with a gamepad starts the first run; the tutorial combat
 // focuses the card its must-play queue names (a Strike), and once it is played, the Guard that comes next; a
-// Strike asked for by number key while the Guard is due is refused.
+// Strike asked for by number key while the Guard is due is refused; once both are played, the turn can end.
 using System.Linq;
 using RenreDor.Combat;
 using RenreDor.Combat.Selection;
@@ -42,6 +42,10 @@ namespace Tests.CombatJobs
             Assert.False(selection.MustPlayQueueEmpty());
             PlayFocused(combat);
             Assert.True(selection.MustPlayQueueEmpty());
+
+            // With the required plays made, the end-turn button ends the turn.
+            Object.FindObjectOfType<EndTurnButtonManager>().button.Selected.Invoke();
+            Assert.True(GameHost.RunUntil(() => combat.SecondTurnTutorial() && FullScreenPopupManager.Instance.IsShowing()), "the turn did not end");
         }
 
         // The first run from the menu with the gamepad in hand: the intro answered, the first node picked, the help closed.

@@ -20,6 +20,7 @@ namespace Tests.MenuJobs
             Assert.True(GameHost.RunUntil(() => analytics.noticeCanvas.activeSelf), "the notice did not show");
             var notice = analytics.noticeCanvas.GetComponentInChildren<AnalyticsContainer>();
             Assert.Equal(I2.Loc.ScriptLocalization.UI_AnalyticsNotice.FullGameText, Menu.Field<TMPro.TMP_Text>(notice, "descriptionText").text);
+            Assert.NotEmpty(Menu.Field<TMPro.TMP_Text>(notice, "descriptionText").text);
 
             Menu.Button(analytics, "frButton").OnFullClick();
             Assert.Equal(LanguageCode.fr, currentLang);

@@ -42,6 +42,7 @@ namespace Tests.MenuJobs
             Assert.NotNull(credits);
             Assert.Equal(string.Format(I2.Loc.ScriptLocalization.UI_Menu.CreditsText, credits.CreatorNames, credits.AudioNames, credits.CreatureArtNames, credits.HeroArtNames,
                 credits.EnviromentArtNames, credits.LocPromotionalArtNames, credits.LocSpecialThanks), credits.GetComponent<TMPro.TMP_Text>().text);
+            Assert.NotEmpty(credits.GetComponent<TMPro.TMP_Text>().text);
         }
     }
 }

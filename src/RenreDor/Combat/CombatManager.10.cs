@@ -327,6 +327,12 @@ namespace RenreDor.Combat
             if (cardBeingPlayedFromHand != null)
             {
                 SelectionManager.Instance.UpdateMustPlayQueueAfterPlacement();
+                // The tutorial's first two turns keep the end-turn button disabled until their required plays are made.
+                if ((FirstTurnTutorial() || SecondTurnTutorial()) && SelectionManager.Instance.MustPlayQueueEmpty())
+                {
+                    endTurnButton.button.SetButtonDisabled(false);
+                    endTurnButton.SetArrowActive(true);
+                }
             }
             cardBeingPlayedFromHand = null;
         }
