@@ -74,7 +74,7 @@ namespace Example
                         var settings = extra as JObject ?? new JObject { ["$type"] = extra };
                         string part = (string)settings["$type"];
                         settings.Remove("$type");
-                        parts.Add((((Component)asset).gameObject.AddComponent(types.TryGetValue(part, out Type partType) ? partType : typeof(GameObject).Assembly.GetType("UnityEngine." + part)), settings));
+                        parts.Add((((Component)asset).gameObject.AddComponent(ComponentType(part)), settings));
                     }
                     body.Remove("$components");
                     asset.name = name;
@@ -157,7 +157,7 @@ namespace Example
                 }
                 foreach (JToken extra in (JArray)values["$components"] ?? new JArray())
                 {
-                    component.gameObject.AddComponent(types.TryGetValue((string)extra, out Type type) ? type : typeof(GameObject).Assembly.GetType("UnityEngine." + extra));
+                    component.gameObject.AddComponent(ComponentType((string)extra));
                 }
                 values.Remove("$components");
                 foreach (JToken field in (JArray)values["$empty"] ?? new JArray())
@@ -169,6 +169,12 @@ namespace Example
                 serializer.Populate(reader, component);
             }
             return component;
+        }
+
+        // A component type named in "$components": the project's, else the engine's.
+        static Type ComponentType(string name)
+        {
+            return types.TryGetValue(name, out Type type) ? type : typeof(GameObject).Assembly.GetType("UnityEngine." + name);
         }
 
         public static object NewInstance(Type type)
