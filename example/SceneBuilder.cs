@@ -132,7 +132,7 @@ namespace Example
                     object value = f.GetValue(target);
                     if (typeof(Object).IsAssignableFrom(type))
                     {
-                        if (value as Object == null && !LeftEmpty.Contains((target, f.Name)) && (Scene(type, scene) ?? Blank(type, f.Name, owner) ?? Owner(type, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
+                        if (value as Object == null && !LeftEmpty.Contains((target, f.Name)) && (Scene(type, scene) ?? OnText(type, t.GetField(f.Name.Replace("Animator", ""), flags)?.GetValue(target)) ?? Blank(type, f.Name, owner) ?? Owner(type, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
                         {
                             f.SetValue(target, found);
                         }
@@ -197,6 +197,13 @@ namespace Example
                 return null;
             }
             return Assets.Configure(Child(owner, name).AddComponent(type));
+        }
+
+        // A text animator sits on the text it animates: the field named as the animator's without "Animator"
+        // (cardPrimaryText for cardPrimaryTextAnimator).
+        static Object OnText(Type type, object text)
+        {
+            return typeof(Febucci.UI.Core.TAnimCore).IsAssignableFrom(type) && text is TMPro.TMP_Text tmp ? tmp.gameObject.AddComponent(type) : null;
         }
 
         static Object Blank(Type type, string name, GameObject owner)

@@ -1,5 +1,5 @@
 // Texts the jobs show (issue 24): a card that reaches the hand shows the text its effects build, in the
-// language the player picked; the help popups each show their own title and body.
+// language the player picked, on its face (issue 27); the help popups each show their own title and body.
 using System.Linq;
 using System.Text.RegularExpressions;
 using QFSW.QC;
@@ -33,6 +33,14 @@ namespace Tests.Texts
             {
                 SwitchActiveLanguage(LanguageCode.en);
             }
+        }
+
+        [Fact]
+        public void AHandCardsFaceShowsTheTextItsEffectsBuild()
+        {
+            Card lunge = AddToHand(GameHost.StartCombat(), "Persist_Lunge");
+            string face = lunge.GetComponentsInChildren<TMPro.TextMeshPro>(true).Single(t => t.name == "cardPrimaryText").text;
+            Assert.Contains("On Play: Deal 6 damage and apply 2 Bleed.", Regex.Replace(face, "<[^>]+>", ""));
         }
 
         // The card typed into the console, as it stands in the hand once drawn.
