@@ -1,6 +1,7 @@
 // Intent tooltips (issue 22): an enemy killed in controller mode takes its intents down without an error; a
 // gamepad player who moves the selection onto a remaining enemy's intent sees its tooltip, which goes when the
-// selection moves off, and the intent's controller highlight follows the selection without an error.
+// selection moves off, and the intent's controller highlight follows the selection without an error. The tooltip
+// (issue 28) shows the title and description of the intent's kind.
 using System;
 using System.IO;
 using System.Linq;
@@ -56,6 +57,21 @@ namespace Tests.CombatJobs
                 CombatManager.allowCheats = false;
             }
             Assert.True(!errors.ToString().Contains("Exception"), errors.ToString());
+        }
+
+        [Fact]
+        public void ASelectedIntentsTooltipShowsItsKindsTitleAndDescription()
+        {
+            GameHost.StartCombat();
+            Pad.Keys.Move_Axis.Trigger(new Vector2(0, -1), new Gamepad());
+            GameHost.RunUntil(() => false, 5);
+            EnemyIntentIndicator intent = Object.FindObjectsOfType<EnemyIntentIndicator>().First(i => i.name.EndsWith("(Clone)"));
+            Assert.Equal(Enemy.IntentParameter.Attack, intent.type);
+            var shown = Object.FindObjectsOfType<Tooltip>().ToHashSet();
+            EventSystem.current.SetSelectedGameObject(intent.gameObject);
+            GameHost.RunUntil(() => false, 5);
+            Tooltip tooltip = Object.FindObjectsOfType<Tooltip>().Single(t => !shown.Contains(t) && t.name.EndsWith("(Clone)"));
+            Assert.Equal("<b>Attack</b>\n<size=89%>This enemy will attack you.", tooltip.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
         }
     }
 }
