@@ -36,6 +36,10 @@ namespace Example
                 typeof(PlayerHealthBarController), typeof(TurnStartToast), typeof(TutorialNonBlockingToast),
                 typeof(SelectionPromptUI), typeof(CancelButtonController), typeof(TargetingArrow), typeof(RewardBrowser),
                 typeof(CardDetailViewer), typeof(BossMoonSelector));
+            // The gem and dust counter: its tooltip shows while a gamepad player has it selected.
+            var orbs = Child<OrbDisplay>(combat);
+            Set(orbs, "tooltipable", orbs.gameObject.AddComponent<Tooltipable>());
+            orbs.gameObject.AddComponent<SmartSelectable>();
             // The end-turn button's preview warning starts hidden.
             var endTurn = Child<EndTurnButtonManager>(combat);
             endTurn.warning = Child(endTurn.gameObject, "Warning");

@@ -1,13 +1,17 @@
-// The dust boon at a run's start (for a player who has seen the orb, so dust counts) pays the dust its reward states.
+// The dust boon at a run's start (for a player who has seen the orb, so dust counts) pays the dust its reward states,
+// which the gem and dust display's tooltip names (issue 28).
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using RenreDor.Combat;
 using RenreDor.Encounters.Dialog;
 using RenreDor.GameState;
+using RenreDor.Interface;
 using RenreDor.Map;
 using Tests.Support;
+using UnityEngine.EventSystems;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Tests.RunJobs
 {
@@ -28,6 +32,12 @@ namespace Tests.RunJobs
             Assert.True(RunPlay.Advance(RunPlay.OnMap, RunPlay.Prefer("Gain dust")), "the map did not come up");
 
             Assert.Equal(stated, CardSetManager.Instance.CurrentDustCount);
+
+            var shown = Object.FindObjectsOfType<Tooltip>().ToHashSet();
+            EventSystem.current.SetSelectedGameObject(Object.FindObjectOfType<OrbDisplay>().gameObject);
+            GameHost.RunUntil(() => false, 5);
+            var texts = Object.FindObjectsOfType<Tooltip>().Where(t => !shown.Contains(t)).Select(t => t.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
+            Assert.Contains("<b>Astral Dust</b>\n<size=89%>3 astral dust form an astral gem.", texts);
         }
     }
 }
