@@ -101,8 +101,9 @@ namespace Example
             Set(cameraRig, "enviromentCamera", Child<Camera>(wiggle, "EnvironmentCamera"));
             Set(cameraRig, "mainCamera", Child<Camera>(wiggle, "MainCamera"));
             Assets.Configure(Child<VisualDefinitionManager>(services));
+            Assets.Configure(Child<TooltipManager>(services));
             Children(services, typeof(TimeManager), typeof(AudioManager), typeof(ScreenShakeManager), typeof(BasicTransitionManager),
-                typeof(TooltipManager), typeof(SettingsManager), typeof(RaycastInputManager), typeof(StatusIconManager));
+                typeof(SettingsManager), typeof(RaycastInputManager), typeof(StatusIconManager));
 
             PlaceCancelButton(combat, selection);
             PlaceCardDetailLayout(combat);
