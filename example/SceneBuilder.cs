@@ -132,7 +132,7 @@ namespace Example
                     object value = f.GetValue(target);
                     if (typeof(Object).IsAssignableFrom(type))
                     {
-                        if (value as Object == null && !LeftEmpty.Contains((target, f.Name)) && (Scene(type, scene) ?? OnText(type, t.GetField(f.Name.Replace("Animator", ""), flags)?.GetValue(target)) ?? Blank(type, f.Name, owner) ?? Owner(type, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
+                        if (value as Object == null && !LeftEmpty.Contains((target, f.Name)) && (Scene(type, scene) ?? OnText(f, target) ?? Blank(type, f.Name, owner) ?? Owner(type, owner) ?? Widget(type, f.Name, owner, widgets)) is Object found)
                         {
                             f.SetValue(target, found);
                         }
@@ -201,9 +201,12 @@ namespace Example
 
         // A text animator sits on the text it animates: the field named as the animator's without "Animator"
         // (cardPrimaryText for cardPrimaryTextAnimator).
-        static Object OnText(Type type, object text)
+        static Object OnText(FieldInfo animator, object target)
         {
-            return typeof(Febucci.UI.Core.TAnimCore).IsAssignableFrom(type) && text is TMPro.TMP_Text tmp ? tmp.gameObject.AddComponent(type) : null;
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            return typeof(Febucci.UI.Core.TAnimCore).IsAssignableFrom(animator.FieldType)
+                && animator.DeclaringType.GetField(animator.Name.Replace("Animator", ""), flags)?.GetValue(target) is TMPro.TMP_Text text
+                ? text.gameObject.AddComponent(animator.FieldType) : null;
         }
 
         static Object Blank(Type type, string name, GameObject owner)
