@@ -70,7 +70,7 @@ namespace Tests.CombatJobs
             var shown = Object.FindObjectsOfType<Tooltip>().ToHashSet();
             EventSystem.current.SetSelectedGameObject(intent.gameObject);
             GameHost.RunUntil(() => false, 5);
-            Tooltip tooltip = Object.FindObjectsOfType<Tooltip>().Single(t => !shown.Contains(t) && t.name.EndsWith("(Clone)"));
+            Tooltip tooltip = Object.FindObjectsOfType<Tooltip>().Single(t => !shown.Contains(t));
             Assert.Equal("<b>Attack</b>\n<size=89%>This enemy will attack you.", tooltip.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
         }
     }
