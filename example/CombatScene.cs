@@ -38,7 +38,9 @@ namespace Example
                 typeof(CardDetailViewer), typeof(BossMoonSelector));
             // The gem and dust counter: its tooltip shows while a gamepad player has it selected.
             var orbs = Child<OrbDisplay>(combat);
-            Set(orbs, "tooltipable", orbs.gameObject.AddComponent<Tooltipable>());
+            var orbsTooltip = orbs.gameObject.AddComponent<Tooltipable>();
+            Parts.Add(orbsTooltip);
+            Set(orbs, "tooltipable", orbsTooltip);
             orbs.gameObject.AddComponent<SmartSelectable>();
             // The end-turn button's preview warning starts hidden.
             var endTurn = Child<EndTurnButtonManager>(combat);

@@ -18,6 +18,9 @@ namespace Example
         // Reference fields the scene leaves unset, by component and field name.
         public static readonly System.Collections.Generic.HashSet<(object, string)> LeftEmpty = new System.Collections.Generic.HashSet<(object, string)>();
 
+        // Components placed as a part of the object they sit on (a display's own tooltip), handed to no other reference.
+        public static readonly System.Collections.Generic.HashSet<Component> Parts = new System.Collections.Generic.HashSet<Component>();
+
         // A scene root: stays asleep until Wake.
         public static GameObject Root(string name)
         {
@@ -169,7 +172,7 @@ namespace Example
             {
                 return null;
             }
-            Component[] found = scene.Where(type.IsInstanceOfType).Take(2).ToArray();
+            Component[] found = scene.Where(c => type.IsInstanceOfType(c) && !Parts.Contains(c)).Take(2).ToArray();
             return found.Length == 1 ? found[0] : null;
         }
 

@@ -59,17 +59,23 @@ namespace Tests.CombatJobs
             Assert.True(!errors.ToString().Contains("Exception"), errors.ToString());
         }
 
+        // The gem display's tooltip is its own (issue 31): with no gems and no dust, selected, it shows none, while a
+        // selected intent shows the title and description of its kind (issue 28).
         [Fact]
-        public void ASelectedIntentsTooltipShowsItsKindsTitleAndDescription()
+        public void TheEmptyGemDisplayShowsNoTooltipWhileASelectedIntentShowsItsKindsTitleAndDescription()
         {
             GameHost.StartCombat();
             Pad.Keys.Move_Axis.Trigger(new Vector2(0, -1), new Gamepad());
             GameHost.RunUntil(() => false, 5);
+            var shown = Object.FindObjectsOfType<Tooltip>().ToHashSet();
+            EventSystem.current.SetSelectedGameObject(Object.FindObjectOfType<OrbDisplay>().gameObject);
+            GameHost.RunUntil(() => false, 1);
+            Assert.Empty(Object.FindObjectsOfType<Tooltip>().Where(t => !shown.Contains(t)));
+
             EnemyIntentIndicator intent = Object.FindObjectsOfType<EnemyIntentIndicator>().First(i => i.name.EndsWith("(Clone)"));
             Assert.Equal(Enemy.IntentParameter.Attack, intent.type);
-            var shown = Object.FindObjectsOfType<Tooltip>().ToHashSet();
             EventSystem.current.SetSelectedGameObject(intent.gameObject);
-            GameHost.RunUntil(() => false, 5);
+            GameHost.RunUntil(() => false, 1);
             Tooltip tooltip = Object.FindObjectsOfType<Tooltip>().Single(t => !shown.Contains(t));
             Assert.Equal("<b>Attack</b>\n<size=89%>This enemy will attack you.", tooltip.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
         }
