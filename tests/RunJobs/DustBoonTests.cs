@@ -7,7 +7,6 @@ using RenreDor.Combat;
 using RenreDor.Encounters.Dialog;
 using RenreDor.GameState;
 using RenreDor.Interface;
-using RenreDor.Map;
 using Tests.Support;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -21,11 +20,7 @@ namespace Tests.RunJobs
         [Fact]
         public void TheDustBoonPaysTheDustItsRewardStates()
         {
-            var menu = GameHost.StartToMainMenu();
-            SaveUtility.metaProgressionData.hasCompletedTutorial = SaveUtility.metaProgressionData.hasSeenOrb = true;
-            SaveUtility.SaveMetaprogressionData();
-            menu.startRunButton.Selected.Invoke();
-            Assert.True(GameHost.RunUntil(() => GameHost.InScene("CombatScene") && MapGenerator.Instance != null && MapGenerator.Instance.mapNodes.Count > 0), "the run did not start");
+            GameHost.StartRun(seenOrb: true);
             var boons = (List<DialogSet.DialogResponse>)typeof(EncounterSetManager).GetField("boonOptionsBase", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(EncounterSetManager.Instance);
             int stated = boons.Single(b => b._responseLocKey == "Boon/Dust").rewards.Single().count;
 

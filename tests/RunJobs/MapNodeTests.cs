@@ -1,7 +1,6 @@
 // The map's nodes (issue 32): from the game's start, on the map after the intro dialog, every node of the act shows,
 // and a node the pointer hovers shows its tooltip, which goes when the hover ends.
 using System.Linq;
-using RenreDor.GameState;
 using RenreDor.Interaction;
 using RenreDor.Interface;
 using RenreDor.Map;
@@ -17,11 +16,7 @@ namespace Tests.RunJobs
         [Fact]
         public void TheMapsNodesShowAndAHoveredNodeShowsItsTooltip()
         {
-            var menu = GameHost.StartToMainMenu();
-            SaveUtility.metaProgressionData.hasCompletedTutorial = true;
-            SaveUtility.SaveMetaprogressionData();
-            menu.startRunButton.Selected.Invoke();
-            Assert.True(GameHost.RunUntil(() => GameHost.InScene("CombatScene") && MapGenerator.Instance != null && MapGenerator.Instance.mapNodes.Count > 0), "the run did not start");
+            GameHost.StartRun();
             Assert.True(RunPlay.Advance(RunPlay.OnMap), "the map did not come up");
             var nodes = MapGenerator.Instance.mapNodes.Values.ToList();
             Assert.All(nodes, n => Assert.True(n.gameObject.activeSelf, n.name));

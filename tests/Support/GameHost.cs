@@ -81,14 +81,21 @@ namespace Tests.Support
             return Object.FindObjectOfType<MainMenuManager>();
         }
 
-        /// <summary>A player past the tutorial starts a new run (start button, intro dialog answered, the first combat node picked, help popups closed) up to their first turn with the hand drawn.</summary>
-        public static CombatManager StartCombat()
+        /// <summary>A player past the tutorial (who has seen the orb, if <paramref name="seenOrb"/>) presses the menu's start button; the new run's map is made.</summary>
+        public static void StartRun(bool seenOrb = false)
         {
             MainMenuManager menu = StartToMainMenu();
             SaveUtility.metaProgressionData.hasCompletedTutorial = true;
+            SaveUtility.metaProgressionData.hasSeenOrb |= seenOrb;
             SaveUtility.SaveMetaprogressionData();
             menu.startRunButton.Selected.Invoke();
             Assert.True(RunUntil(() => InScene("CombatScene") && MapGenerator.Instance != null && MapGenerator.Instance.mapNodes.Count > 0), "the run did not start");
+        }
+
+        /// <summary>A player past the tutorial starts a new run (start button, intro dialog answered, the first combat node picked, help popups closed) up to their first turn with the hand drawn.</summary>
+        public static CombatManager StartCombat()
+        {
+            StartRun();
             Assert.True(RunUntil(() =>
             {
                 DialogOption option = Object.FindObjectOfType<DialogOption>();
