@@ -41,10 +41,11 @@ namespace BrivoTro.Utilities
                     yield break;
                 }
 
-                // Each pass adds one frame's deltaTime although it waits checkPeriodSeconds, so
-                // the timeout does not match real elapsed time.
-                timeElapsed += Time.deltaTime;
+                // Each pass adds the time actually spent waiting for checkPeriodSeconds, so
+                // the timeout matches elapsed game time.
+                float waitStart = Time.time;
                 yield return new WaitForSeconds(checkPeriodSeconds);
+                timeElapsed += Time.time - waitStart;
             }
         }
     }
