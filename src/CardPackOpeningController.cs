@@ -151,5 +151,6 @@ public class CardPackOpeningController : MonoBehaviour
         }
 
         Instance.cardPack.Despawn();
+        Instance.cardPack = null;
     }
 }
