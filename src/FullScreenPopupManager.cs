@@ -289,13 +289,19 @@ public class FullScreenPopupManager : MonoBehaviour
             return;
         }
 
+        // Sanitizing can remove pages; popups left with no pages are dropped, and nothing is shown
+        // when none remain.
+        List<PopupDefinition> sanitizedPopups = PopupsSanitized(popups).Where(p => p.pages.Count > 0).ToList();
+        if (sanitizedPopups.Count == 0)
+        {
+            return;
+        }
+
         // Settings are closed before showing, so the two screens are not open at once.
         SettingsManager.Instance?.CloseSettings();
         Show();
 
-        // Sanitizing can remove pages, and pages[0] below assumes every popup keeps at least one
-        // page.
-        currentPopups = PopupsSanitized(popups);
+        currentPopups = sanitizedPopups;
 
         currentPageIndex = 0;
         currentPopupIndex = 0;
