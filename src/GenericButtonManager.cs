@@ -358,7 +358,7 @@ public class GenericButtonManager : ControllerUIInputManager.ControllerUIElement
         if (controllerSelectionVisual == null)
             return;
 
-        if (notInMouseMode)
+        if (!notInMouseMode)
         {
             if (controllerSelectionVisual.activeInHierarchy)
                 controllerSelectionVisual.SetActive(false);
