@@ -110,6 +110,7 @@ public class ItemAcquisitionController : MonoBehaviour
         ItemAcquisitionController.Instance.animatorCenterParent.transform.localPosition = new Vector3(0, 0, 0);
 
         ItemAcquisitionController.Instance.cardFromUpgradeScreen = card;
+        ItemAcquisitionController.Instance.animatorCenterTarget = null;
         // Reparents keeping the world position, so the card glides from where it was rather than
         // jumping.
         card.transform.SetParent(ItemAcquisitionController.Instance.cardParent.transform, true);
@@ -222,7 +223,7 @@ public class ItemAcquisitionController : MonoBehaviour
         if(ItemAcquisitionController.Instance.cardFromUpgradeScreen != null)
         {
             ItemAcquisitionController.Instance.cardFromUpgradeScreen.CleanupForPool();
-            GameObject.Destroy(ItemAcquisitionController.Instance.cardFromUpgradeScreen);
+            GameObject.Destroy(ItemAcquisitionController.Instance.cardFromUpgradeScreen.gameObject);
             ItemAcquisitionController.Instance.cardFromUpgradeScreen = null;
         }
     }
