@@ -49,6 +49,7 @@ public class MapScrollHandler : MonoBehaviour
 
     private void OnDestroy()
     {
+        scrollAction.performed -= OnScrollAction;
         MapGenerator.Instance?.OnMapScroll.RemoveListener(UpdateButtonsEnabled);
     }
 
