@@ -137,11 +137,13 @@ public class ParticleContainer : MonoBehaviour
         //If object was destroyed, don't do anything!
         if (this == null || gameObject == null) return;
 
-        // Leftover callbacks run in order and stay in the list after running.
+        // Leftover callbacks run in order and are removed from the list before running.
         if (performOnParticleReachDestination.Count > 0)
         {
-            foreach (var task in performOnParticleReachDestination)
+            while (performOnParticleReachDestination.Count > 0)
             {
+                var task = performOnParticleReachDestination[0];
+                performOnParticleReachDestination.RemoveAt(0);
                 await task();
             }
         }
