@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,6 +12,37 @@ public class PileInfo : MonoBehaviour
     [SerializeField] private TMP_Text text1Serialized, text2Serialized;
     [SerializeField] private SpriteRenderer filigreeSerialized;
     private MonoBehaviour mostRecentSource;
+    private readonly Dictionary<TMP_Text, (Color color, int count)> hiddenTexts = new Dictionary<TMP_Text, (Color color, int count)>();
+
+    private void HideText(TMP_Text text)
+    {
+        hiddenTexts.TryGetValue(text, out var entry);
+        if (entry.count == 0)
+        {
+            entry.color = text.color;
+        }
+        entry.count++;
+        hiddenTexts[text] = entry;
+        text.color = Color.clear;
+    }
+
+    private void RestoreText(TMP_Text text)
+    {
+        if (!hiddenTexts.TryGetValue(text, out var entry))
+        {
+            return;
+        }
+        text.color = entry.color;
+        entry.count--;
+        if (entry.count <= 0)
+        {
+            hiddenTexts.Remove(text);
+        }
+        else
+        {
+            hiddenTexts[text] = entry;
+        }
+    }
 
     public void OnTextChange(MonoBehaviour source, TMP_Text textObj, TMP_Text textObj2, SpriteRenderer filligree, int repeatCount = 0)
     {
@@ -38,10 +70,8 @@ public class PileInfo : MonoBehaviour
 
         // The texts and filigree are hidden while the fitter is toggled over two frames, which
         // hides the intermediate size.
-        var tmpColor = textObj.color;
-        var tmpColor2 = textObj2.color;
-        textObj.color = Color.clear;
-        textObj2.color = Color.clear;
+        HideText(textObj);
+        HideText(textObj2);
 
         if (filligree != null)
         {
@@ -52,8 +82,8 @@ public class PileInfo : MonoBehaviour
         fitterToggle.enabled = false;
         yield return null;
         fitterToggle.enabled = true;
-        textObj.color = tmpColor;
-        textObj2.color = tmpColor2;
+        RestoreText(textObj);
+        RestoreText(textObj2);
 
         if (filligree != null)
         {
