@@ -915,7 +915,7 @@ namespace RenreDor.Cards
                     var spreadOnAdd = targetedSigil.SpreadGiveOnAdjacent();
                     if (spreadOnAdd == -1)
                     {
-                        spreadOnAdd = -1; //this logic doesn't seem right but the current spread counter is a hack
+                        accumulatedSpreadValue = -1; //this logic doesn't seem right but the current spread counter is a hack
                         break;
                     }
                     accumulatedSpreadValue += spreadOnAdd;
