@@ -89,7 +89,7 @@ namespace RenreDor.Cards {
         void Start() {
             // Only the owner fills the pool; other browsers start hidden and find their
             // ScrollRect, unless bootstrapping is unfinished, in which case they stay untouched
-            // and scrollRect stays null.
+            // and scrollRect is found on the first snap.
             if (poolOwner == this) {
                 InitializePool();
             } else {
@@ -111,6 +111,10 @@ namespace RenreDor.Cards {
             }
 
             if (selectable.transform is RectTransform rectTransform) {
+                if (scrollRect == null) {
+                    scrollRect = GetComponentInChildren<ScrollRect>(true);
+                }
+
                 scrollRect.SmoothScrollTo(rectTransform);
             }
         }
