@@ -291,6 +291,7 @@ namespace RenreDor.Cards
             if (!visible)
             {
                 ControllerUIInputManager.Instance.ClearMatchingLayouts(layout);
+                ControllerUIInputManager.Instance.ClearMatchingLayouts(Orb_layout);
             }
 
         }
