@@ -50,11 +50,15 @@ namespace Tests.Combat
             Assert.Same(chosen, piles[DrawPile].First.Value);
             Assert.DoesNotContain(chosen, piles[InHand]);
 
-            // The whole hand is discarded and as many cards drawn: the draw pile's cards come first.
+            // The whole hand is discarded and as many cards drawn: the draw pile's cards come first. An Everbound
+            // card stays in hand and loses a stack.
             var drawn = piles[DrawPile].ToList();
+            SigilDefinition everbound = HandPlay.StarterInHand(combat);
+            everbound.AddDefaultAttribute(new SpecialAttribute { type = Attr.Everbound, stacks = 2 });
             handCount = piles[InHand].Count;
             HandPlay.FromHand(combat, HandPlay.Card("Persist_Strike", new DiscardAllCardsThenDrawEffect()));
             Assert.Equal(handCount, piles[InHand].Count);
+            Assert.Equal(1, everbound.GetAttributeStacks(Attr.Everbound, false));
             Assert.All(drawn, c => Assert.Contains(c, piles[InHand]));
 
             // Drawing until the hand holds two more.

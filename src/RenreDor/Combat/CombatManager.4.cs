@@ -475,9 +475,9 @@ namespace RenreDor.Combat
         public async UniTask MovePile(CombatPileType fromPile = CombatPileType.InHand, CombatPileType toPile = CombatPileType.DiscardPile, bool reversed = false)
         {
             int skippedCards = 0;
-            // skippedCards is never raised, so the loop ends only when the pile empties or the
-            // early return above fires; each pass must remove one card through MoveCard or it
-            // would repeat.
+            // skippedCards is never raised, so the loop ends only when the pile empties, only kept
+            // cards remain or the hand is full; each pass must remove one card through MoveCard or
+            // it would repeat.
             while (combatPiles[fromPile].Count > skippedCards)
             {
                 LinkedListNode<SigilDefinition> nullableSigilCard;
@@ -487,8 +487,8 @@ namespace RenreDor.Combat
                     nullableSigilCard = combatPiles[fromPile].Last; 
                 
                 // Cards marked Everbound or Retain stay where they are: the walk steps past them
-                // toward the other end, and once only such cards remain the method returns, so the
-                // loop cannot spin forever on a pile that never shrinks.
+                // toward the other end, and once only such cards remain the loop ends, so it
+                // cannot spin forever on a pile that never shrinks.
                 while (nullableSigilCard.Value.HasAttribute(SpecialAttribute.attributeType.Everbound) ||
                        nullableSigilCard.Value.HasAttribute(SpecialAttribute.attributeType.Retain))
                 {
@@ -499,15 +499,20 @@ namespace RenreDor.Combat
                     
                     if (nullableSigilCard == null || nullableSigilCard.Value == null)
                     {
-                        return;
+                        break;
                     }
+                }
+                if (nullableSigilCard == null || nullableSigilCard.Value == null ||
+                    (toPile == CombatPileType.InHand && fromPile != CombatPileType.InHand && combatPiles[CombatPileType.InHand].Count >= maxHandSize))
+                {
+                    break;
                 }
                 await MoveCard(nullableSigilCard.Value, fromPile, toPile);         
              
             }
 
-            // Runs only when the walk reaches the end without a return, that is, when the pile
-            // emptied; every Everbound card left in fromPile then loses one stack.
+            // Runs once the loop above ends; every Everbound card left in fromPile then loses one
+            // stack.
             foreach (var entry in combatPiles[fromPile])
             {
                 if (entry.HasAttribute(SpecialAttribute.attributeType.Everbound))
