@@ -133,7 +133,10 @@ namespace RenreDor.Combat
         public CombatantState Copy()
         {
             return
-                    new CombatantState(maxHealth, curHealth, new List<StatusEffect>(this.statusEffects), this.hasProcessedDeath, this.hasDied);
+                    new CombatantState(maxHealth, curHealth, new List<StatusEffect>(this.statusEffects), this.hasProcessedDeath, this.hasDied)
+                    {
+                        processQueueBeforeDeath = this.processQueueBeforeDeath
+                    };
         }
     }
 }
