@@ -263,6 +263,7 @@ namespace RenreDor.Combat.Enemies {
             combatManager.boardManager.OnCursorPoseChanged.RemoveListener(updateIntentIfCardSelectedListener);
             SelectionManager.Instance?.BeforeForceExitSelection.RemoveListener(forceUpdateIntentListener);
             SelectionManager.Instance?.AfterForceExitedPreplacement.RemoveListener(forceUpdateIntentListener);
+            SelectionManager.Instance?.ForceIntentUpdate.RemoveListener(forceUpdateIntentListener);
             CombatManager.Instance?.OnAfterSigilPlaced.RemoveListener(forceUpdateIntentListener);
             CombatManager.Instance?.OnAfterEnemyPreparation.RemoveListener(forceUpdateIntentListener);
             CombatManager.Instance?.boardManager.OnPreviewSigilPlaced.RemoveListener(forceUpdateIntentListener);
