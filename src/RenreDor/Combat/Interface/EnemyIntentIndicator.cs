@@ -281,7 +281,7 @@ namespace RenreDor.Combat.Interface
         public IEnumerator SpinToFaceMoon()
         {
             float startingAngle = transform.localEulerAngles.z;
-            float goalAngle = Vector2.Angle(Vector2.zero, regionIndicator.transform.position - transform.position) + 90f;
+            float goalAngle = Vector2.SignedAngle(Vector2.right, regionIndicator.transform.position - transform.position) + 90f;
 
             float timeRemaining = spinToMoonAnimation.duration;
             
