@@ -49,6 +49,7 @@ namespace RenreDor.Combat.Interface
             {
                 regionIndicator.Despawn();
             }
+            spawnedRegions.Clear();
         }
 
         public void ShowEnemyRegions(bool show = true)
