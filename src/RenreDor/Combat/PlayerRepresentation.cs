@@ -66,7 +66,7 @@ namespace RenreDor.Combat
             // present, e.g. 5 health taking 8 damage records 5.
             int healthBeforeDamage = state.curHealth;
             
-            await base.ProcessDamage(damage, instantaneous: instantaneous, maxHealthDamage: maxHealthDamage);
+            await base.ProcessDamage(damage, reduceImpervious: reduceImpervious, instantaneous: instantaneous, maxHealthDamage: maxHealthDamage);
             
             // The max-health penalty is applied after the base damage, then health is rechecked
             // against the new maximum.
