@@ -25,10 +25,14 @@ namespace RenreDor.Encounters
             // used as the key directly.
             data.dialogSet._dialogLocKey = "[Hello Friend. May smiles find you in the dark.";
             
-            // Major and minor are each drawn uniformly from the whole list, so both can be the
-            // same option and isMajor is never read. An empty list throws here.
-            var major = rewardOptions[Random.Range(0, rewardOptions.Count)];
-            var minor = rewardOptions[Random.Range(0, rewardOptions.Count)];
+            // Major is drawn uniformly from the options flagged isMajor and minor from the rest;
+            // if either group is empty the whole list is used. An empty list throws here.
+            var majors = rewardOptions.FindAll(o => o.isMajor);
+            var minors = rewardOptions.FindAll(o => !o.isMajor);
+            if (majors.Count == 0) majors = rewardOptions;
+            if (minors.Count == 0) minors = rewardOptions;
+            var major = majors[Random.Range(0, majors.Count)];
+            var minor = minors[Random.Range(0, minors.Count)];
             
             var skip = DialogSet.DialogResponse.SkipResponse();
             skip._responseLocKey = "[Leave]";
