@@ -128,14 +128,16 @@ namespace RenreDor.Encounters.Dialog
                 string responseRewardsString = "";
                 if (rewards != null)
                 {
-                    foreach (DialogReward dialogReward in rewards)
+                    for (int i = 0; i < rewards.Count; i++)
                     {
+                        DialogReward dialogReward = rewards[i];
                         // Rewards of type None add nothing and no separator, which is how
                         // SkipResponse ends up showing no reward text.
                         if (dialogReward.type != DialogReward.RewardType.None)
                         {
                             if(responseRewardsString != "") responseRewardsString += ", ";
                             responseRewardsString += dialogReward.GetRewardString();
+                            rewards[i] = dialogReward;
                         }
                     }
                     // The outer rewards style is applied only when some reward produced text, so a
