@@ -114,8 +114,9 @@ namespace RenreDor.GameState
             if (starterDeckNeedingWarming.Add(archetype))
             {
                 StartWarmingDecks();
-                // No await here, and WarmDecks yields a frame before it copies anything, so this
-                // lookup can run before the entry is added.
+                // WarmDecks yields a frame before it copies anything, so wait for the pending
+                // decks to finish before the lookup.
+                await ForceWarmingCompletion();
                 return starterDeckCopies[archetype];
 
             }
