@@ -30,7 +30,7 @@ namespace RenreDor.Geometry
 
         public bool Any(Func<T, bool> func) {
             for (int i = 0; i < CollidingObjects.Count; i++) {
-                if (!func(CollidingObjects[i])) {
+                if (func(CollidingObjects[i])) {
                     return true;
                 }
             }
