@@ -419,15 +419,15 @@ namespace RenreDor.Geometry
         public IEnumerator<T> GetEnumerator()
         {
             // The ordering result is discarded; enumeration follows dictionary key order.
-            objectToShape.Keys.OrderBy((T b) => (b as SigilDefinition).expendedPersistance).ToList();
+            objectToShape.Keys.OrderBy((T b) => (b as SigilDefinition)?.expendedPersistance).ToList();
             return objectToShape.Keys.GetEnumerator();
         }
         
         public List<T> AllContentsCopy()
         {
-            // Casting with "as" yields null when T is not SigilDefinition, so this throws for any
-            // other T.
-            return objectToShape.Keys.OrderBy((T b) => (b as SigilDefinition).expendedPersistance).ToList();
+            // Casting with "as" yields null when T is not SigilDefinition, so for any other T the
+            // keys compare equal and keep their order.
+            return objectToShape.Keys.OrderBy((T b) => (b as SigilDefinition)?.expendedPersistance).ToList();
         }
 
         public int Count()
