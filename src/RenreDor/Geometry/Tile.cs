@@ -54,8 +54,8 @@ namespace RenreDor.Geometry
 
         public bool Equals(Tile other)
         {
-            // Throws NullReferenceException when other is null.
-            return Type == other.Type;
+            // A null other is never equal.
+            return !ReferenceEquals(other, null) && Type == other.Type;
         }
 
         public override int GetHashCode()
