@@ -80,7 +80,7 @@ namespace RenreDor.Interaction
             var router = GetRaycastRouter();
             router?.OnSelect();
 
-            if (router != null) {
+            if (router == null) {
                 AudioManager.Trigger(AudioTrigger.TriggerType.Interaction_InvalidSelect);
             }
         }
@@ -352,8 +352,8 @@ namespace RenreDor.Interaction
                 return true;
             }
             
-            // This checks whether the router is its own parent.
-            if (returnRouter.alertParentRouter && returnRouter.GetParentRouter() == returnRouter)
+            // This checks whether the router forwards to the reference router.
+            if (returnRouter.alertParentRouter && returnRouter.GetParentRouter() == referenceRouter)
             {
                 return true;
             }
