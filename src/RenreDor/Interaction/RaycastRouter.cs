@@ -96,8 +96,8 @@ namespace RenreDor.Interaction
             if (selectDownStartedOnThis && isHovering) {
                 OnFullClick();
 
-                if (alertParentRouter) {
-                    parentRouter?.OnFullClick();
+                if (alertParentRouter && parentRouter != null && !(parentRouter.selectDownStartedOnThis && parentRouter.isHovering)) {
+                    parentRouter.OnFullClick();
                 }
             }
         }
