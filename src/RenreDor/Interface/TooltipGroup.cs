@@ -136,7 +136,7 @@ namespace RenreDor.Interface
 			// Top overflow wins over bottom overflow when both occur.
 			if (screenSpace_TopRight.y > Screen.height)
 			{
-				newNudgeAmount.y = -((screenSpace_TopRight.y - Screen.height) / Screen.height);
+				newNudgeAmount.y = (screenSpace_TopRight.y - Screen.height) / Screen.height;
 			}
 
             // Horizontal overflow is not nudged; only the left edge is recorded for the
