@@ -33,7 +33,11 @@ namespace RenreDor.Items
             {
                 shieldCount += sigil._defaultShape.shape.CountTilesOfType(Tile.TileTypes.Shield);
                 damageCount += sigil._defaultShape.shape.CountTilesOfType(Tile.TileTypes.Damage);
-                newCards.Add(sigil.Copy(false));
+                SigilDefinition copiedSigil = sigil.Copy(false);
+                Shape clearedShape = copiedSigil._defaultShape.shape.Copy();
+                clearedShape.ReplaceAllTilesWith(new Tile(Tile.TileTypes.Default), Tile.TileTypes.Empty);
+                copiedSigil.SetShape(clearedShape);
+                newCards.Add(copiedSigil);
             }
 
             for (int i = 0; i < shieldCount; i++)
@@ -47,9 +51,8 @@ namespace RenreDor.Items
                     maxChecks--;
                     var sigil = newCards.GetRandom();
                     Shape shape = sigil._defaultShape.shape.Copy();
-                    // Existing runes are wiped before each placement, so a card hit twice keeps
-                    // only the last rune.
-                    shape.ReplaceAllTilesWith(new Tile(Tile.TileTypes.Default), Tile.TileTypes.Empty);
+                    // Runes were cleared from every card above, so each placement adds to the
+                    // runes already placed.
                     successfulSwitch = shape.TrySwapRandomTile(Tile.TileTypes.Default, Tile.TileTypes.Shield);
                     if (successfulSwitch)
                         sigil.SetShape(shape);
@@ -65,7 +68,6 @@ namespace RenreDor.Items
                     maxChecks--;
                     var sigil = newCards.GetRandom();
                     Shape shape = sigil._defaultShape.shape.Copy();
-                    shape.ReplaceAllTilesWith(new Tile(Tile.TileTypes.Default), Tile.TileTypes.Empty);
                     successfulSwitch = shape.TrySwapRandomTile(Tile.TileTypes.Default, Tile.TileTypes.Damage);
                     if (successfulSwitch)
                         sigil.SetShape(shape);
