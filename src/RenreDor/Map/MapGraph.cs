@@ -103,7 +103,8 @@ namespace RenreDor.Map
                 firstNext.AddPrevious(endNode, true);
             }
 
-            endNode = other.endNode;
+            if (other.startNode != other.endNode)
+                endNode = other.endNode;
 
             // Example: 10 + 5 - 1 gives 14, because the other map's start node is not kept.
             length += other.length - 1;
@@ -1257,11 +1258,11 @@ namespace RenreDor.Map
         private void SwapMapBranches(MapNode startNode, MapNode endNode, 
             int startIndex = 0, int endIndex = 0)
         {
-            // Convert the lists into the rotated lists to achieve a single swap
-            startNode.nextNodes = startNode.nextNodes.Skip(startIndex + 1)
-                .Concat(startNode.nextNodes.Take(startIndex + 1)).ToList();
-            endNode.previousNodes = endNode.previousNodes.Skip(endIndex + 1)
-                .Concat(endNode.previousNodes.Take(endIndex + 1)).ToList();
+            // Swap the neighbouring entries in both lists to achieve a single swap
+            (startNode.nextNodes[startIndex], startNode.nextNodes[startIndex + 1]) =
+                (startNode.nextNodes[startIndex + 1], startNode.nextNodes[startIndex]);
+            (endNode.previousNodes[endIndex], endNode.previousNodes[endIndex + 1]) =
+                (endNode.previousNodes[endIndex + 1], endNode.previousNodes[endIndex]);
         }
         
         /// <summary>
