@@ -114,9 +114,11 @@ namespace RenreDor.Settings
 
 
 			ControllerUIInputManager.Instance.AddUILayout(settingsLayout);
-			// This toggles the whole manager while CloseSettings toggles settingsContainer; these
-			// are different objects.
-			gameObject.SetActive(!gameObject.activeSelf);
+			// This toggles the whole manager and settingsContainer together, since CloseSettings
+			// hides only settingsContainer; these are different objects.
+			bool show = !(gameObject.activeSelf && settingsContainer.activeSelf);
+			gameObject.SetActive(show);
+			settingsContainer.SetActive(show);
 		}
 
 		public void CloseSettings(bool ignoreToggle = false)
