@@ -184,15 +184,15 @@ namespace RenreDor.Shared.RichText
             // The != works as an exclusive-or: with invertComparativeVisuals set, a rise gets
             // decreaseTag and a fall gets increaseTag. Example: 5 to 7 normally uses increaseTag,
             // but inverted it uses decreaseTag.
-            if (originalValue < newValue != invertComparativeVisuals)
+            if (originalValue != newValue && originalValue < newValue != invertComparativeVisuals)
             {
                 return increaseTag.ApplyToString(prependedString + newValue.ToString() + appendedString);
             }
 
             // Checked only after the first branch fails, so equal values reach neither tag when
-            // not inverted. When inverted, equal values make both comparisons false, so neither
-            // condition passes and they also fall through untagged.
-            if (originalValue > newValue != invertComparativeVisuals)
+            // not inverted. When inverted, equal values are excluded by the inequality check, so
+            // neither condition passes and they also fall through untagged.
+            if (originalValue != newValue && originalValue > newValue != invertComparativeVisuals)
             {
                 return decreaseTag.ApplyToString(prependedString + newValue.ToString() + appendedString);
             }
