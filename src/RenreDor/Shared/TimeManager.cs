@@ -22,6 +22,7 @@ namespace RenreDor.Shared
             Instance = this;
 
             SetTimeScale();
+            OnSettingUpdated("fastMode");
 
             SettingsBinder<bool>.dataWrittenGlobal.AddListener(OnSettingUpdated);
         }
@@ -42,7 +43,7 @@ namespace RenreDor.Shared
             // Product of user, effect and fast-forward factors and a visualization factor; with
             // all at 1 and timeInVisualization 0 the factor is 1.
             Time.timeScale = userTimeScale * timeScaleMultipler_Effect * fastForwardMult
-               * Mathf.Lerp(Mathf.InverseLerp(timeInVisualization, 0, scaledTimeInVisualizationForMaxMult), 1, maxVisualizationMult);
+               * Mathf.Lerp(1, maxVisualizationMult, Mathf.InverseLerp(0, scaledTimeInVisualizationForMaxMult, timeInVisualization));
         }
 
         float timeScaleMultipler_Effect = 1f;
