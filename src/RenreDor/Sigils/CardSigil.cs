@@ -38,11 +38,11 @@ namespace RenreDor.Sigils
             {   
                 tileIconGenerator.Clear();
                 tileIconGenerator.GenerateIconsFromShape(orientedShape, settings.tileIconsByType); 
-                // With no rune-fade positions the old rune-fade icons are left as they are, and
-                // Clear never removes them.
+                // Old rune-fade icons are always removed; new ones are generated only when
+                // rune-fade positions are given.
+                runefadeIconGenerator.Clear();
                 if(sigil.runeFadePositions != null)
                 {
-                    runefadeIconGenerator.Clear();
                     runefadeIconGenerator.GenerateIconsFromSet(sigil.runeFadePositions, orientedShape);
                 }
             }
@@ -71,6 +71,7 @@ namespace RenreDor.Sigils
         public void Clear()
         {
             tileIconGenerator.Clear();
+            runefadeIconGenerator.Clear();
             this.lastDrawnShape = new Shape();
         }
 
