@@ -424,6 +424,7 @@ namespace RenreDor.Sigils {
 
 			// Each 60 units of x adds one rotation step, rounded. This implies the action delivers
 			// x on a degree-like scale.
+			if (!AllowCursor || (SelectionManager.Instance.HasSigilInHand() && !SelectionManager.Instance.CanRotateHeldSigil())) { return; }
 			int addedTurns = Mathf.RoundToInt(input.x / 60);
 			if (poseRotation != startingRotation+addedTurns) {
 				int rotationAmount = startingRotation + addedTurns;
