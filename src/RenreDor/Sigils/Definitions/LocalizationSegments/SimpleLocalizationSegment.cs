@@ -2062,8 +2062,8 @@ namespace RenreDor.Sigils.Definitions.LocalizationSegments
                                         case SmartValue.ValueType.SelfSigilSize:
                                             // This template takes four arguments, the pre-smart
                                             // stacks, the effect, the multiplier and the effect
-                                            // again, while the singular version below passes only
-                                            // two.
+                                            // again, and the singular version below passes the
+                                            // same four.
                                             outputSlots.Add(new ActionSlotData(string.Format(Segments_ApplyEffect_SmartValueSingle.SelfSigilSize, beforeSmartValueStatusStacksStr, effectStr, attackEffect.GetStatusStacks_LocOnly().lookupMult, effectStr), SigilEffectType.None, 1));
                                             break;
                                         default:
@@ -2083,7 +2083,7 @@ namespace RenreDor.Sigils.Definitions.LocalizationSegments
                                     switch (attackEffect.smartValueStatusStacks.type)
                                     {
                                         case SmartValue.ValueType.SelfSigilSize:
-                                            outputSlots.Add(new ActionSlotData(string.Format(Segments_ApplyEffect_SmartValueSingle.SelfSigilSize, attackEffect.GetStatusStacks_LocOnly().lookupMult, effectStr), SigilEffectType.None, 1));
+                                            outputSlots.Add(new ActionSlotData(string.Format(Segments_ApplyEffect_SmartValueSingle.SelfSigilSize, beforeSmartValueStatusStacksStr, effectStr, attackEffect.GetStatusStacks_LocOnly().lookupMult, effectStr), SigilEffectType.None, 1));
                                             break;
                                         default:
                                             outputSlots.Add(new ActionSlotData("LOC ERROR: Smart value to apply for status effect unrecognized", SigilEffectType.None, 1));
