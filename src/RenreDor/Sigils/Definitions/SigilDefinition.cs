@@ -2619,7 +2619,7 @@ namespace RenreDor.Sigils.Definitions
 
             if (expendedUpgradeSlots > GetBaseUpgradeSlots())
             {
-                overrideUpgradeSlots_Value = expendedUpgradeSlots - GetBaseUpgradeSlots();
+                overrideUpgradeSlots_Value = expendedUpgradeSlots;
                 overrideUpgradeSlots = true;
             }
         }
