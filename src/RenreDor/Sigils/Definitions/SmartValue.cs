@@ -24,9 +24,9 @@ namespace RenreDor.Sigils.Definitions
         [field: SerializeField, ES3Serializable]
         public ValueType type {get; private set;}
         [SerializeField, ES3Serializable]
-        public readonly int baseValue;
+        public int baseValue;
         [SerializeField, ES3Serializable]
-        public readonly int lookupMult;
+        public int lookupMult;
 
         /// <summary>
         /// The sigil reference is runtime-only and is not written by Easy Save, so after loading it
