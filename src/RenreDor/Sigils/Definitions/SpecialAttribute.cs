@@ -184,10 +184,9 @@ namespace RenreDor.Sigils.Definitions
                 string term = mTerm.Term;
                 if (System.Text.RegularExpressions.Regex.IsMatch(term, "^Parameters"))
                 {
-                    // The translation is used as a regular expression anchored at the end with
-                    // "$". Characters in it that have meaning in a regex are therefore not matched
-                    // literally.
-                    string value = LocalizationManager.GetTranslation(term, applyParameters: true) + "$";
+                    // The translation is escaped and used as a regular expression anchored at the
+                    // end with "$", so its characters are matched literally.
+                    string value = System.Text.RegularExpressions.Regex.Escape(LocalizationManager.GetTranslation(term, applyParameters: true) ?? string.Empty) + "$";
                     if (System.Text.RegularExpressions.Regex.IsMatch(attributeString, value))
                     {
                         list.Add(mTerm);
