@@ -305,7 +305,9 @@ namespace RenreDor.Sigils.Effects
 				// condition.
 				foreach (var attrType in mustHaveTheseAttributes)
 				{
-					list.Add(new SpecialAttribute { type = attrType }.GetDefinedTerm());
+					var attrTerm = new SpecialAttribute { type = attrType }.GetDefinedTerm();
+					if (attrTerm != null)
+						list.Add(attrTerm);
 				}
 			}
 
