@@ -50,6 +50,9 @@ namespace RenreDor.Sigils
 
         private Coroutine activeRebuildRoutine;
         private bool isApplyingOutline;
+        private bool glowBlackedOut;
+        private Color blackedOutOuterGlowColor;
+        private Color blackedOutInnerGlowColor;
 
         private void Awake()
         {
@@ -195,6 +198,12 @@ namespace RenreDor.Sigils
             if (activeRebuildRoutine != null && isApplyingOutline)
             {
                 StopCoroutine(activeRebuildRoutine);
+                if (glowBlackedOut)
+                {
+                    outerEdgeRenderer.materials[1].SetColor("_GlowColor", blackedOutOuterGlowColor);
+                    innerEdgeRenderer.materials[1].SetColor("_GlowColor", blackedOutInnerGlowColor);
+                    glowBlackedOut = false;
+                }
             }
 
             // Coroutines cannot start on an inactive object, so an inactive sub-sigil keeps its
@@ -255,6 +264,9 @@ namespace RenreDor.Sigils
             // restored, so the half-built shape doesn't flash.
             if (isSpreadOutline || isEnemyRegion)
             {
+                blackedOutOuterGlowColor = previousOuterGlowColor;
+                blackedOutInnerGlowColor = previousInnerGlowColor;
+                glowBlackedOut = true;
                 outerEdgeRenderer.materials[1].SetColor("_GlowColor", new Color(0f, 0f, 0f, 0f));
                 innerEdgeRenderer.materials[1].SetColor("_GlowColor", new Color(0f, 0f, 0f, 0f));
             }
@@ -264,6 +276,7 @@ namespace RenreDor.Sigils
             {
                 outerEdgeRenderer.materials[1].SetColor("_GlowColor", previousOuterGlowColor);
                 innerEdgeRenderer.materials[1].SetColor("_GlowColor", previousInnerGlowColor);
+                glowBlackedOut = false;
             }
             yield return null;
 
