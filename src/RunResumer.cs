@@ -22,10 +22,11 @@ public class RunResumer : MonoBehaviour
 
         SaveUtility.RunData runData = await SaveUtility.GetCurrentRunData();
 
-        SaveUtility.TryLoadRunCardSet(new SaveUtility.RunHistorySummary { summary = runSummary }, out var cachedSet);
+        var cardSetResult = SaveUtility.TryLoadRunCardSet(new SaveUtility.RunHistorySummary { summary = runSummary }, out var cachedSet);
 
         // Load cards and items
-        runData.cardSet = cachedSet.runCardSet;
+        if (cardSetResult == RunSummary.CardSetResult.Success)
+            runData.cardSet = cachedSet.runCardSet;
         runData.items = new RenreDor.Items.ItemSet { items = runSummary.items };
 
         // This run begins near the end of Act 2
