@@ -96,6 +96,7 @@ public class RuneParticle : MonoBehaviour
         {
             // The particle is destroyed only after the hit handling and the container's callback
             // start have finished.
+            enabled = false;
             await OnParticleHit();
             Destroy(gameObject);
         }
