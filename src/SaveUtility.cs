@@ -480,7 +480,7 @@ public static class SaveUtility
     
         // Saves from before mastery existed load with a null masteryData, so an empty one is
         // filled in here.
-        if (data.masteryData == null)
+        if (data != null && data.masteryData == null)
         {
             data.masteryData = MasterySaveData.Empty();
         }
@@ -744,8 +744,8 @@ public static class SaveUtility
         try
         {
             // On a failed load, this replaces the saved run with a fresh default-class run and
-            // loads that instead. Any caller, including HasValidCurrentRun, can therefore create a
-            // new run as a side effect. If the retry also fails, the exception propagates.
+            // loads that instead. Any caller can therefore create a new run as a side effect.
+            // If the retry also fails, the exception propagates.
             var runData = ES3.Load<RunData>(CURRENT_RUN_SAVE_KEY, currentRunSteampath.GetPath(), SaveUtility.saveSettings);
             return runData;
         }
@@ -797,7 +797,7 @@ public static class SaveUtility
     {
         // A run only counts as valid when it was saved by the exact running build. Any version
         // difference rejects it, including a newer save on an older build.
-        var run = await GetCurrentRunData();
+        var run = GetCurrentRunData_UnsafeSyncronous();
 
         // Possibly handle any other version checks here
         if (run == null || run.gameVersion.IsNullOrWhitespace())

@@ -56,24 +56,23 @@ namespace Tests.Save
             Assert.Equal(rng, RngStates());
         }
 
-        // A saved card the dataset no longer has cannot be rebuilt: the run is replaced by a new one for the
-        // default character when the menu checks it.
+        // A saved card the dataset no longer has cannot be rebuilt: the menu's check offers no resume and leaves
+        // the saved run as it was.
         [Fact]
-        public void ARunNamingACardTheDatasetLacksIsReplacedByANewRun()
+        public void ARunNamingACardTheDatasetLacksIsNotOfferedForResumeAndIsLeftAsItWas()
         {
             StartRun();
             SaveUtility.RunData old = SaveUtility.GetCurrentRunData_UnsafeSyncronous();
             string file = Path.Combine(Application.persistentDataPath, SaveUtility.currentRunSteampath.GetPath());
             string name = old.cardSet.cards.Last()._internalName;
             File.WriteAllText(file, File.ReadAllText(file).Replace("\"" + name + "\"", "\"NoSuchCard\""));
+            string saved = File.ReadAllText(file);
             Assert.Null(SaveUtility.GetCurrentRunData_UnsafeSyncronous());
 
-            BackToMenu();
+            MainMenuManager menu = BackToMenu();
 
-            Assert.True(GameHost.RunUntil(() => SaveUtility.GetCurrentRunData_UnsafeSyncronous()?.runSeed is int seed && seed != old.runSeed));
-            SaveUtility.RunData run = SaveUtility.GetCurrentRunData_UnsafeSyncronous();
-            Assert.Equal(RenreDor.Shared.PlayerClass.Default().playerType, run.playerClass.playerType);
-            Assert.Equal(old.cardSet.cards.Select(c => c._internalName), run.cardSet.cards.Select(c => c._internalName));
+            Assert.True(menu.resumeRunButton.GetDisabledState());
+            Assert.Equal(saved, File.ReadAllText(file));
         }
 
         static void StartRun()
