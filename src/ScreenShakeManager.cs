@@ -75,6 +75,8 @@ public class ScreenShakeManager : MonoBehaviour
 		// previous scene; temporaryFeedbacks is not reset the same way.
 		activeFeedbacks = new Dictionary<int, ScreenShakeFeedbackInstance>();
 
+	    OnSettingUpdated("screenshakeEnabled");
+
 	    SettingsBinder<bool>.dataWrittenGlobal.AddListener(key =>
 		{
 			OnSettingUpdated(key);
