@@ -81,6 +81,10 @@ public class ScreenSizeRenderTexture : MonoBehaviour
 
         // A new texture is created on each rebuild; listeners must re-read renderTexture after the
         // event.
+        if (renderTexture != null)
+        {
+            renderTexture.Release();
+        }
         renderTexture = new CustomRenderTexture(textureSize.x, textureSize.y, RenderTextureFormat.DefaultHDR);
 
         sourceCamera.targetTexture = renderTexture;

@@ -167,6 +167,11 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
+
+        // Frees the texture's GPU memory in the engine; nothing is held here.
+        public void Release()
+        {
+        }
     }
 
     public class CustomRenderTexture : RenderTexture
