@@ -193,14 +193,16 @@ public class StandardEnemyLogic : EnemyLogic
             {
                 if (effect is EnemyStealPlayerCardEffect)
                 {
-                    if (selfEnemy.CountStacksOf(StatusEffect.Status.StolenCard) > 0 ||
-                        selfEnemy.CountStacksOf(StatusEffect.Status.TrackedStolenCard) > 0)
+                    if (PrimaryMoves.Count > 1 &&
+                        (selfEnemy.CountStacksOf(StatusEffect.Status.StolenCard) > 0 ||
+                        selfEnemy.CountStacksOf(StatusEffect.Status.TrackedStolenCard) > 0))
                     {
                         // Choose a different random move
-                        var rerollMove = UnityEngine.Random.Range(0, PrimaryMoves.Count - 2);
+                        var rerollMove = UnityEngine.Random.Range(0, PrimaryMoves.Count - 1);
                         if (rerollMove >= moveIndex) rerollMove++;
                         
                         moveIndex = rerollMove;
+                        lastTurnMainMoveIndex = moveIndex;
                         enemyMoves = new List<EnemyEffect>(PrimaryMoves[moveIndex].enemyEffects);
                         return;
                     }
