@@ -44,4 +44,12 @@ public static class RegisterStickToRotationProcessor
     {
         InputSystem.RegisterProcessor<StickToRotationProcessor>("StickToRotation");
     }
+
+    /// <summary>
+    /// Called by Unity before the first scene loads; touching the class runs the static constructor.
+    /// </summary>
+    [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
+    private static void Initialize()
+    {
+    }
 }
