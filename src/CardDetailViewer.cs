@@ -118,6 +118,25 @@ public class CardDetailViewer : MonoBehaviour
         exhaustPileAction.Disable();
     }
 
+    private void OnDestroy()
+    {
+        if (input == null) return;
+        selectAction.performed -= CloseViewerIfOpen;
+        cancelAction.performed -= CloseViewerIfOpen;
+        detailAction.performed -= CloseViewerIfOpen;
+        mapAction.performed -= CloseViewerIfOpen;
+        settingsAction.performed -= CloseViewerIfOpen;
+        playerDeck.performed -= CloseViewerIfOpen;
+        controller_SelectAction.performed -= CloseViewerIfOpen;
+        drawPileAction.performed -= CloseViewerIfOpen;
+        discardPileAction.performed -= CloseViewerIfOpen;
+        exhaustPileAction.performed -= CloseViewerIfOpen;
+        foreach (var action in cardNumberActions)
+        {
+            action.performed -= CloseViewerIfOpen;
+        }
+    }
+
 
 
     public void OpenViewer(SigilDefinition sigil)

@@ -53,6 +53,13 @@ namespace RenreDor.Interaction
             SetCursor(CursorState.Normal);
         }
 
+        void OnDestroy() {
+            selectAction.performed -= SelectAction;
+            selectUpAction.performed -= SelectUpAction;
+            selectAltAction.performed -= SelectAction_InHandCardsOnly;
+            placeAction.performed -= PlaceAction;
+        }
+
         void OnEnable() {
             selectAction.Enable();
             selectUpAction.Enable();

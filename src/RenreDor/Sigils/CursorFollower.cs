@@ -96,6 +96,16 @@ namespace RenreDor.Sigils {
 			moveAction_StickRotation.Disable();			
 		}
 
+		private void OnDestroy() {
+			rotateAction.performed -= RotateAction;
+			autoRotateAction.performed -= AutoRotateAction;
+			moveAction_4Axis.performed -= MoveAction_4Axis;
+			moveAction_Free.performed -= MoveAction_Free;
+			moveAction_Free_RAW.performed -= MoveAction_Free_RAW;
+			moveAction_Free_RAW.canceled -= MoveAction_Free_RAW_Clear;
+			moveAction_StickRotation.performed -= StickRotation;
+		}
+
 		private void Start() {
 			if (SceneLoader.bootstrappingComplete == false) {
 				return;

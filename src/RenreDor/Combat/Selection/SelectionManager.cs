@@ -1109,6 +1109,25 @@ namespace RenreDor.Combat.Selection
         private void OnDestroy()
         {
             Instance = null;
+            if (input == null) return;
+            deselectedAction.performed -= OnDeselectAction;
+            selectAction.performed -= OnSelect;
+            selectAction_ControllerOnly.performed -= OnSelect_ControllerOnly;
+            previewInteract.performed -= OnPreviewInteractMove;
+            previewInteractStartAction.performed -= OnPreviewInteractTryCreate;
+            controllerAction_RequestDetail.performed -= OpenDetailMode;
+            CardNum0.performed -= OnTryClickDownCard_NUMBER0;
+            CardNum1.performed -= OnTryClickDownCard_NUMBER1;
+            CardNum2.performed -= OnTryClickDownCard_NUMBER2;
+            CardNum3.performed -= OnTryClickDownCard_NUMBER3;
+            CardNum4.performed -= OnTryClickDownCard_NUMBER4;
+            CardNum5.performed -= OnTryClickDownCard_NUMBER5;
+            CardNum6.performed -= OnTryClickDownCard_NUMBER6;
+            CardNum7.performed -= OnTryClickDownCard_NUMBER7;
+            CardNum8.performed -= OnTryClickDownCard_NUMBER8;
+            CardNum9.performed -= OnTryClickDownCard_NUMBER9;
+            CardNum10.performed -= OnTryClickDownCard_NUMBER10;
+            CardNum11.performed -= OnTryClickDownCard_NUMBER11;
         }
 
         public void LateUpdate()
