@@ -508,14 +508,14 @@ namespace RenreDor.Sigils.Definitions
         }
 
         /// <summary>
-        /// This appends only the terms not already present. Contains uses DefinedTerm's equality,
-        /// so duplicates are only caught if that type defines equality beyond reference.
+        /// This appends only the non-null terms not already present. Contains uses DefinedTerm's
+        /// equality, so duplicates are only caught if that type defines equality beyond reference.
         /// </summary>
         protected void AddTerms(List<DefinedTerm> receivingList, List<DefinedTerm> addingList)
         {
             foreach (var term in addingList)
             {
-                if (!receivingList.Contains(term))
+                if (term != null && !receivingList.Contains(term))
                 {
                     receivingList.Add(term);
                 }

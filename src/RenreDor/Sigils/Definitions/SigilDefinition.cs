@@ -569,13 +569,13 @@ namespace RenreDor.Sigils.Definitions
         }
 
         /// <summary>
-        /// Keeps the list free of duplicate terms.
+        /// Keeps the list free of duplicate and null terms.
         /// </summary>
         protected void AddTerms(List<DefinedTerm> receivingList, List<DefinedTerm> addingList)
         {
             foreach (var add in addingList)
             {
-                if (!receivingList.Contains(add))
+                if (add != null && !receivingList.Contains(add))
                 {
                     receivingList.Add(add);
                 }
