@@ -89,9 +89,9 @@ public class BossMoonSelector : MonoBehaviour
   {
     // Confirm is allowed only when every side being selected has a pick; a side not being selected
     // never blocks it.
-    bool flag = (!this.selectingLeft || ((UnityEngine.Object) this.leftSigil != (UnityEngine.Object) null)) && (!this.selectingRight || ((UnityEngine.Object) this.rightSigil != (UnityEngine.Object) null));
-    this.confirmButton.SetButtonActive(flag);
-    this.confirmButton.SetButtonDisabled(!flag);
+    bool canConfirm = (!this.selectingLeft || ((UnityEngine.Object) this.leftSigil != (UnityEngine.Object) null)) && (!this.selectingRight || ((UnityEngine.Object) this.rightSigil != (UnityEngine.Object) null));
+    this.confirmButton.SetButtonActive(canConfirm);
+    this.confirmButton.SetButtonDisabled(!canConfirm);
   }
 
   /// <summary>
@@ -105,20 +105,20 @@ public class BossMoonSelector : MonoBehaviour
     BossMoonSelector bossMoonSelector = this;
     // Excludes whatever the other side already holds, so the same definition is not offered for
     // both sides at once.
-    IEnumerable<SigilDefinition> one = ((IEnumerable<SigilDefinition>) bossMoonSelector.sigilOptions).Where<SigilDefinition>((Func<SigilDefinition, bool>) (sigil => left ? (UnityEngine.Object) sigil != (UnityEngine.Object) bossMoonSelector.rightSigil : (UnityEngine.Object) sigil != (UnityEngine.Object) bossMoonSelector.leftSigil));
+    IEnumerable<SigilDefinition> availableOptions = ((IEnumerable<SigilDefinition>) bossMoonSelector.sigilOptions).Where<SigilDefinition>((Func<SigilDefinition, bool>) (sigil => left ? (UnityEngine.Object) sigil != (UnityEngine.Object) bossMoonSelector.rightSigil : (UnityEngine.Object) sigil != (UnityEngine.Object) bossMoonSelector.leftSigil));
     // Options whose default shape cannot be expanded for a moon; they are passed on separately
     // from the full list.
-    IEnumerable<SigilDefinition> sigilDefinitions = one.Where<SigilDefinition>((Func<SigilDefinition, bool>) (sigil => !Shape.CanExpandForMoon(sigil._defaultShape.shape)));
+    IEnumerable<SigilDefinition> unexpandableOptions = availableOptions.Where<SigilDefinition>((Func<SigilDefinition, bool>) (sigil => !Shape.CanExpandForMoon(sigil._defaultShape.shape)));
     // When every remaining option is unexpandable (or none remain), the fallback moon is put first
     // so at least one option can expand.
-    if (one.Count<SigilDefinition>() <= sigilDefinitions.Count<SigilDefinition>())
-      one = new SigilDefinition[1]
+    if (availableOptions.Count<SigilDefinition>() <= unexpandableOptions.Count<SigilDefinition>())
+      availableOptions = new SigilDefinition[1]
       {
         bossMoonSelector.fallbackMoonSigil.GetSigilDefinition()
-      }.Concat<SigilDefinition>(one);
+      }.Concat<SigilDefinition>(availableOptions);
     // A cancelled or different kind of result skips assignment, but the confirm button is still
     // refreshed below.
-    if (await SelectionManager.Instance.SelectTarget((SelectionTarget) SigilFromSetSelection.PickFromList_ForMoon(one.ToList<SigilDefinition>(), sigilDefinitions), true) is SigilFromSetSelection selection && selection.sigilOptions.Count >= 1)
+    if (await SelectionManager.Instance.SelectTarget((SelectionTarget) SigilFromSetSelection.PickFromList_ForMoon(availableOptions.ToList<SigilDefinition>(), unexpandableOptions), true) is SigilFromSetSelection selection && selection.sigilOptions.Count >= 1)
     {
       if (left)
       {

@@ -56,10 +56,10 @@ public class CardAcquisitionController_Alternate : MonoBehaviour
       gameObject = this.cardFromUpgradeScreen.gameObject;
     if (!((Object) gameObject != (Object) null))
       return;
-    float num1 = Mathf.SmoothDamp(gameObject.transform.localPosition.x, 0.0f, ref this.cardXVelocity, 1f);
-    float num2 = Mathf.SmoothDamp(gameObject.transform.localPosition.y, 0.0f, ref this.cardYVelocity, 1f);
-    float num3 = Mathf.SmoothDamp(gameObject.transform.localPosition.z, 0.0f, ref this.cardZVelocity, 1f);
-    gameObject.transform.localPosition = new Vector3(num1, num2, num3);
+    float cardX = Mathf.SmoothDamp(gameObject.transform.localPosition.x, 0.0f, ref this.cardXVelocity, 1f);
+    float cardY = Mathf.SmoothDamp(gameObject.transform.localPosition.y, 0.0f, ref this.cardYVelocity, 1f);
+    float cardZ = Mathf.SmoothDamp(gameObject.transform.localPosition.z, 0.0f, ref this.cardZVelocity, 1f);
+    gameObject.transform.localPosition = new Vector3(cardX, cardY, cardZ);
   }
 
   public static void AnimateCard(CardInBrowser card)

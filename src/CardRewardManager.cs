@@ -97,12 +97,12 @@ public class CardRewardManager : MonoBehaviour
 
 	public List<SigilDefinition.Rarity> GetRaritySequence(int count)
 	{
-		List<SigilDefinition.Rarity> list = new List<SigilDefinition.Rarity>();
+		List<SigilDefinition.Rarity> rarities = new List<SigilDefinition.Rarity>();
 		for (int i = 0; i < count; i++)
 		{
-			list.Add(this.GetRarity());
+			rarities.Add(this.GetRarity());
 		}
-		return list;
+		return rarities;
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ public class CardRewardManager : MonoBehaviour
 	/// </summary>
 	public SigilDefinition.Rarity GetRarity()
 	{
-		bool flag = AscensionDataManager.GetData().HasAscensionKey(AscensionOption.AscensionKey.New_LessRares);
+		bool lessRares = AscensionDataManager.GetData().HasAscensionKey(AscensionOption.AscensionKey.New_LessRares);
 		using (CardRewardManager.RNGContext(CardRewardManager.RandomnessTypes.Rewards_CardRarity))
 		{
 			if (Random.value < this.currentRareLikelihood)
@@ -130,17 +130,17 @@ public class CardRewardManager : MonoBehaviour
 				}
 				return result;
 			}
-			float num = this.activeParameters.rareLikelihoodIncreasePerRoll;
-			if (flag)
+			float rareIncrease = this.activeParameters.rareLikelihoodIncreasePerRoll;
+			if (lessRares)
 			{
-				num *= 0.5f;
+				rareIncrease *= 0.5f;
 			}
-			this.currentRareLikelihood += num;
+			this.currentRareLikelihood += rareIncrease;
 			Debug.Log(string.Format("Incrementing Rarity Rate to: {0}", this.currentRareLikelihood));
 			SigilDefinition.Rarity rarity = this.currentRarityLikelihood.SelectRandomUnsafe();
 			// Under New_LessRares, 15% of uncommons are demoted to common, and this happens before
 			// the item upgrade below.
-			if (flag && rarity.rarityVal == SigilDefinition.Rarity.rarityType.Uncommon && Random.value < 0.15f)
+			if (lessRares && rarity.rarityVal == SigilDefinition.Rarity.rarityType.Uncommon && Random.value < 0.15f)
 			{
 				rarity = new SigilDefinition.Rarity
 				{
@@ -151,11 +151,11 @@ public class CardRewardManager : MonoBehaviour
 			// unchanged.
 			if (ItemDataManager.GetCurrentItems().items.Contains(ItemKey.IncreasedRarityInCombatRewards))
 			{
-				float num2 = Random.value;
+				float upgradeRoll = Random.value;
 				switch (rarity.rarityVal)
 				{
 				case SigilDefinition.Rarity.rarityType.Common:
-					if (num2 < 0.25f)
+					if (upgradeRoll < 0.25f)
 					{
 						rarity = new SigilDefinition.Rarity
 						{
@@ -165,7 +165,7 @@ public class CardRewardManager : MonoBehaviour
 					}
 					break;
 				case SigilDefinition.Rarity.rarityType.Uncommon:
-					if (num2 < 0.125f)
+					if (upgradeRoll < 0.125f)
 					{
 						rarity = new SigilDefinition.Rarity
 						{

@@ -75,10 +75,10 @@ public class ItemAcquisitionController : MonoBehaviour
         {
             // A smooth time of 0.5 seconds means the center reaches the slot in roughly half a
             // second, twice as fast as the card settles.
-            float num = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.x, this.animatorCenterTarget.position.x, ref this.animatorXVelocity, 0.5f);
-            float num2 = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.y, this.animatorCenterTarget.position.y, ref this.animatorYVelocity, 0.5f);
-            float num3 = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.z, this.animatorCenterTarget.position.z, ref this.animatorZVelocity, 0.5f);
-            this.animatorCenterParent.transform.position = new Vector3(num, num2, num3);
+            float centerX = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.x, this.animatorCenterTarget.position.x, ref this.animatorXVelocity, 0.5f);
+            float centerY = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.y, this.animatorCenterTarget.position.y, ref this.animatorYVelocity, 0.5f);
+            float centerZ = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.z, this.animatorCenterTarget.position.z, ref this.animatorZVelocity, 0.5f);
+            this.animatorCenterParent.transform.position = new Vector3(centerX, centerY, centerZ);
         }
 
         GameObject cardGO = null;
@@ -94,10 +94,10 @@ public class ItemAcquisitionController : MonoBehaviour
         // persist across frames through the ref fields.
         if (cardGO != null)
         {
-            float num4 = Mathf.SmoothDamp(cardGO.transform.localPosition.x, 0f, ref this.cardXVelocity, 1f);
-            float num5 = Mathf.SmoothDamp(cardGO.transform.localPosition.y, 0f, ref this.cardYVelocity, 1f);
-            float num6 = Mathf.SmoothDamp(cardGO.transform.localPosition.z, 0f, ref this.cardZVelocity, 1f);
-            cardGO.transform.localPosition = new Vector3(num4, num5, num6);
+            float cardX = Mathf.SmoothDamp(cardGO.transform.localPosition.x, 0f, ref this.cardXVelocity, 1f);
+            float cardY = Mathf.SmoothDamp(cardGO.transform.localPosition.y, 0f, ref this.cardYVelocity, 1f);
+            float cardZ = Mathf.SmoothDamp(cardGO.transform.localPosition.z, 0f, ref this.cardZVelocity, 1f);
+            cardGO.transform.localPosition = new Vector3(cardX, cardY, cardZ);
         }
     }
 

@@ -77,11 +77,11 @@ public class ItemZoneDisplay : AscensionDisplay
             // Duplicate keys in the item list get a single display.
             if (!this.itemDisplayByKey.ContainsKey(itemKey))
             {
-                ItemDisplay itemDisplay2 = global::UnityEngine.Object.Instantiate<ItemDisplay>(this.prefabRef_Item, base.transform);
-                this.itemDisplayByKey[itemKey] = itemDisplay2;
+                ItemDisplay newDisplay = global::UnityEngine.Object.Instantiate<ItemDisplay>(this.prefabRef_Item, base.transform);
+                this.itemDisplayByKey[itemKey] = newDisplay;
                 ItemDefinition itemDefinition = ItemDataManager.ItemFromKey(itemKey);
-                itemDisplay2.Initialize(itemDefinition.GetIcon(), itemDefinition.GetDefinedTerms(), itemDefinition.itemKey);
-                itemDisplay2.gameObject.GetComponent<SmartSelectable>();
+                newDisplay.Initialize(itemDefinition.GetIcon(), itemDefinition.GetDefinedTerms(), itemDefinition.itemKey);
+                newDisplay.gameObject.GetComponent<SmartSelectable>();
             }
         }
     }

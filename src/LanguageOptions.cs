@@ -24,12 +24,12 @@ public class LanguageOptions : MonoBehaviour
     /// </summary>
     public void SetLangByCode(int languageCode)
     {
-        LocalizedParamaterManager.LanguageCode languageCode2 = (LocalizedParamaterManager.LanguageCode)languageCode;
+        LocalizedParamaterManager.LanguageCode language = (LocalizedParamaterManager.LanguageCode)languageCode;
         bool languageWasChanged = false;
-        if (LocalizedParamaterManager.currentLang != languageCode2)
+        if (LocalizedParamaterManager.currentLang != language)
         {
             languageWasChanged = true;
-            LocalizedParamaterManager.SwitchActiveLanguage(languageCode2);
+            LocalizedParamaterManager.SwitchActiveLanguage(language);
         }
         // Selection callbacks run even when the chosen language is already active.
         Proceed(languageWasChanged);

@@ -19,16 +19,16 @@ public class NewCharacterNotifierListener : MonoBehaviour
         {
             return;
         }
-        bool flag = SaveUtility.metaProgressionData.newCharacterUnlockedLastGame;
+        bool showObject = SaveUtility.metaProgressionData.newCharacterUnlockedLastGame;
         // With enableIfNewCharacter off the object shows in the opposite case.
         if (!enableIfNewCharacter)
         {
-            flag = !flag;
+            showObject = !showObject;
         }
         // IsDestroyed also catches a reference whose object has already been destroyed.
         if (objectToEnable != null && !objectToEnable.IsDestroyed())
         {
-            objectToEnable.SetActive(flag);
+            objectToEnable.SetActive(showObject);
         }
     }
 }

@@ -76,21 +76,21 @@ public class OrbDisplay : MonoBehaviour
 
     private void OrbUpdate()
     {
-        int num = CardSetManager.Instance.CurrentOrbCount;
-        int num2 = CardSetManager.Instance.CurrentDustCount;
-        List<DefinedTerm> list = new List<DefinedTerm>();
+        int orbCount = CardSetManager.Instance.CurrentOrbCount;
+        int dustCount = CardSetManager.Instance.CurrentDustCount;
+        List<DefinedTerm> tooltipTerms = new List<DefinedTerm>();
         // Tooltip terms: orbs only, both terms whenever there is dust, and none when both counts
         // are zero or below.
-        if (num > 0 && num2 <= 0)
+        if (orbCount > 0 && dustCount <= 0)
         {
-            list.Add(new DefinedTerm(DefinedTerm.Term.Orb));
+            tooltipTerms.Add(new DefinedTerm(DefinedTerm.Term.Orb));
         }
-        else if (num2 > 0)
+        else if (dustCount > 0)
         {
-            list.Add(new DefinedTerm(DefinedTerm.Term.Orb));
-            list.Add(new DefinedTerm(DefinedTerm.Term.AstralDust));
+            tooltipTerms.Add(new DefinedTerm(DefinedTerm.Term.Orb));
+            tooltipTerms.Add(new DefinedTerm(DefinedTerm.Term.AstralDust));
         }
-        tooltipable.OverrideTooltipTerms(list);
+        tooltipable.OverrideTooltipTerms(tooltipTerms);
         bool enabled = true;
         // The requirement markers appear only before act depth 3 and only once all three souls
         // have been given.
@@ -100,10 +100,10 @@ public class OrbDisplay : MonoBehaviour
         }
         // Exactly one marker shows in that case: the active one at 3 or more orbs, the inactive
         // one otherwise.
-        shackledOrbRequirement_active.enabled = !enabled && num >= 3;
+        shackledOrbRequirement_active.enabled = !enabled && orbCount >= 3;
         shackedOrbRequirement_inactive.enabled = !enabled && !shackledOrbRequirement_active.enabled;
         // With no orbs and no dust the whole counter is hidden and every chunk is turned off.
-        if (num <= 0 && num2 <= 0)
+        if (orbCount <= 0 && dustCount <= 0)
         {
             orbBody.SetActive(value: false);
             dustBackplate.enabled = false;
@@ -119,16 +119,16 @@ public class OrbDisplay : MonoBehaviour
             return;
         }
         orbBody.SetActive(value: true);
-        orbCountText.text = num.ToString();
-        orbCountText.enabled = num > 0;
-        orbBackplate.sprite = ((num <= 0) ? orbBackplateDisabled : orbBackplateEnabled);
-        dustBackplate.enabled = num2 > 0 && !inBigMode;
-        bigDustBackplate.enabled = num2 > 0 && inBigMode;
-        // Chunks from index num2 upward are turned off, so a count of 3 shows chunks 0 to 2;
+        orbCountText.text = orbCount.ToString();
+        orbCountText.enabled = orbCount > 0;
+        orbBackplate.sprite = ((orbCount <= 0) ? orbBackplateDisabled : orbBackplateEnabled);
+        dustBackplate.enabled = dustCount > 0 && !inBigMode;
+        bigDustBackplate.enabled = dustCount > 0 && inBigMode;
+        // Chunks from index dustCount upward are turned off, so a count of 3 shows chunks 0 to 2;
         // counts above the list size show every chunk.
         for (int i = 0; i < dustChunks.Count; i++)
         {
-            if (i < num2)
+            if (i < dustCount)
             {
                 dustChunks[i].enabled = !inBigMode;
             }
@@ -139,7 +139,7 @@ public class OrbDisplay : MonoBehaviour
         }
         for (int j = 0; j < bigDustChunks.Count; j++)
         {
-            if (j < num2)
+            if (j < dustCount)
             {
                 bigDustChunks[j].enabled = inBigMode;
             }

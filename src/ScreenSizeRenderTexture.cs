@@ -116,7 +116,7 @@ public class ScreenSizeRenderTexture : MonoBehaviour
     /// <summary>
     /// Rebuild the render texture when any quality settings change.
     /// </summary>
-    private void QualitySettingsChanged(int a, int __)
+    private void QualitySettingsChanged(int previousQuality, int currentQuality)
     {
         SetupRenderTexture();
     }

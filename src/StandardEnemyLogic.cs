@@ -146,7 +146,7 @@ public class StandardEnemyLogic : EnemyLogic
                 // last 2 gives 0, 1, 3.
                 if (moveIndex == lastTurnMainMoveIndex && lastMoveRepeatCount >= maxMoveRepeatCount)
                 {
-                    using var _2 = CardRewardManager.RNGContext(CardRewardManager.RandomnessTypes.Combat_EnemyLogic);
+                    using var rerollRng = CardRewardManager.RNGContext(CardRewardManager.RandomnessTypes.Combat_EnemyLogic);
                     moveIndex = UnityEngine.Random.Range(0, PrimaryMoves.Count-1);
 
                      //If we equal movement, we add 1, pushing it back. Since we subbed one to range, this will never repeat back to back.

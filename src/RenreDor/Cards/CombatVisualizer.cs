@@ -164,7 +164,7 @@ namespace RenreDor.Cards {
                         // AddCard would throw on a duplicate.
                         yield return STasync.WaitUntilTimeout(() => !sigilToCard.TryGetValue(command.targetCardSigil, out Card card), 2f, .05f);
 
-                        if (!sigilToCard.TryGetValue(command.targetCardSigil, out Card card2)) {
+                        if (!sigilToCard.TryGetValue(command.targetCardSigil, out _)) {
                             AddCard(command.targetCardSigil);
                         }
                     }

@@ -436,9 +436,9 @@ namespace RenreDor.Combat
 
             // Once a target has a B3_KilledStage1 stack, all damage and applied stacks against it
             // become zero, after every other modifier has run.
-            if (parameter is DamageInstance dmg_0 && dmg_0.target != null && dmg_0.target.CountStacksOf(StatusEffect.Status.B3_KilledStage1) > 0)
+            if (parameter is DamageInstance killedTargetDamage && killedTargetDamage.target != null && killedTargetDamage.target.CountStacksOf(StatusEffect.Status.B3_KilledStage1) > 0)
             {
-                dmg_0.damageAmount = 0;
+                killedTargetDamage.damageAmount = 0;
             }
             if (parameter is ApplyEffectInstance aeff && aeff.target != null && aeff.target.CountStacksOf(StatusEffect.Status.B3_KilledStage1) > 0)
             {

@@ -222,11 +222,11 @@ namespace RenreDor.Combat
 		public void TryUnlockPeristCharacter()
 		{
 			HashSet<PlayerClass> unlockedClasses = SaveUtility.metaProgressionData.UnlockedClasses;
-			PlayerClass item = default(PlayerClass);
-			item.playerType = PlayerClass.PlayerClassType.Glass;
+			PlayerClass glassClass = default(PlayerClass);
+			glassClass.playerType = PlayerClass.PlayerClassType.Glass;
 			// HashSet.Add returns false when the class is already present. So the popup, the flag
 			// and the save happen only on the first unlock.
-			if (unlockedClasses.Add(item))
+			if (unlockedClasses.Add(glassClass))
 			{
 				FullScreenPopupManager.TrySetCurrentPopups(new List<PopupDefinition> { TEMP_CHAR_UNLOCKED_POPUP });
 				SaveUtility.metaProgressionData.newCharacterUnlockedLastGame = true;
@@ -237,9 +237,9 @@ namespace RenreDor.Combat
 		public void TryUnlockBurnCharacter()
 		{
 			HashSet<PlayerClass> unlockedClasses = SaveUtility.metaProgressionData.UnlockedClasses;
-			PlayerClass item = default(PlayerClass);
-			item.playerType = PlayerClass.PlayerClassType.Burn;
-			if (unlockedClasses.Add(item))
+			PlayerClass burnClass = default(PlayerClass);
+			burnClass.playerType = PlayerClass.PlayerClassType.Burn;
+			if (unlockedClasses.Add(burnClass))
 			{
 				FullScreenPopupManager.TrySetCurrentPopups(new List<PopupDefinition> { TEMP_CHAR_UNLOCKED_POPUP_Burn });
 				SaveUtility.metaProgressionData.newCharacterUnlockedLastGame = true;

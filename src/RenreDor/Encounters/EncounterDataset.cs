@@ -438,14 +438,14 @@ namespace RenreDor.Encounters
 
                     // An empty band, or a band whose entries were all skipped, gives null here.
                     // The caller then throws when it calls GetData.
-                    EncounterContainer encounterContainer2 = weightedRandom.SelectRandom(null);
+                    EncounterContainer selectedContainer = weightedRandom.SelectRandom(null);
 
-                    if (encounterContainer2 == null)
+                    if (selectedContainer == null)
                     {
                         Debug.LogError("Returning NULL encounter container!");
                     }
 
-                    return encounterContainer2; 
+                    return selectedContainer; 
                 }
             }
             Debug.LogError($"Valid encounter not found!");

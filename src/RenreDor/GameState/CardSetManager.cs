@@ -438,16 +438,16 @@ namespace RenreDor.GameState
 				rarities.Add(rarity);
 			}
 			List<SigilDefinition> sigils = new List<SigilDefinition>();
-			foreach (SigilDefinition.Rarity rarity2 in rarities)
+			foreach (SigilDefinition.Rarity requestedRarity in rarities)
 			{
-				if (sigils.Any((SigilDefinition item) => item.rarity.rarityVal == rarity2.rarityVal))
+				if (sigils.Any((SigilDefinition item) => item.rarity.rarityVal == requestedRarity.rarityVal))
 				{
 					continue;
 				}
-				int matchCount = rarities.Count((SigilDefinition.Rarity item) => item.rarityVal == rarity2.rarityVal);
+				int matchCount = rarities.Count((SigilDefinition.Rarity item) => item.rarityVal == requestedRarity.rarityVal);
 				using (CardRewardManager.RNGContext(CardRewardManager.RandomnessTypes.Rewards_CardsAndArtifacts))
 				{
-					foreach (SigilDefinition item in cardDataSubset[rarity2].GetRandom(matchCount, false))
+					foreach (SigilDefinition item in cardDataSubset[requestedRarity].GetRandom(matchCount, false))
 					{
 						sigils.Add(item.Copy(true, false));
 					}

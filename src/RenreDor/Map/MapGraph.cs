@@ -567,7 +567,7 @@ namespace RenreDor.Map
 
                     var localPathEncounters = pathsContainingNodes
                         .Select(path => path.Select(node => newNodes[node]).ToList()).ToList();
-                    var localPathEncounters2 = new List<List<EncounterType>>();
+                    var pathsWithLocks = new List<List<EncounterType>>();
 
                     // Get copies of this path, but with the "locked" nodes included first and last (so we can rule
                     // paths with multiple instances of the same encounter at the beginning and end as invalid)
@@ -581,10 +581,10 @@ namespace RenreDor.Map
                         if (locksAfter.Count > 0)
                             newLocalEncounters.Add((newNodes[locksAfter[0]]));
 
-                        localPathEncounters2.Add(newLocalEncounters);
+                        pathsWithLocks.Add(newLocalEncounters);
                     }
 
-                    var localPathEncountersFitness = CalculatePathsFitness(mapSpecification, localPathEncounters2);
+                    var localPathEncountersFitness = CalculatePathsFitness(mapSpecification, pathsWithLocks);
                     if (localPathEncountersFitness < bestPathFitness)
                     {
                         bestPathFitness = localPathEncountersFitness;
