@@ -59,29 +59,28 @@ public class BossMoonSelector : MonoBehaviour
     bool left = true,
     bool right = true)
   {
-    BossMoonSelector bossMoonSelector = this;
-    bossMoonSelector.sigilOptions = sigilOptions;
-    bossMoonSelector.selectingLeft = left;
-    bossMoonSelector.selectingRight = right;
-    bossMoonSelector.leftSelectButtonContainer.SetActive(left);
-    bossMoonSelector.rightSelectButtonContainer.SetActive(right);
-    bossMoonSelector.leftCancelButton.gameObject.SetActive(false);
-    bossMoonSelector.rightCancelButton.gameObject.SetActive(false);
-    bossMoonSelector.confirmButton.SetButtonDisabled(true);
-    bossMoonSelector.confirmButton.SetButtonActive(false);
-    bossMoonSelector.innerContainer.SetActive(true);
-    bossMoonSelector.inSelection = true;
+    this.sigilOptions = sigilOptions;
+    this.selectingLeft = left;
+    this.selectingRight = right;
+    this.leftSelectButtonContainer.SetActive(left);
+    this.rightSelectButtonContainer.SetActive(right);
+    this.leftCancelButton.gameObject.SetActive(false);
+    this.rightCancelButton.gameObject.SetActive(false);
+    this.confirmButton.SetButtonDisabled(true);
+    this.confirmButton.SetButtonActive(false);
+    this.innerContainer.SetActive(true);
+    this.inSelection = true;
     // Suspends until ConfirmButtonPressed clears inSelection; nothing else in this class ends the
     // wait.
-    await STasync.WaitUntil((Func<bool>) (() => !this.inSelection));
-    bossMoonSelector.innerContainer.SetActive(false);
+    await STasync.WaitUntil(() => !this.inSelection);
+    this.innerContainer.SetActive(false);
     List<SigilDefinition> sigilDefinitionList = new List<SigilDefinition>();
     // The result holds one entry per enabled side, in left-then-right order, whatever was picked
     // for it.
     if (left)
-      sigilDefinitionList.Add(bossMoonSelector.leftSigil);
+      sigilDefinitionList.Add(this.leftSigil);
     if (right)
-      sigilDefinitionList.Add(bossMoonSelector.rightSigil);
+      sigilDefinitionList.Add(this.rightSigil);
     return sigilDefinitionList;
   }
 
@@ -89,7 +88,7 @@ public class BossMoonSelector : MonoBehaviour
   {
     // Confirm is allowed only when every side being selected has a pick; a side not being selected
     // never blocks it.
-    bool canConfirm = (!this.selectingLeft || ((UnityEngine.Object) this.leftSigil != (UnityEngine.Object) null)) && (!this.selectingRight || ((UnityEngine.Object) this.rightSigil != (UnityEngine.Object) null));
+    bool canConfirm = (!this.selectingLeft || (this.leftSigil != null)) && (!this.selectingRight || (this.rightSigil != null));
     this.confirmButton.SetButtonActive(canConfirm);
     this.confirmButton.SetButtonDisabled(!canConfirm);
   }
@@ -102,41 +101,40 @@ public class BossMoonSelector : MonoBehaviour
 
   public async UniTask SelectSigil(bool left = true)
   {
-    BossMoonSelector bossMoonSelector = this;
     // Excludes whatever the other side already holds, so the same definition is not offered for
     // both sides at once.
-    IEnumerable<SigilDefinition> availableOptions = ((IEnumerable<SigilDefinition>) bossMoonSelector.sigilOptions).Where<SigilDefinition>((Func<SigilDefinition, bool>) (sigil => left ? (UnityEngine.Object) sigil != (UnityEngine.Object) bossMoonSelector.rightSigil : (UnityEngine.Object) sigil != (UnityEngine.Object) bossMoonSelector.leftSigil));
+    IEnumerable<SigilDefinition> availableOptions = this.sigilOptions.Where(sigil => left ? sigil != this.rightSigil : sigil != this.leftSigil);
     // Options whose default shape cannot be expanded for a moon; they are passed on separately
     // from the full list.
-    IEnumerable<SigilDefinition> unexpandableOptions = availableOptions.Where<SigilDefinition>((Func<SigilDefinition, bool>) (sigil => !Shape.CanExpandForMoon(sigil._defaultShape.shape)));
+    IEnumerable<SigilDefinition> unexpandableOptions = availableOptions.Where(sigil => !Shape.CanExpandForMoon(sigil._defaultShape.shape));
     // When every remaining option is unexpandable (or none remain), the fallback moon is put first
     // so at least one option can expand.
     if (availableOptions.Count<SigilDefinition>() <= unexpandableOptions.Count<SigilDefinition>())
       availableOptions = new SigilDefinition[1]
       {
-        bossMoonSelector.fallbackMoonSigil.GetSigilDefinition()
+        this.fallbackMoonSigil.GetSigilDefinition()
       }.Concat<SigilDefinition>(availableOptions);
     // A cancelled or different kind of result skips assignment, but the confirm button is still
     // refreshed below.
-    if (await SelectionManager.Instance.SelectTarget((SelectionTarget) SigilFromSetSelection.PickFromList_ForMoon(availableOptions.ToList<SigilDefinition>(), unexpandableOptions), true) is SigilFromSetSelection selection && selection.sigilOptions.Count >= 1)
+    if (await SelectionManager.Instance.SelectTarget(SigilFromSetSelection.PickFromList_ForMoon(availableOptions.ToList<SigilDefinition>(), unexpandableOptions), true) is SigilFromSetSelection selection && selection.sigilOptions.Count >= 1)
     {
       if (left)
       {
-        bossMoonSelector.leftSigil = selection.targetedSigils[0];
-        bossMoonSelector.leftSelectButtonContainer.SetActive(false);
-        bossMoonSelector.leftCancelButton.gameObject.SetActive(true);
+        this.leftSigil = selection.targetedSigils[0];
+        this.leftSelectButtonContainer.SetActive(false);
+        this.leftCancelButton.gameObject.SetActive(true);
       }
       else
       {
-        bossMoonSelector.rightSigil = selection.targetedSigils[0];
-        bossMoonSelector.rightSelectButtonContainer.SetActive(false);
-        bossMoonSelector.rightCancelButton.gameObject.SetActive(true);
+        this.rightSigil = selection.targetedSigils[0];
+        this.rightSelectButtonContainer.SetActive(false);
+        this.rightCancelButton.gameObject.SetActive(true);
       }
       // Placement runs after the slot's buttons are switched, for the newly chosen definition
       // only.
-      bossMoonSelector.SpawnBoardShape(selection.targetedSigils[0], left);
+      this.SpawnBoardShape(selection.targetedSigils[0], left);
     }
-    bossMoonSelector.UpdateConfirmButton();
+    this.UpdateConfirmButton();
   }
 
   /// <summary>
@@ -198,29 +196,29 @@ public class BossMoonSelector : MonoBehaviour
   {
     if (left)
     {
-      this.leftSigil = (SigilDefinition) null;
+      this.leftSigil = null;
       this.leftSelectButtonContainer.SetActive(true);
       this.leftCancelButton.gameObject.SetActive(false);
       // Cancel may run before anything was spawned for this side; the null check covers that.
-      if ((UnityEngine.Object) this.leftSpawnedSigil != (UnityEngine.Object) null)
+      if (this.leftSpawnedSigil != null)
       {
-        UnityEngine.Object.Destroy((UnityEngine.Object) this.leftSpawnedSigil.gameObject);
-        this.leftSpawnedSigil = (Sigil) null;
-        this.leftSpawnedShape = (Shape) null;
-        this.leftPositioning = (BossMoonSelector.BossMoonPositioningDetail) null;
+        UnityEngine.Object.Destroy(this.leftSpawnedSigil.gameObject);
+        this.leftSpawnedSigil = null;
+        this.leftSpawnedShape = null;
+        this.leftPositioning = null;
       }
     }
     else
     {
-      this.rightSigil = (SigilDefinition) null;
+      this.rightSigil = null;
       this.rightSelectButtonContainer.SetActive(true);
       this.rightCancelButton.gameObject.SetActive(false);
-      if ((UnityEngine.Object) this.rightSpawnedSigil != (UnityEngine.Object) null)
+      if (this.rightSpawnedSigil != null)
       {
-        UnityEngine.Object.Destroy((UnityEngine.Object) this.rightSpawnedSigil.gameObject);
-        this.rightSpawnedSigil = (Sigil) null;
-        this.rightSpawnedShape = (Shape) null;
-        this.rightPositioning = (BossMoonSelector.BossMoonPositioningDetail) null;
+        UnityEngine.Object.Destroy(this.rightSpawnedSigil.gameObject);
+        this.rightSpawnedSigil = null;
+        this.rightSpawnedShape = null;
+        this.rightPositioning = null;
       }
     }
     // The board half is removed even if nothing was spawned for this side.
@@ -246,19 +244,19 @@ public class BossMoonSelector : MonoBehaviour
   /// </summary>
   public void ClearBoardShapes()
   {
-    if ((UnityEngine.Object) this.leftSpawnedSigil != (UnityEngine.Object) null)
+    if (this.leftSpawnedSigil != null)
     {
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.leftSpawnedSigil.gameObject);
-      this.leftSpawnedSigil = (Sigil) null;
-      this.leftSpawnedShape = (Shape) null;
-      this.leftPositioning = (BossMoonSelector.BossMoonPositioningDetail) null;
+      UnityEngine.Object.Destroy(this.leftSpawnedSigil.gameObject);
+      this.leftSpawnedSigil = null;
+      this.leftSpawnedShape = null;
+      this.leftPositioning = null;
     }
-    if (!((UnityEngine.Object) this.rightSpawnedSigil != (UnityEngine.Object) null))
+    if (!(this.rightSpawnedSigil != null))
       return;
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.rightSpawnedSigil.gameObject);
-    this.rightSpawnedSigil = (Sigil) null;
-    this.rightSpawnedShape = (Shape) null;
-    this.rightPositioning = (BossMoonSelector.BossMoonPositioningDetail) null;
+    UnityEngine.Object.Destroy(this.rightSpawnedSigil.gameObject);
+    this.rightSpawnedSigil = null;
+    this.rightSpawnedShape = null;
+    this.rightPositioning = null;
   }
 
   /// <summary>
@@ -270,8 +268,7 @@ public class BossMoonSelector : MonoBehaviour
     Shape moonShape = (left ? this.leftSigil._defaultShape.shape : this.rightSigil._defaultShape.shape).Copy();
     foreach (Shape tileShape in Shape.EachTileExpandedFromShape(moonShape))
     {
-      Shape shape = left ? tileShape.Translated(new Position(this.leftMoonPose)) : tileShape.Translated(new Position(this.rightMoonPose));
-      yield return shape;
+      yield return left ? tileShape.Translated(new Position(this.leftMoonPose)) : tileShape.Translated(new Position(this.rightMoonPose));
     }
   }
 

@@ -42,7 +42,7 @@ public class CardAcquisitionController : MonoBehaviour
   private void Update()
   {
     // Idle when no card is in flight, so the deck button is queried only during an animation.
-    if ((Object) this.card == (Object) null && (Object) this.cardFromUpgradeScreen == (Object) null)
+    if (this.card == null && this.cardFromUpgradeScreen == null)
       return;
     Transform animationCenter = ViewDeckButtonVFX.Instance.GetAnimationCenter();
     // The centre follows the deck button with a 0.5 s smooth time; the card eases to the centre's
@@ -51,14 +51,14 @@ public class CardAcquisitionController : MonoBehaviour
     float y = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.y, animationCenter.position.y, ref this.animatorYVelocity, 0.5f);
     float z = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.z, animationCenter.position.z, ref this.animatorZVelocity, 0.5f);
     this.animatorCenterParent.transform.position = new Vector3(x, y, z);
-    GameObject gameObject = (GameObject) null;
+    GameObject gameObject = null;
     // A reward-browser card wins over an upgrade-screen card; in practice only one is held,
     // because each AnimateCard clears the other first.
-    if ((Object) this.card != (Object) null)
+    if (this.card != null)
       gameObject = this.card.gameObject;
-    else if ((Object) this.cardFromUpgradeScreen != (Object) null)
+    else if (this.cardFromUpgradeScreen != null)
       gameObject = this.cardFromUpgradeScreen.gameObject;
-    if (!((Object) gameObject != (Object) null))
+    if (!(gameObject != null))
       return;
     float cardX = Mathf.SmoothDamp(gameObject.transform.localPosition.x, 0.0f, ref this.cardXVelocity, 1f);
     float cardY = Mathf.SmoothDamp(gameObject.transform.localPosition.y, 0.0f, ref this.cardYVelocity, 1f);
@@ -85,7 +85,7 @@ public class CardAcquisitionController : MonoBehaviour
     CardAcquisitionController.Instance.animatorXVelocity = 0.0f;
     CardAcquisitionController.Instance.animatorYVelocity = 0.0f;
     CardAcquisitionController.Instance.animatorZVelocity = 0.0f;
-    if ((Object) CardAcquisitionController.Instance.trailEffect != (Object) null)
+    if (CardAcquisitionController.Instance.trailEffect != null)
     {
       CardAcquisitionController.Instance.trailEffect.enabled = true;
       // worldPositionStays false plus a zero local position puts the trail exactly on the card.
@@ -120,7 +120,7 @@ public class CardAcquisitionController : MonoBehaviour
     CardAcquisitionController.Instance.animatorXVelocity = 0.0f;
     CardAcquisitionController.Instance.animatorYVelocity = 0.0f;
     CardAcquisitionController.Instance.animatorZVelocity = 0.0f;
-    if ((Object) CardAcquisitionController.Instance.trailEffect != (Object) null)
+    if (CardAcquisitionController.Instance.trailEffect != null)
     {
       CardAcquisitionController.Instance.trailEffect.enabled = true;
       CardAcquisitionController.Instance.trailEffect.transform.SetParent(cardInRewardBrower.transform, false);
@@ -137,13 +137,13 @@ public class CardAcquisitionController : MonoBehaviour
   /// </summary>
   public void AnimCallback_CleanUpCard()
   {
-    if ((Object) CardAcquisitionController.Instance.trailEffect != (Object) null)
+    if (CardAcquisitionController.Instance.trailEffect != null)
     {
       CardAcquisitionController.Instance.trailEffect.transform.SetParent(this.cardParent.transform, false);
       CardAcquisitionController.Instance.trailEffect.transform.localPosition = Vector3.zero;
     }
     CardAcquisitionController.Instance.CleanAllCards();
-    if ((Object) ViewDeckButtonVFX.Instance != (Object) null)
+    if (ViewDeckButtonVFX.Instance != null)
       ViewDeckButtonVFX.Instance.Play();
     ScreenShakeManager.Instance.Shake(ScreenShakeManager.ShakePresetType.Small);
   }
@@ -153,7 +153,7 @@ public class CardAcquisitionController : MonoBehaviour
   /// </summary>
   public void AnimCallback_CleanUpTrail()
   {
-    if ((Object) this.trailEffect != (Object) null)
+    if (this.trailEffect != null)
       this.trailEffect.Stop();
   }
 
@@ -163,16 +163,16 @@ public class CardAcquisitionController : MonoBehaviour
   /// </summary>
   public void CleanAllCards()
   {
-    if ((Object) CardAcquisitionController.Instance.card != (Object) null)
+    if (CardAcquisitionController.Instance.card != null)
     {
       CardAcquisitionController.Instance.card.CleanupForPool();
       CardAcquisitionController.Instance.card.Despawn();
-      CardAcquisitionController.Instance.card = (CardInRewardBrowser) null;
+      CardAcquisitionController.Instance.card = null;
     }
-    if (!((Object) CardAcquisitionController.Instance.cardFromUpgradeScreen != (Object) null))
+    if (!(CardAcquisitionController.Instance.cardFromUpgradeScreen != null))
       return;
     CardAcquisitionController.Instance.cardFromUpgradeScreen.CleanupForPool();
-    Object.Destroy((Object) CardAcquisitionController.Instance.cardFromUpgradeScreen);
-    CardAcquisitionController.Instance.cardFromUpgradeScreen = (CardInBrowser) null;
+    Object.Destroy(CardAcquisitionController.Instance.cardFromUpgradeScreen);
+    CardAcquisitionController.Instance.cardFromUpgradeScreen = null;
   }
 }

@@ -42,19 +42,19 @@ public class CardAcquisitionController_Alternate : MonoBehaviour
   {
     // Idle when no card is in flight; otherwise the centre follows the deck button over 0.5 s and
     // the card eases to it over 1 s.
-    if ((Object) this.card == (Object) null && (Object) this.cardFromUpgradeScreen == (Object) null)
+    if (this.card == null && this.cardFromUpgradeScreen == null)
       return;
     Transform animationCenter = ViewDeckButtonVFX.Instance.GetAnimationCenter();
     float x = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.x, animationCenter.position.x, ref this.animatorXVelocity, 0.5f);
     float y = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.y, animationCenter.position.y, ref this.animatorYVelocity, 0.5f);
     float z = Mathf.SmoothDamp(this.animatorCenterParent.transform.position.z, animationCenter.position.z, ref this.animatorZVelocity, 0.5f);
     this.animatorCenterParent.transform.position = new Vector3(x, y, z);
-    GameObject gameObject = (GameObject) null;
-    if ((Object) this.card != (Object) null)
+    GameObject gameObject = null;
+    if (this.card != null)
       gameObject = this.card.gameObject;
-    else if ((Object) this.cardFromUpgradeScreen != (Object) null)
+    else if (this.cardFromUpgradeScreen != null)
       gameObject = this.cardFromUpgradeScreen.gameObject;
-    if (!((Object) gameObject != (Object) null))
+    if (!(gameObject != null))
       return;
     float cardX = Mathf.SmoothDamp(gameObject.transform.localPosition.x, 0.0f, ref this.cardXVelocity, 1f);
     float cardY = Mathf.SmoothDamp(gameObject.transform.localPosition.y, 0.0f, ref this.cardYVelocity, 1f);
@@ -80,7 +80,7 @@ public class CardAcquisitionController_Alternate : MonoBehaviour
     CardAcquisitionController_Alternate.Instance.animatorXVelocity = 0.0f;
     CardAcquisitionController_Alternate.Instance.animatorYVelocity = 0.0f;
     CardAcquisitionController_Alternate.Instance.animatorZVelocity = 0.0f;
-    if ((Object) CardAcquisitionController_Alternate.Instance.trailEffect != (Object) null)
+    if (CardAcquisitionController_Alternate.Instance.trailEffect != null)
     {
       CardAcquisitionController_Alternate.Instance.trailEffect.enabled = true;
       // The trail is attached at the card's origin and restarted so earlier particles do not carry
@@ -113,7 +113,7 @@ public class CardAcquisitionController_Alternate : MonoBehaviour
     CardAcquisitionController_Alternate.Instance.animatorXVelocity = 0.0f;
     CardAcquisitionController_Alternate.Instance.animatorYVelocity = 0.0f;
     CardAcquisitionController_Alternate.Instance.animatorZVelocity = 0.0f;
-    if ((Object) CardAcquisitionController_Alternate.Instance.trailEffect != (Object) null)
+    if (CardAcquisitionController_Alternate.Instance.trailEffect != null)
     {
       CardAcquisitionController_Alternate.Instance.trailEffect.enabled = true;
       CardAcquisitionController_Alternate.Instance.trailEffect.transform.SetParent(cardInRewardBrower.transform, false);
@@ -130,13 +130,13 @@ public class CardAcquisitionController_Alternate : MonoBehaviour
   /// </summary>
   public void AnimCallback_CleanUpCard()
   {
-    if ((Object) CardAcquisitionController_Alternate.Instance.trailEffect != (Object) null)
+    if (CardAcquisitionController_Alternate.Instance.trailEffect != null)
     {
       CardAcquisitionController_Alternate.Instance.trailEffect.transform.SetParent(this.cardParent.transform, false);
       CardAcquisitionController_Alternate.Instance.trailEffect.transform.localPosition = Vector3.zero;
     }
     CardAcquisitionController_Alternate.Instance.CleanAllCards();
-    if ((Object) ViewDeckButtonVFX.Instance != (Object) null)
+    if (ViewDeckButtonVFX.Instance != null)
       ViewDeckButtonVFX.Instance.Play();
     ScreenShakeManager.Instance.Shake(ScreenShakeManager.ShakePresetType.Small);
   }
@@ -146,7 +146,7 @@ public class CardAcquisitionController_Alternate : MonoBehaviour
   /// </summary>
   public void AnimCallback_CleanUpTrail()
   {
-    if ((Object) this.trailEffect != (Object) null)
+    if (this.trailEffect != null)
       this.trailEffect.Stop();
   }
 
@@ -155,16 +155,16 @@ public class CardAcquisitionController_Alternate : MonoBehaviour
   /// </summary>
   public void CleanAllCards()
   {
-    if ((Object) CardAcquisitionController_Alternate.Instance.card != (Object) null)
+    if (CardAcquisitionController_Alternate.Instance.card != null)
     {
       CardAcquisitionController_Alternate.Instance.card.CleanupForPool();
       CardAcquisitionController_Alternate.Instance.card.Despawn();
-      CardAcquisitionController_Alternate.Instance.card = (CardInRewardBrowser) null;
+      CardAcquisitionController_Alternate.Instance.card = null;
     }
-    if (!((Object) CardAcquisitionController_Alternate.Instance.cardFromUpgradeScreen != (Object) null))
+    if (!(CardAcquisitionController_Alternate.Instance.cardFromUpgradeScreen != null))
       return;
     CardAcquisitionController_Alternate.Instance.cardFromUpgradeScreen.CleanupForPool();
-    Object.Destroy((Object) CardAcquisitionController_Alternate.Instance.cardFromUpgradeScreen);
-    CardAcquisitionController_Alternate.Instance.cardFromUpgradeScreen = (CardInBrowser) null;
+    Object.Destroy(CardAcquisitionController_Alternate.Instance.cardFromUpgradeScreen);
+    CardAcquisitionController_Alternate.Instance.cardFromUpgradeScreen = null;
   }
 }

@@ -234,9 +234,8 @@ public class CardRewardManager : MonoBehaviour
 
 	public void InitializeAllRNGStates(int runSeed, int nightNumber, int context = 0)
 	{
-		foreach (object obj in Enum.GetValues(typeof(CardRewardManager.RandomnessTypes)))
+		foreach (CardRewardManager.RandomnessTypes type in Enum.GetValues(typeof(CardRewardManager.RandomnessTypes)))
 		{
-			CardRewardManager.RandomnessTypes type = (CardRewardManager.RandomnessTypes)obj;
 			this.InitializeRNGState(type, runSeed, nightNumber, context);
 		}
 	}

@@ -2674,7 +2674,7 @@ namespace RenreDor.Sigils.Definitions
             }
             _defaultShape = new ShapeInstance()
             {
-                shape = (Shape)shape.Copy()
+                shape = shape.Copy()
             };
             currentShape = (ShapeInstance)_defaultShape.Copy();
         }
