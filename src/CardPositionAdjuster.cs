@@ -49,7 +49,7 @@ public class CardPositionAdjuster : MonoBehaviour
         transform.localPosition = new Vector3(0, transform.localPosition.y);
 
         if (bounceAnimation)
-            yield return new WaitForSecondsRealtime(index * 0.3f);
+            yield return new WaitForSecondsRealtime(index * RenreDor.Cards.CardInRewardBrowser.TIME_BETWEEN_CARD_SPAWNS);
 
         appearAnimator.SetBool("Appear", bounceAnimation);
         appearAnimator.SetBool("Static", !bounceAnimation);

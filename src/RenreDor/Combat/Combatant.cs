@@ -389,7 +389,7 @@ namespace RenreDor.Combat
                         if (CountStacksOf(StatusEffect.Status.Impervious, false) == 0)
                         {
                             // Two damage per stack. For example, 4 stacks deal 8 damage.
-                            gapingDamage = effect.stacks * 2;
+                            gapingDamage = effect.stacks * StatusEffect.DAMAGE_PER_GAPING_WOUND;
                         }
                         await ReceiveDamage_Single(gapingDamage, combatManager, true);
                         continue;
