@@ -66,8 +66,8 @@ public class ControllerUIInputManager : MonoBehaviour
     public bool InNonMouseMode
     {
         get => _inNonMouseMode;
-        // Order matters: the event is raised before the field changes, so it receives the new
-        // mouse-mode value (true when leaving non-mouse mode).
+        // Order matters: the event is raised before the field changes, so !_inNonMouseMode is the
+        // new non-mouse-mode value (true when entering non-mouse mode), as listeners expect.
         set
         {
             Cursor.visible = !value;

@@ -1,4 +1,4 @@
-// Card change effects (issue 17): keywords, shapes and runes of the cards an effect names, each played
+// Card change effects: keywords, shapes and runes of the cards an effect names, each played
 // from hand in a running combat through HandPlay (CardFlowTests.cs).
 using System.Linq;
 using RenreDor.Combat;

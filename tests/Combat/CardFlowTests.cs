@@ -1,4 +1,4 @@
-// Card flow effects (issue 17): each played from hand on a card built from a dataset card, the way a
+// Card flow effects: each played from hand on a card built from a dataset card, the way a
 // card's data would carry it, in a running combat; prompts answered by clicking as the player does.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Blueprints and help popups (issue 22): a held card released as a blueprint before the blueprint help was seen
+// Blueprints and help popups: a held card released as a blueprint before the blueprint help was seen
 // stays held; the help comes up at a turn start once enough encounters were met, with no back button on its one
 // page, and its continue button closes it; after that the same release places the blueprint on the board.
 using RenreDor.Combat;

@@ -1,4 +1,4 @@
-// The cheat keys (issue 22): the keyboard's K held in combat turns a hit into a killing one once cheats are on
+// The cheat keys: the keyboard's K held in combat turns a hit into a killing one once cheats are on
 // (the console's SetCheatMode); with cheats off the held key changes nothing.
 using System.Linq;
 using QFSW.QC;

@@ -1,4 +1,4 @@
-// The deck button and the pile previews (issue 22): a player opens the deck and the draw, discard and exhaust
+// The deck button and the pile previews: a player opens the deck and the draw, discard and exhaust
 // piles with their hotkeys or buttons; a pile asked for while a browser is already open is refused.
 using System.Linq;
 using RenreDor.Cards;

@@ -1,4 +1,4 @@
-// Hand cards by controller (issue 22): a gamepad player's next turn starts with the first playable card in hand
+// Hand cards by controller: a gamepad player's next turn starts with the first playable card in hand
 // focused; the stick moves the focus along the hand, the gamepad's select picks it up and a second select places it
 // on the board.
 using System.Linq;

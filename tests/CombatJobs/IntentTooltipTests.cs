@@ -1,7 +1,7 @@
-// Intent tooltips (issue 22): an enemy killed in controller mode takes its intents down without an error; a
+// Intent tooltips: an enemy killed in controller mode takes its intents down without an error; a
 // gamepad player who moves the selection onto a remaining enemy's intent sees its tooltip, which goes when the
 // selection moves off, and the intent's controller highlight follows the selection without an error. The tooltip
-// (issue 28) shows the title and description of the intent's kind.
+// shows the title and description of the intent's kind.
 using System;
 using System.IO;
 using System.Linq;
@@ -59,8 +59,8 @@ namespace Tests.CombatJobs
             Assert.True(!errors.ToString().Contains("Exception"), errors.ToString());
         }
 
-        // The gem display's tooltip is its own (issue 31): with no gems and no dust, selected, it shows none, while a
-        // selected intent shows the title and description of its kind (issue 28).
+        // The gem display's tooltip is its own: with no gems and no dust, selected, it shows none, while a
+        // selected intent shows the title and description of its kind.
         [Fact]
         public void TheEmptyGemDisplayShowsNoTooltipWhileASelectedIntentShowsItsKindsTitleAndDescription()
         {

@@ -1,4 +1,4 @@
-// The map button and the map's scroll buttons (issue 22): in a combat the player opens the map with its hotkey,
+// The map button and the map's scroll buttons: in a combat the player opens the map with its hotkey,
 // scrolls it with the scroll buttons and the scroll input, and closes it with the button.
 using System.Linq;
 using RenreDor.Combat;

@@ -1,4 +1,4 @@
-// The prompt's cancel button and the card detail viewer (issue 22): a prompt is cancelled by its button, leaving
+// The prompt's cancel button and the card detail viewer: a prompt is cancelled by its button, leaving
 // the hand as it was; a sigil selected on the board shows its card's detail, which a key closes.
 using System.Linq;
 using RenreDor.Combat;

@@ -1,4 +1,4 @@
-// The tutorial's guided plays (issue 22): a new player with a gamepad starts the first run; the tutorial combat
+// The tutorial's guided plays: a new player with a gamepad starts the first run; the tutorial combat
 // focuses the card its must-play queue names (a Strike), and once it is played, the Guard that comes next; a
 // Strike asked for by number key while the Guard is due is refused; once both are played, the turn can end.
 using System.Linq;

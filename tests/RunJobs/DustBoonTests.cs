@@ -1,5 +1,5 @@
 // The dust boon at a run's start (for a player who has seen the orb, so dust counts) pays the dust its reward states,
-// which the gem and dust display's tooltip names (issue 28).
+// which the gem and dust display's tooltip names.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

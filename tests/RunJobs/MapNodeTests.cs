@@ -1,4 +1,4 @@
-// The map's nodes (issue 32): from the game's start, on the map after the intro dialog, every node of the act shows,
+// The map's nodes: from the game's start, on the map after the intro dialog, every node of the act shows,
 // and a node the pointer hovers shows its tooltip, which goes when the hover ends.
 using System.Linq;
 using RenreDor.Interaction;

@@ -1,5 +1,5 @@
-// Texts the jobs show (issue 24): a card that reaches the hand shows the text its effects build, in the
-// language the player picked, on its face (issue 27); the help popups each show their own title and body.
+// Texts the jobs show: a card that reaches the hand shows the text its effects build, in the
+// language the player picked, on its face; the help popups each show their own title and body.
 using System.Linq;
 using System.Text.RegularExpressions;
 using QFSW.QC;

@@ -1,4 +1,4 @@
-// Help popups (issue 24): each popup key of the scene's popup manager shows its own popup, with its own
+// Help popups: each popup key of the scene's popup manager shows its own popup, with its own
 // title and body.
 using System.Linq;
 using System.Reflection;
