@@ -275,12 +275,20 @@ namespace RenreDor.Combat
             ProcessEffectQueue().Forget();
         }
 
+        /// <summary>
+        /// A card entering hand from another pile is refused when the hand is full. Moves within
+        /// hand are not capped.
+        /// </summary>
+        private bool HandRefusesMove(CombatPileType fromPile, CombatPileType toPile)
+        {
+            return toPile == CombatPileType.InHand && fromPile != CombatPileType.InHand && combatPiles[CombatPileType.InHand].Count >= maxHandSize;
+        }
+
         public async UniTask MoveCard(SigilDefinition sigilCard, CombatPileType fromPile = CombatPileType.InHand, CombatPileType toPile = CombatPileType.DiscardPile, bool incrementCount = true, bool destinationTopCard = false, bool suppressTriggers = false)
         {
 
-            // A card entering hand from another pile is refused when the hand is full; the card
-            // stays in its source pile and no triggers fire. Moves within hand are not capped.
-            if (toPile == CombatPileType.InHand && fromPile != CombatPileType.InHand && combatPiles[CombatPileType.InHand].Count >= maxHandSize)
+            // A refused card stays in its source pile and no triggers fire.
+            if (HandRefusesMove(fromPile, toPile))
             {
                 return;
             }
@@ -502,8 +510,7 @@ namespace RenreDor.Combat
                         break;
                     }
                 }
-                if (nullableSigilCard == null || nullableSigilCard.Value == null ||
-                    (toPile == CombatPileType.InHand && fromPile != CombatPileType.InHand && combatPiles[CombatPileType.InHand].Count >= maxHandSize))
+                if (nullableSigilCard == null || nullableSigilCard.Value == null || HandRefusesMove(fromPile, toPile))
                 {
                     break;
                 }
