@@ -570,13 +570,13 @@ public class AscensionLevelMenu : MonoBehaviour
 
     /// <summary>
     /// The level change must come before these refreshes; the option carousel rebuilds every time
-    /// because locks depend on the level.
+    /// because locks depend on the level, and before the points, which count the options it registers.
     /// </summary>
     public void AscensionLevelRightButtonClicked()
     {
         this.AttemptAdvanceAscensionLevel(1);
-        this.UpdateAscensionPointDetails();
         this.UpdateAscensionOptionCarousel();
+        this.UpdateAscensionPointDetails();
 
         this.EnsureControllerSafety();
     }
@@ -584,8 +584,8 @@ public class AscensionLevelMenu : MonoBehaviour
     public void AscensionLevelLeftButtonClicked()
     {
         this.AttemptAdvanceAscensionLevel(-1);
-        this.UpdateAscensionPointDetails();
         this.UpdateAscensionOptionCarousel();
+        this.UpdateAscensionPointDetails();
 
         this.EnsureControllerSafety();
     }

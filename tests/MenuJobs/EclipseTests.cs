@@ -1,5 +1,6 @@
 // The eclipse (ascension) menu's option tiles, option arrows and reset button, opened from the character screen.
 using System.Linq;
+using System.Text.RegularExpressions;
 using RenreDor.Ascension;
 using RenreDor.Menu;
 using RenreDor.Shared;
@@ -38,6 +39,11 @@ namespace Tests.MenuJobs
             for (int i = 0; i < 3; i++)
             {
                 Menu.Field<GenericButtonManager>(ascension, "levelScrollRightButton").OnFullClick();
+                if (i == 0)
+                {
+                    // The always-on option counts from the first level on.
+                    Assert.Equal("Points: 1/0", Regex.Replace(Menu.Field<TMPro.TMP_Text>(ascension, "ascensionPointsTmp").text, "<[^>]+>", ""));
+                }
             }
             GenericButtonManager Tile() => Menu.Field<GenericButtonManager>(Tiles(ascension).Single(t => Menu.Field<AscensionOption>(t, "option").key == AscensionOption.AscensionKey.StartCombat_EnemyStats_HealthBoost), "button");
 
