@@ -1,8 +1,8 @@
 // Winning a combat in a running game: the player strikes down both wisps with cards from the hand, the reward
 // browser offers cards and the player picks one, and the run goes back to the map with the card in the deck and
 // the run saved at the encounter's end, its next stops open. Then the branches it rests on: a skipped reward
-// keeps the deck and pays a dust; the first act's boss offers rares, heals the player and saves the run into
-// act 2 with its map open.
+// keeps the deck and pays a dust; the first act's boss offers rares, heals the player (the run counts it as
+// healed) and saves the run into act 2 with its map open.
 using System.Collections.Generic;
 using System.Linq;
 using RenreDor.Cards;
@@ -157,6 +157,7 @@ namespace Tests.Combat
             }), "the next act's map did not come up");
 
             Assert.Equal(player.maxHealth, player.curHealth);
+            Assert.Equal(player.maxHealth - 5, SaveUtility.unsafe_cachedRunData.GetStatValue_Run(RunSummary.StatType.DamageHealed));
             Assert.Equal(1, SaveUtility.GetCurrentRunData_UnsafeSyncronous().currentAct.actDepth);
             Assert.Contains(MapGenerator.Instance.mapNodes.Keys, n => n.node.IsAllowed());
         }
