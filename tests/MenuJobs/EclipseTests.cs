@@ -36,15 +36,12 @@ namespace Tests.MenuJobs
             AscensionLevelMenu ascension = Open(menu);
             string before = label.text;
             GenericButtonManager apply = Menu.Field<GenericButtonManager>(ascension, "continueButton");
-            for (int i = 0; i < 3; i++)
-            {
-                Menu.Field<GenericButtonManager>(ascension, "levelScrollRightButton").OnFullClick();
-                if (i == 0)
-                {
-                    // The always-on option counts from the first level on.
-                    Assert.Equal("Points: 1/0", Regex.Replace(Menu.Field<TMPro.TMP_Text>(ascension, "ascensionPointsTmp").text, "<[^>]+>", ""));
-                }
-            }
+            GenericButtonManager levelRight = Menu.Field<GenericButtonManager>(ascension, "levelScrollRightButton");
+            levelRight.OnFullClick();
+            // The always-on option counts from the first level on.
+            Assert.Equal("Points: 1/0", Regex.Replace(Menu.Field<TMPro.TMP_Text>(ascension, "ascensionPointsTmp").text, "<[^>]+>", ""));
+            levelRight.OnFullClick();
+            levelRight.OnFullClick();
             GenericButtonManager Tile() => Menu.Field<GenericButtonManager>(Tiles(ascension).Single(t => Menu.Field<AscensionOption>(t, "option").key == AscensionOption.AscensionKey.StartCombat_EnemyStats_HealthBoost), "button");
 
             Tile().OnFullClick();
